@@ -1,0 +1,49 @@
+using System;
+using System.IO;
+
+internal sealed class FileSystemHelper
+{
+    public static void DeleteDirectoryTree(string dirName)
+    {
+        if (Directory.Exists(dirName) == false) return;
+
+        DirectoryInfo DClass = new DirectoryInfo(dirName);
+        FileInfo[] FClass = DClass.GetFiles();
+
+        foreach (FileInfo F in FClass)
+        {
+            F.Delete();
+        }
+
+        DirectoryInfo[] DiList = DClass.GetDirectories();
+        foreach (DirectoryInfo Sub in DiList)
+        {
+            DeleteDirectoryTree(Sub.FullName);
+        }
+
+        DClass.Delete();
+    }
+
+    public static string NormalizeSeparators(string Path)
+    {
+        Path = Path.Replace(@"\", @"/");
+        Path = Path.Replace('\\', '/');
+        return Path;
+    }
+
+    public static string GetRelativePath(string oriPath, string fileName)
+    {
+        fileName = fileName.Replace(oriPath, string.Empty).Trim();
+        if (fileName.IndexOf('/') == 0) fileName = fileName.Substring(1);
+        if (fileName.IndexOf('\\') == 0) fileName = fileName.Substring(1);
+        return fileName;
+    }
+    public static void ClearDirectory(string Dir)
+    {
+        string[] fileList = Directory.GetFiles(Dir);
+        foreach (string file in fileList)
+        {
+            File.Delete(file);
+        }
+    }
+}

@@ -1,0 +1,92 @@
+using System.Collections.Generic;
+using System.Drawing;
+
+sealed partial class AppConstants
+{
+    public sealed class ApplicationInfo
+    {
+        /// <summary>
+        /// Relative folder name ending in the platform separator, so a file name can be appended
+        /// directly.
+        /// </summary>
+        public static string AppTitle = "configs" + System.IO.Path.DirectorySeparatorChar;
+
+        public static string AppSubtitle = "connection.conf";
+        public static string AppFooter = "encryption.conf";
+
+        public static bool isOptionOne = false;
+        public static bool isOptionTwo = false;
+        public static bool isOptionThree = false;
+
+        public static readonly int BaseYear = 1970;
+    }
+
+    public sealed partial class DbSettings
+    {
+        public static string connectionPart1 = StringResources.bin(206007307);
+        public static string connectionPart2 = StringResources.bin(206007324);
+        public static string connectionPart3 = StringResources.bin(206007337);
+        public static string connectionPart4 = StringResources.bin(206007346);
+        public static string connectionPart5 = StringResources.bin(206007364);
+
+    }
+
+    public sealed class PageLayout
+    {
+        public sealed class Limits
+        {
+            /// <summary>
+            /// Upper bound on item count, fixed at 1000.
+            /// </summary>
+            public static readonly int MaxItems = 1000;
+        }
+
+        public sealed class PageDimensions
+        {
+            public static readonly int PageWidthMm = 210;
+            /// <summary>
+            /// Page size in millimetres at Dpi; ScannerConfig converts these to pixels.
+            /// </summary>
+            public static readonly int PageHeightMm = 296;
+            public static readonly short Dpi = 96;
+            public static readonly byte Depth = 1;
+        }
+
+        private static readonly Dictionary<string, Size> pageSizes = new Dictionary<string, Size>();
+
+    }
+
+    public sealed class Paths
+    {
+        /// <summary>
+        /// Resolved once when the class is first touched, from the running executable's path.
+        /// </summary>
+        public static readonly string applicationFolder = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+        public static readonly string dataFilePath = System.IO.Path.Combine(applicationFolder, "appset.xml");
+
+        public static cb scanHandler;
+        public static string selectedFilePath;
+    }
+
+    public sealed class LookupTables
+    {
+        /// <summary>
+        /// Both tables are 20x20 and start zeroed.
+        /// </summary>
+        public static readonly int[,] keyTableA = new int[20, 20];
+
+        public static readonly int[,] keyTableB = new int[20, 20];
+
+        /// <summary>
+        /// Starts empty rather than null, so string comparisons work before first use.
+        /// </summary>
+        public static string lastQuery = string.Empty;
+        public static string lastStatus = string.Empty;
+    }
+
+    public sealed class RuntimeFlags
+    {
+        public static bool isReady = false;
+        public static bool isBusy = false;
+    }
+}

@@ -1,0 +1,105 @@
+using System;
+
+
+/// <summary>
+/// Holds archive counts as static fields; every value stays 0 until LoadStatistics reads a row, and
+/// keeps its old value if a later load fails.
+/// </summary>
+sealed class DatabaseStatistics
+{
+    static int _statistic3 ;
+    static int _statistic4 ;
+    static int _statistic5 ;
+    static int _statistic6 ;
+    static int _statistic7 ;
+    static int _statistic8 ;
+
+    static int _statistic1 ;
+    static int _statistic2 ;
+
+    static int _statistic9 ;
+
+    public static int GetStatistic3() { return DatabaseStatistics._statistic3; }
+    private static void GetStatistic3(int value) { DatabaseStatistics._statistic3 = value; }
+
+    public static int GetStatistic4() { return DatabaseStatistics._statistic4; }
+    private static void GetStatistic4(int value) { DatabaseStatistics._statistic4 = value; }
+
+    public static int GetStatistic5() { return DatabaseStatistics._statistic5; }
+    private static void GetStatistic5(int value) { DatabaseStatistics._statistic5 = value; }
+
+    public static int GetStatistic6() { return DatabaseStatistics._statistic6; }
+    private static void GetStatistic6(int value) { DatabaseStatistics._statistic6 = value; }
+
+    public static int GetStatistic7() { return DatabaseStatistics._statistic7; }
+    private static void GetStatistic7(int value) { DatabaseStatistics._statistic7 = value; }
+
+    public static int GetStatistic8() { return DatabaseStatistics._statistic8; }
+    private static void GetStatistic8(int value) { DatabaseStatistics._statistic8 = value; }
+
+    public static int GetStatistic1() { return DatabaseStatistics._statistic1; }
+    private static void GetStatistic1(int value) { DatabaseStatistics._statistic1 = value; }
+
+    public static int GetStatistic2() { return DatabaseStatistics._statistic2; }
+    private static void GetStatistic2(int value) { DatabaseStatistics._statistic2 = value; }
+
+    public static int GetStatistic9() { return _statistic9; }
+    private static void GetStatistic9(int value) { _statistic9 = value; }
+
+    /// <summary>
+    /// Fills all nine counts from the first row of a single query, in column order 0..8. If the
+    /// query returns no row, nothing changes; any failure is reported and swallowed, so callers
+    /// never see an exception.
+    /// </summary>
+    public static void LoadStatistics()
+    {
+        MySql.Data.MySqlClient.MySqlConnection conn = null;
+        MySql.Data.MySqlClient.MySqlDataReader rdr = null;
+
+        try
+        {
+            conn = new MySql.Data.MySqlClient.MySqlConnection(AppConstants.DbSettings.avq());
+            conn.Open();
+            // The query text comes from StringResources; its column order must match the
+            // rdr[0]..rdr[8] mapping below.
+            string sqlTxt = StringResources.bin(206007041);
+
+            MySql.Data.MySqlClient.MySqlCommand cmd = new MySql.Data.MySqlClient.MySqlCommand();
+            cmd.Connection = conn;
+            cmd.CommandText = sqlTxt;
+
+            rdr = cmd.ExecuteReader();
+            if (rdr.Read())
+            {
+                // Convert.ToInt32 throws on DBNull or on values beyond int range, which lands in
+                // the catch with earlier fields in this block already assigned.
+                _statistic1 = Convert.ToInt32(rdr[0]);
+                _statistic2 = Convert.ToInt32(rdr[1]);
+
+                _statistic3 = Convert.ToInt32(rdr[2]);
+                _statistic4 = Convert.ToInt32(rdr[3]);
+                _statistic5 = Convert.ToInt32(rdr[4]);
+                _statistic6 = Convert.ToInt32(rdr[5]);
+                _statistic7 = Convert.ToInt32(rdr[6]);
+                _statistic8 = Convert.ToInt32(rdr[7]);
+
+                _statistic9 = Convert.ToInt32(rdr[8]);
+            }
+
+            // The reader is closed only on success; on failure, closing the connection in finally
+            // also ends the reader.
+            rdr.Close();
+        }
+        catch (Exception exp)
+        {
+            ErrorReporter.bho("Sistem tidak dapat membaca profile instansi", exp.Message, exp);
+        }
+        finally
+        {
+            // conn stays null if the constructor threw, so the guard avoids a
+            // NullReferenceException here.
+            if (null != conn)
+                conn.Close();
+        }
+    }
+}

@@ -1,0 +1,30 @@
+using System;
+
+using WIA;
+
+sealed class ScannerConfig
+{
+    public static Device scanner = null;
+    public static string defaultScanName = "scanSetting.conf";
+    public static string defaultScanId = "Konspirasi Dalam Kekuasaan";
+    public static int PageWidth = AppConstants.PageLayout.PageDimensions.PageWidthMm;
+    public static int PageHeight = AppConstants.PageLayout.PageDimensions.PageHeightMm;
+    /// <summary>
+    /// At 96 dpi, 210 mm gives 96*210/25.4 = 793.7, rounded to 794 pixels; 296 mm gives 1118.7,
+    /// rounded to 1119.
+    /// </summary>
+    public static int PageWidthPixels = average(AppConstants.PageLayout.PageDimensions.Dpi, AppConstants.PageLayout.PageDimensions.PageWidthMm);
+    public static int PageHeightPixels = average(AppConstants.PageLayout.PageDimensions.Dpi, AppConstants.PageLayout.PageDimensions.PageHeightMm);
+    public static short Resolution = AppConstants.PageLayout.PageDimensions.Dpi;
+    public static byte ColorDepth = AppConstants.PageLayout.PageDimensions.Depth; 
+    public static long MaxFileSize = 50;
+
+    /// <summary>
+    /// Converts millimetres to pixels at the given dots per inch (25.4 mm per inch), rounding to
+    /// the nearest whole number.
+    /// </summary>
+    private static int average(short dpi, int millimeters)
+    {
+        return System.Convert.ToInt32( (dpi * millimeters) / 25.4);
+    }
+}

@@ -1,0 +1,102 @@
+using ICSharpCode.SharpZipLib.Zip;
+using System;
+using System.IO;
+
+internal sealed class ZipHelper {
+    public ZipHelper() { }
+
+    /// <summary>
+    /// Zip directory.
+    /// </summary>
+    /// <param name="sourceDir">Source directory.</param>
+    /// <param name="filter">Filter.</param>
+    /// <param name="zipFile">Output Zipfile</param>
+    public static void ZipFolder(string sourceDir, string filter, string zipFile) {
+        //make sure target file is doesn't exist, otherwise remove it
+        if (File.Exists(zipFile)) {
+            File.Delete(zipFile);
+        } //if
+
+        FileStream output = File.Create(zipFile);
+        ZipOutputStream zipStream = new ZipOutputStream(output);
+        //compression rate varies in 0 (store) till 9 (deflate)
+        zipStream.SetLevel(9);
+
+        //this buffer will use to move data from sourcefile to target file
+        byte[] buffer = new byte[4096];
+
+        //get all files from source
+        DirectoryInfo directory = new DirectoryInfo(sourceDir);
+        FileInfo[] files = directory.GetFiles(filter);
+
+        //process file by file
+        foreach (FileInfo file in files) {
+            ZipEntry entry = new ZipEntry(file.Name);
+            entry.DateTime = DateTime.Now;
+            zipStream.PutNextEntry(entry);
+
+            //open selected file and move it into the zip file
+            FileStream input = File.OpenRead(file.FullName);
+            int count;
+            do {
+                count = input.Read(buffer, 0, buffer.Length);
+                zipStream.Write(buffer, 0, count);
+            } while (count > 0);
+
+            input.Close();
+        } //foreach
+
+        //clean up
+        zipStream.Finish();
+        zipStream.Close();
+        output.Close();
+    }
+
+    /// <summary>
+    /// UnZip archive.
+    /// </summary>
+    /// <param name="zipFile">File to unzip.</param>
+    /// <param name="targetDir">Target directory.</param>
+    public static void ExtractArchive(string zipFile, string targetDir) {
+        FileStream input = File.OpenRead(zipFile);
+        ZipInputStream zipStream = new ZipInputStream(input);
+
+        ZipEntry entry;
+        while ((entry = zipStream.GetNextEntry()) != null) {
+            string fileName = Path.GetFileName(entry.Name);
+            if (fileName != string.Empty) {
+                fileName = Path.Combine(targetDir, fileName);
+                FileStream output = File.OpenWrite(fileName);
+                byte[] buffer = new byte[4096];
+
+                while (true) {
+                    int count = zipStream.Read(buffer, 0, buffer.Length);
+                    if (count <= 0) break;
+
+                    output.Write(buffer, 0, count);
+                } //while
+
+                output.Close();
+            }
+        } //while
+        input.Close();
+        zipStream.Close();
+    }
+
+    public static bool IsValidArchive(string zipFile) {
+        FileStream input = null;
+        ZipInputStream zipStream = null;
+        try {
+            input = File.OpenRead(zipFile);
+            zipStream = new ZipInputStream(input);
+
+            ZipEntry entry = zipStream.GetNextEntry();
+            return (entry != null);
+        } catch (Exception) {
+            return false;
+        } finally {
+            if (input != null) input.Close();
+            if (zipStream != null) zipStream.Close();
+        }
+    }
+}

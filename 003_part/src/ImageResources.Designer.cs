@@ -1,0 +1,103 @@
+/// <summary>
+///   A strongly-typed resource class, for looking up localized strings, etc.
+/// </summary>
+[global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
+[global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+internal sealed class ImageResources {
+    
+    private static global::System.Resources.ResourceManager resourceMan;
+    
+    private static global::System.Globalization.CultureInfo resourceCulture;
+    
+    internal ImageResources() {
+    }
+    
+    /// <summary>
+    ///   Returns the cached ResourceManager instance used by this class.
+    /// </summary>
+    internal static global::System.Resources.ResourceManager ResourceManager() {
+        if (object.ReferenceEquals(resourceMan, null)) {
+            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Jalnero.Evnedor.LiveUpdate.Properties.Resources", typeof(ImageResources).Assembly);
+            resourceMan = temp;
+        }
+        return resourceMan;
+    }
+    
+    /// <summary>
+    ///   Returns the culture used for all resource lookups using this strongly typed resource class.
+    /// </summary>
+    internal static global::System.Globalization.CultureInfo GetCulture() {
+        return resourceCulture;
+    }
+    
+    /// <summary>
+    ///   Overrides the culture used for all resource lookups using this strongly typed resource class.
+    /// </summary>
+    internal static void SetCulture(global::System.Globalization.CultureInfo value) {
+        resourceCulture = value;
+    }
+    
+    /// <summary>
+    ///   Looks up a localized resource of type System.Drawing.Bitmap.
+    /// </summary>
+    internal static System.Drawing.Bitmap GetImage1() {
+        object obj = ResourceManager().GetObject("Ajax-Loader", resourceCulture);
+        return ((System.Drawing.Bitmap)(obj));
+    }
+    
+    /// <summary>
+    ///   Looks up a localized resource of type System.Drawing.Bitmap.
+    /// </summary>
+    internal static System.Drawing.Bitmap GetImage2() {
+        object obj = ResourceManager().GetObject("downarrow", resourceCulture);
+        return ((System.Drawing.Bitmap)(obj));
+    }
+    
+    /// <summary>
+    ///   Looks up a localized resource of type System.Drawing.Bitmap.
+    /// </summary>
+    internal static System.Drawing.Bitmap GetImage3() {
+        object obj = ResourceManager().GetObject("downarrow_aktif", resourceCulture);
+        return ((System.Drawing.Bitmap)(obj));
+    }
+    
+    /// <summary>
+    ///   Looks up a localized resource of type System.Drawing.Bitmap.
+    /// </summary>
+    internal static System.Drawing.Bitmap GetImage4() {
+        object obj = ResourceManager().GetObject("info", resourceCulture);
+        return ((System.Drawing.Bitmap)(obj));
+    }
+    
+    /// <summary>
+    ///   Looks up a localized resource of type System.Drawing.Bitmap.
+    /// </summary>
+    internal static System.Drawing.Bitmap GetImage5() {
+        object obj = ResourceManager().GetObject("EVNEDOR", resourceCulture);
+        return ((System.Drawing.Bitmap)(obj));
+    }
+    
+    /// <summary>
+    ///   Looks up a localized resource of type System.Drawing.Bitmap.
+    /// </summary>
+    internal static System.Drawing.Bitmap GetImage6() {
+        object obj = ResourceManager().GetObject("start", resourceCulture);
+        return ((System.Drawing.Bitmap)(obj));
+    }
+    
+    /// <summary>
+    ///   Looks up a localized resource of type System.Drawing.Bitmap.
+    /// </summary>
+    internal static System.Drawing.Bitmap GetImage7() {
+        object obj = ResourceManager().GetObject("stop", resourceCulture);
+        return ((System.Drawing.Bitmap)(obj));
+    }
+    
+    /// <summary>
+    ///   Looks up a localized resource of type System.Drawing.Bitmap.
+    /// </summary>
+    internal static System.Drawing.Bitmap GetImage8() {
+        object obj = ResourceManager().GetObject("uparrow", resourceCulture);
+        return ((System.Drawing.Bitmap)(obj));
+    }
+}

@@ -1,0 +1,278 @@
+using System;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.Data;
+using System.IO;
+using System.Drawing.Drawing2D;
+
+internal sealed class ImageHelper
+{
+    /// <summary>
+    /// Fungsi untuk mendapatkan image yang di-resize
+    /// </summary>
+    /// <param name="image">Image object</param>
+    /// <param name="maxWidth">Ukuran width</param>
+    /// <param name="maxHeight">Ukuran height</param>
+    /// <returns>Image object</returns>
+    public static Image ResizeToFit(Image image, float maxWidth, float maxHeight)
+    {
+        int origWidth, origHeight;
+        origWidth = image.Width;
+        origHeight = image.Height;
+
+        double scaling = 1.0;
+        if (maxWidth < origWidth || maxHeight < origHeight)
+        {
+            float widthScaling = maxWidth / origWidth;
+            float heightScaling = maxHeight / origHeight;
+
+            scaling = widthScaling < heightScaling ? widthScaling : heightScaling;
+        }
+
+        int newWidth, newHeight;
+        newWidth = Convert.ToInt32(origWidth * scaling);
+        newHeight = Convert.ToInt32(origHeight * scaling);
+
+        Bitmap newImage = new Bitmap(newWidth, newHeight);
+        Graphics imgGraph = Graphics.FromImage(newImage);
+        imgGraph.InterpolationMode = InterpolationMode.HighQualityBicubic;
+        imgGraph.DrawImage(image, new Rectangle(0, 0, newWidth, newHeight), new Rectangle(0, 0, origWidth, origHeight),
+            GraphicsUnit.Pixel);
+        imgGraph.Dispose();
+
+        return newImage;
+    }
+
+
+    public static Image ResizeByHeight(Image image, float maxHeight)
+    {
+        Graphics g = null;
+
+        try
+        {
+            int originalHeight = image.Height;
+            int originalWidth = image.Width;
+            float scaling;
+            int newWidth, newHeight;
+
+            scaling = maxHeight / originalHeight;
+
+            newWidth = Convert.ToInt32(originalWidth * scaling);
+            newHeight = Convert.ToInt32(maxHeight);
+
+            Bitmap newImage = new Bitmap(newWidth, newHeight);
+            g = Graphics.FromImage(newImage);
+            g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+            g.DrawImage(image, new Rectangle(0, 0, newWidth, newHeight), new Rectangle(0, 0, originalWidth,
+                originalHeight), GraphicsUnit.Pixel);
+
+            return newImage;
+        }
+        finally
+        {
+            if (g != null) g.Dispose();
+        }
+    }
+
+
+    public static Image ResizeByWidth(Image image, float maxWidth)
+    {
+        Graphics g = null;
+
+        try
+        {
+            int originalHeight = image.Height;
+            int originalWidth = image.Width;
+            float scaling;
+            int newWidth, newHeight;
+
+            scaling = maxWidth / originalWidth;
+
+            newWidth = Convert.ToInt32(maxWidth);
+            newHeight = Convert.ToInt32(originalHeight * scaling);
+
+            Bitmap newImage = new Bitmap(newWidth, newHeight);
+            g = Graphics.FromImage(newImage);
+            g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+            g.DrawImage(image, new Rectangle(0, 0, newWidth, newHeight), new Rectangle(0, 0, originalWidth,
+                originalHeight), GraphicsUnit.Pixel);
+
+            return newImage;
+        }
+        finally
+        {
+            if (g != null) g.Dispose();
+        }
+    }
+
+
+    public static Image ResizeToSize(Image image, float maxWidth, float maxHeight)
+    {
+        Graphics g = null;
+
+        try
+        {
+            int originalWidth = image.Width;
+            int originalHeight = image.Height;
+
+            int newWidth = Convert.ToInt32(maxWidth);
+            int newHeight = Convert.ToInt32(maxHeight);
+
+            Bitmap newImage = new Bitmap(newWidth, newHeight);
+            g = Graphics.FromImage(newImage);
+            g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+            g.DrawImage(image, new Rectangle(0, 0, newWidth, newHeight), new Rectangle(0, 0, originalWidth,
+                originalHeight), GraphicsUnit.Pixel);
+
+            return newImage;
+        }
+        finally
+        {
+            if (g != null) g.Dispose();
+        }
+    }
+
+    public static Image CropImage(Image img, int width, int height, int x, int y)
+    {
+        Graphics g = null;
+
+        try
+        {
+            Bitmap bmp = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+            bmp.SetResolution(96f, 96f);
+
+            g = Graphics.FromImage(bmp);
+            g.SmoothingMode = SmoothingMode.AntiAlias;
+            g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+            g.PixelOffsetMode = PixelOffsetMode.HighQuality;
+            g.DrawImage(img, new Rectangle(0, 0, width, height), new Rectangle(x, y, width, height),
+                GraphicsUnit.Pixel);
+
+            return bmp;
+        }
+        finally
+        {
+            if (g != null)
+                g.Dispose();
+        }
+    }
+
+    public static Image AddCaptionFrame(Image img, string footer, Font font)
+    {
+        Graphics g = null;
+
+        try
+        {
+            int width = img.Width;
+            int height = img.Height;
+
+            Bitmap bmp = new Bitmap(width, height, PixelFormat.Format24bppRgb);
+            bmp.SetResolution(96f, 96f);
+
+            g = Graphics.FromImage(bmp);
+            g.SmoothingMode = SmoothingMode.AntiAlias;
+            g.InterpolationMode = InterpolationMode.HighQualityBicubic;
+            g.PixelOffsetMode = PixelOffsetMode.HighQuality;
+            g.DrawImage(img, new Rectangle(0, 0, width, height), new Rectangle(0, 0, width, height),
+                GraphicsUnit.Pixel);
+
+            g.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, 5, height));
+            g.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, width, 5));
+            g.FillRectangle(new SolidBrush(Color.White), new Rectangle(width - 5, 0, 5, height));
+            g.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, height - 25, width, 25));
+            g.DrawRectangle(new Pen(Color.Black), 0, 0, width, height);
+
+            SizeF stringSize = new SizeF();
+            stringSize = g.MeasureString(footer, font);
+
+            float x = (width - stringSize.Width) / 2;
+            float y = (height - 25) + (25 - stringSize.Height) / 2;
+
+            g.DrawString(footer, font, new SolidBrush(Color.Black), x, y);
+
+            return bmp;
+        }
+        finally
+        {
+            if (g != null)
+                g.Dispose();
+        }
+    }
+
+    /// <summary>
+    /// Fungsi untuk mendapatkan byte array dari image
+    /// </summary>
+    /// <param name="image">Image object</param>
+    /// <returns>byte array</returns>
+    public static byte[] ToBytes(Image image)
+    {
+        ImageConverter converter = new ImageConverter();
+        return (byte[])converter.ConvertTo(image, typeof(byte[]));
+    }
+
+
+    /// <summary>
+    /// Fungsi untuk mendapatkan image dari data reader
+    /// </summary>
+    /// <param name="reader">Data Reader object</param>
+    /// <param name="col">Indek kolom</param>
+    /// <returns>Image object</returns>
+    public static Image ReadImageFromRecord(IDataRecord reader, int col)
+    {
+        MemoryStream stream = null;
+        BinaryWriter writer = null;
+        Image image = null;
+
+        try
+        {
+            byte[] chunk = new byte[256];
+            long dataIndex = 0;
+            long dataLen = reader.GetBytes(col, dataIndex, chunk, 0, 256);
+
+            if (dataLen == 0)
+                return image;
+
+            stream = new MemoryStream();
+            writer = new BinaryWriter(stream);
+
+            while (dataLen == 256)
+            {
+                writer.Write(chunk);
+                writer.Flush();
+
+                dataIndex += 256;
+                dataLen = reader.GetBytes(col, dataIndex, chunk, 0, 256);
+            }
+
+            if (dataLen > 1)
+            {
+                writer.Write(chunk, 0, (int)dataLen - 1);
+                writer.Flush();
+            }
+
+            image = Image.FromStream(stream);
+        }
+        finally
+        {
+            if (stream != null)
+                stream.Close();
+            if (writer != null)
+                writer.Close();
+        }
+
+        return image;
+    }
+
+    /// <summary>
+    /// Fungsi untuk mendapatkan salinan object dari image
+    /// </summary>
+    /// <param name="img">Image object</param>
+    /// <returns>Image object</returns>
+    public static Image CloneImage(Image img)
+    {
+        if(img == null)
+            return null;
+
+        return new Bitmap(img);
+    }
+}
