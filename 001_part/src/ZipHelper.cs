@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using ICSharpCode.SharpZipLib.Zip;
 
-internal sealed class ZipHelper
+internal sealed partial class ZipHelper
 {
     public static void CompressDirectory(string dirName, string pattern, string fileName)
     {

@@ -19,6 +19,11 @@ sealed partial class AppConstants
         public static bool isOptionThree = false;
 
         public static readonly int BaseYear = 1970;
+
+        public static string GetTitle()
+        {
+            return AppText.FullTitle;
+        }
     }
 
     public sealed partial class DbSettings
@@ -61,7 +66,7 @@ sealed partial class AppConstants
         /// <summary>
         /// Resolved once when the class is first touched, from the running executable's path.
         /// </summary>
-        public static readonly string applicationFolder = System.IO.Path.GetDirectoryName(System.Diagnostics.Process.GetCurrentProcess().MainModule.FileName);
+        public static readonly string applicationFolder = System.AppDomain.CurrentDomain.BaseDirectory;
         public static readonly string dataFilePath = System.IO.Path.Combine(applicationFolder, "appset.xml");
 
         public static cb scanHandler;

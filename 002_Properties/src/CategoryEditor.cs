@@ -169,7 +169,7 @@ public sealed class CategoryEditor : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.GetString(205987488), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.GetString(205987488), ex.Message, ex);
         }
         finally
         {
@@ -251,7 +251,7 @@ public sealed class CategoryEditor : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.GetString(205986654), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.GetString(205986654), ex.Message, ex);
         }
         finally
         {

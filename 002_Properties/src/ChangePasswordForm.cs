@@ -152,7 +152,7 @@ public sealed class ChangePasswordForm : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.GetString(206023585), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.GetString(206023585), ex.Message, ex);
         }
         finally
         {

@@ -125,7 +125,7 @@ public sealed class DataImportForm : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.GetString(206023390), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.GetString(206023390), ex.Message, ex);
         }
     }
 
@@ -154,7 +154,7 @@ public sealed class DataImportForm : Form
             }
             catch (Exception ex)
             {
-                ErrorReporter.Report(StringResources.GetString(206023046), ex.Message, ex);
+                ErrorReporter.LogErrorAndReport(StringResources.GetString(206023046), ex.Message, ex);
             }
         }
     }

@@ -8,7 +8,7 @@ internal sealed class DatabaseInitializer {
         try {
             command.ExecuteNonQuery();
         } catch (Exception ex) {
-            ErrorReporter.bhp(StringResources.bin(206010709), ex.Message, ex);
+            ErrorReporter.LogError(StringResources.bin(206010709), ex.Message, ex);
         }
     }
 

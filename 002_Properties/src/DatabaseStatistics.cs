@@ -58,7 +58,7 @@ sealed class DatabaseStatistics
 
         try
         {
-            conn = new MySql.Data.MySqlClient.MySqlConnection(AppConstants.DbSettings.avq());
+            conn = new MySql.Data.MySqlClient.MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             conn.Open();
             // The query text comes from StringResources; its column order must match the
             // rdr[0]..rdr[8] mapping below.
@@ -92,7 +92,7 @@ sealed class DatabaseStatistics
         }
         catch (Exception exp)
         {
-            ErrorReporter.bho("Sistem tidak dapat membaca profile instansi", exp.Message, exp);
+            ErrorReporter.LogErrorAndReport("Sistem tidak dapat membaca profile instansi", exp.Message, exp);
         }
         finally
         {

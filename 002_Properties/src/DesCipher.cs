@@ -3,7 +3,7 @@ using System.Text;
 using System.Security.Cryptography;
 using System.IO;
 
-internal sealed class DesCipher
+internal sealed partial class DesCipher
 {
     #region Standard
 

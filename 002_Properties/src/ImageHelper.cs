@@ -4,7 +4,7 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Data;
 
-internal sealed class ImageHelper
+internal sealed partial class ImageHelper
 {
     /// <summary>
     /// Shrinks the image to fit inside the Width x Height box and keeps its aspect ratio. It never

@@ -69,7 +69,7 @@ public sealed class LoginDialog : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.GetString(205985606), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.GetString(205985606), ex.Message, ex);
         }
         finally
         {
@@ -129,7 +129,7 @@ public sealed class LoginDialog : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.GetString(205985501), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.GetString(205985501), ex.Message, ex);
         }
         finally
         {

@@ -634,7 +634,7 @@ public sealed class MainForm : RibbonForm
         }
         catch (Exception exception)
         {
-            ErrorReporter.Report(StringResources.GetString(206005484), exception.Message, exception);
+            ErrorReporter.LogErrorAndReport(StringResources.GetString(206005484), exception.Message, exception);
         }
     }
 

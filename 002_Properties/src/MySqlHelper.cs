@@ -6,12 +6,16 @@ using System.Data;
 internal sealed class MySqlHelper {
     public MySqlHelper() { }
 
+    public static string EscapeString(string value) {
+        return MySql.Data.MySqlClient.MySqlHelper.EscapeString(value);
+    }
+
     private static readonly List<string> commandQueue = new List<string>();
 
     public static void ExecuteCommand(string sql) {
         MySqlConnection connection = null;
         try {
-            connection = new MySqlConnection(AppConstants.DbSettings.avq());
+            connection = new MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             connection.Open();
             MySqlCommand command = new MySqlCommand {
                 Connection = connection, CommandText = sql
@@ -31,7 +35,7 @@ internal sealed class MySqlHelper {
     public static object QueryScalar(string sql) {
         MySqlConnection connection = null;
         try {
-            connection = new MySqlConnection(AppConstants.DbSettings.avq());
+            connection = new MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             connection.Open();
             MySqlCommand command = new MySqlCommand {
                 Connection = connection, CommandText = sql
@@ -50,7 +54,7 @@ internal sealed class MySqlHelper {
     public static DataTable QueryTable(string sql) {
         MySqlConnection connection = null;
         try {
-            connection = new MySqlConnection(AppConstants.DbSettings.avq());
+            connection = new MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             connection.Open();
             MySqlDataAdapter adapter = new MySqlDataAdapter(sql, connection);
             DataTable result = new DataTable();
@@ -78,7 +82,7 @@ internal sealed class MySqlHelper {
         MySqlConnection connection = null;
         MySqlTransaction transaction = null;
         try {
-            connection = new MySqlConnection(AppConstants.DbSettings.avq());
+            connection = new MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             connection.Open();
 
             transaction = connection.BeginTransaction(IsolationLevel.ReadCommitted);

@@ -81,9 +81,9 @@ public sealed class PickerForm : Form
 	{
 		this.Text = pmtype == 5 ? StringResources.Get(206026345) : pmtype == 6 ? StringResources.Get(206026368) : StringResources.Get(206026394);
 		textBox1.Text = searchtext;
-		textBox3.Text = DateHelper.GetMonthName(monthfrom);
+		textBox3.Text = DateTimeHelper.MonthName(monthfrom);
 		textBox4.Text = yearfrom.ToString();
-		textBox6.Text = DateHelper.GetMonthName(monththru);
+		textBox6.Text = DateTimeHelper.MonthName(monththru);
 		textBox5.Text = yearthru.ToString();
 
 		Populate();

@@ -184,7 +184,7 @@ public sealed class RecordBrowserForm : Form
 
         try
         {
-            mycon = new MySqlConnection(AppConstants.DbSettings.ReadMySqlConnectionString());
+            mycon = new MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             mycon.Open();
 
             var mycmd = StringResources.bin(205994397);
@@ -203,7 +203,7 @@ public sealed class RecordBrowserForm : Form
 
             pnlLetterDetail.Visible = false;
         }
-        catch (Exception e) { ErrorReporter.ShowException(StringResources.bin(205994015), e.Message, e); }
+        catch (Exception e) { ErrorReporter.LogErrorAndReport(StringResources.bin(205994015), e.Message, e); }
         finally { if (mycon != null) mycon.Close(); }
     }
 
@@ -241,7 +241,7 @@ public sealed class RecordBrowserForm : Form
 
         try
         {
-            mycon = new MySqlConnection(AppConstants.DbSettings.ReadMySqlConnectionString());
+            mycon = new MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             mycon.Open();
 
             var mycmd = StringResources.bin(205994045);
@@ -286,7 +286,7 @@ public sealed class RecordBrowserForm : Form
 
             pnlLetterDetail.Visible = false;
         }
-        catch (Exception e) { ErrorReporter.ShowException(StringResources.bin(205993504), e.Message, e); }
+        catch (Exception e) { ErrorReporter.LogErrorAndReport(StringResources.bin(205993504), e.Message, e); }
         finally { if (mycon != null) mycon.Close(); }
     }
 
@@ -320,7 +320,7 @@ public sealed class RecordBrowserForm : Form
 
         try
         {
-            mycon = new MySqlConnection(AppConstants.DbSettings.ReadMySqlConnectionString());
+            mycon = new MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             mycon.Open();
 
             var mycmd = StringResources.bin(205993614);
@@ -337,7 +337,7 @@ public sealed class RecordBrowserForm : Form
             // The entry leaves the grid only after the delete succeeded.
             dgvLetterDetail.Rows.RemoveAt(row);
         }
-        catch (Exception e) { ErrorReporter.ShowException(StringResources.bin(205993301), e.Message, e); }
+        catch (Exception e) { ErrorReporter.LogErrorAndReport(StringResources.bin(205993301), e.Message, e); }
         finally { if (mycon != null) mycon.Close(); }
     }
 
@@ -360,7 +360,7 @@ public sealed class RecordBrowserForm : Form
 
         try
         {
-            mycon = new MySqlConnection(AppConstants.DbSettings.ReadMySqlConnectionString());
+            mycon = new MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             mycon.Open();
 
             var mycmd = StringResources.bin(205993432);
@@ -374,7 +374,7 @@ public sealed class RecordBrowserForm : Form
             var cmd = new MySqlCommand { Connection = mycon, CommandText = mycmd };
             cmd.ExecuteNonQuery();
         }
-        catch (Exception e) { ErrorReporter.ShowException(StringResources.bin(205993065), e.Message, e); }
+        catch (Exception e) { ErrorReporter.LogErrorAndReport(StringResources.bin(205993065), e.Message, e); }
         finally { if (mycon != null) mycon.Close(); }
     }
 
@@ -417,7 +417,7 @@ public sealed class RecordBrowserForm : Form
 
         try
         {
-            mycon = new MySqlConnection(AppConstants.DbSettings.ReadMySqlConnectionString());
+            mycon = new MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             mycon.Open();
 
             var mysqlComand = new MySqlCommand { Connection = mycon };
@@ -445,7 +445,7 @@ public sealed class RecordBrowserForm : Form
             // the previous rows shown.
             _dbtLetter.add_rows(dt);
         }
-        catch (Exception e) { ErrorReporter.ShowException(StringResources.bin(205992858), e.Message, e); }
+        catch (Exception e) { ErrorReporter.LogErrorAndReport(StringResources.bin(205992858), e.Message, e); }
         finally { if (mycon != null) mycon.Close(); }
     }
 
@@ -458,7 +458,7 @@ public sealed class RecordBrowserForm : Form
 
         try
         {
-            mycon = new MySqlConnection(AppConstants.DbSettings.ReadMySqlConnectionString());
+            mycon = new MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             mycon.Open();
 
             var mycmd = StringResources.bin(205992888);
@@ -550,7 +550,7 @@ public sealed class RecordBrowserForm : Form
 
             _dbtLetterDetail.add_rows(_dtbl);
         }
-        catch (Exception e) { ErrorReporter.ShowException(StringResources.bin(205992656), e.Message, e); }
+        catch (Exception e) { ErrorReporter.LogErrorAndReport(StringResources.bin(205992656), e.Message, e); }
         finally { if (mycon != null) mycon.Close(); }
     }
 
@@ -574,7 +574,7 @@ public sealed class RecordBrowserForm : Form
 
         try
         {
-            mycon = new MySqlConnection(AppConstants.DbSettings.ReadMySqlConnectionString());
+            mycon = new MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             mycon.Open();
 
             var cmd = new MySqlCommand { Connection = mycon };
@@ -620,7 +620,7 @@ public sealed class RecordBrowserForm : Form
                     StringResources.bin(206026123)
                 );
         }
-        catch (Exception e) { ErrorReporter.ShowException(StringResources.bin(205991959), e.Message, e); }
+        catch (Exception e) { ErrorReporter.LogErrorAndReport(StringResources.bin(205991959), e.Message, e); }
         finally { if (mycon != null) mycon.Close(); }
     }
 

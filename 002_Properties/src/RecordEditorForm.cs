@@ -1684,7 +1684,7 @@ public sealed class RecordEditorForm : Form
 
         for (var m = 1; m <= 12; m++)
         {
-            this.cbDateMonth.Items.Add(DateHelper.GetMonthName(m));
+            this.cbDateMonth.Items.Add(DateTimeHelper.MonthName(m));
         }
 
         this.cbDateMonth.SelectedIndex = month - 1;
@@ -1695,7 +1695,7 @@ public sealed class RecordEditorForm : Form
     {
         this.cbDateDay.Items.Clear();
 
-        var days = DateHelper.GetDaysInMonth(Convert.ToInt32(this.cbDateYear.Text), this.cbDateMonth.SelectedIndex + 1);
+        var days = DateTimeHelper.GetDaysInMonth(Convert.ToInt32(this.cbDateYear.Text), this.cbDateMonth.SelectedIndex + 1);
 
         for (var d = 1; d <= days; d++)
         {
@@ -2916,7 +2916,7 @@ public sealed class RecordEditorForm : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.Get(205991655), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.Get(205991655), ex.Message, ex);
         }
     }
 
@@ -2956,7 +2956,7 @@ public sealed class RecordEditorForm : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.Get(205991195), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.Get(205991195), ex.Message, ex);
         }
     }
 
@@ -2991,7 +2991,7 @@ public sealed class RecordEditorForm : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.Get(205991251), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.Get(205991251), ex.Message, ex);
         }
     }
 
@@ -3031,7 +3031,7 @@ public sealed class RecordEditorForm : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.Get(205991302), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.Get(205991302), ex.Message, ex);
         }
     }
 
@@ -3066,7 +3066,7 @@ public sealed class RecordEditorForm : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.Get(205988502), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.Get(205988502), ex.Message, ex);
         }
     }
 
@@ -3101,7 +3101,7 @@ public sealed class RecordEditorForm : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.Get(205988544), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.Get(205988544), ex.Message, ex);
         }
     }
 
@@ -3176,7 +3176,7 @@ public sealed class RecordEditorForm : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report(StringResources.Get(205988502), ex.Message, ex);
+            ErrorReporter.LogErrorAndReport(StringResources.Get(205988502), ex.Message, ex);
         }
     }
 

@@ -313,7 +313,7 @@ public sealed partial class ReportForm : Form
 		CboFrom.Items.Clear();
 		for(int icnt = 1; icnt <= 12; icnt++)
 		{
-			CboFrom.Items.Add(DateHelper.GetMonthName(icnt));
+			CboFrom.Items.Add(DateTimeHelper.MonthName(icnt));
 		}
 		CboFrom.SelectedIndex = DatabaseStatistics.GetStatistic8() - 1;
 
@@ -327,7 +327,7 @@ public sealed partial class ReportForm : Form
 		CboTo.Items.Clear();
 		for(int icnt = 1; icnt <= 12; icnt++)
 		{
-			CboTo.Items.Add(DateHelper.GetMonthName(icnt));
+			CboTo.Items.Add(DateTimeHelper.MonthName(icnt));
 		}
 		CboTo.SelectedIndex = DatabaseStatistics.GetStatistic2() - 1;
 	}
@@ -953,7 +953,7 @@ public sealed partial class ReportForm : Form
 		}
 		catch(Exception exc)
 		{
-			ErrorReporter.Report(StringResources.Get(206012589), exc.Message, exc);
+			ErrorReporter.LogErrorAndReport(StringResources.Get(206012589), exc.Message, exc);
 		}
 	}
 

@@ -89,7 +89,7 @@ public sealed class SearchForm : System.Windows.Forms.Form
     {
         try
         {
-            conn = new MySql.Data.MySqlClient.MySqlConnection(AppConstants.DbSettings.avq());
+            conn = new MySql.Data.MySqlClient.MySqlConnection(AppConstants.DbSettings.GetConnectionString());
             conn.Open();
 
             cmdOne = new MySql.Data.MySqlClient.MySqlCommand();
@@ -98,7 +98,7 @@ public sealed class SearchForm : System.Windows.Forms.Form
         }
         catch (Exception exp)
         {
-            ErrorReporter.bho("Sistem tidak dapat membuka sambungan", exp.Message, exp);
+            ErrorReporter.LogErrorAndReport("Sistem tidak dapat membuka sambungan", exp.Message, exp);
             
         }
     }
@@ -185,7 +185,7 @@ public sealed class SearchForm : System.Windows.Forms.Form
         }
         catch (Exception exp)
         {
-            ErrorReporter.bho("Sistem gagal mencari data instansi", exp.Message, exp);
+            ErrorReporter.LogErrorAndReport("Sistem gagal mencari data instansi", exp.Message, exp);
         }
     }
 

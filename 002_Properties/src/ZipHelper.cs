@@ -2,7 +2,7 @@ using ICSharpCode.SharpZipLib.Zip;
 using System;
 using System.IO;
 
-internal sealed class ZipHelper {
+internal sealed partial class ZipHelper {
     public ZipHelper() { }
 
     /// <summary>
@@ -50,53 +50,5 @@ internal sealed class ZipHelper {
         zipStream.Finish();
         zipStream.Close();
         output.Close();
-    }
-
-    /// <summary>
-    /// UnZip archive.
-    /// </summary>
-    /// <param name="zipFile">File to unzip.</param>
-    /// <param name="targetDir">Target directory.</param>
-    public static void ExtractArchive(string zipFile, string targetDir) {
-        FileStream input = File.OpenRead(zipFile);
-        ZipInputStream zipStream = new ZipInputStream(input);
-
-        ZipEntry entry;
-        while ((entry = zipStream.GetNextEntry()) != null) {
-            string fileName = Path.GetFileName(entry.Name);
-            if (fileName != string.Empty) {
-                fileName = Path.Combine(targetDir, fileName);
-                FileStream output = File.OpenWrite(fileName);
-                byte[] buffer = new byte[4096];
-
-                while (true) {
-                    int count = zipStream.Read(buffer, 0, buffer.Length);
-                    if (count <= 0) break;
-
-                    output.Write(buffer, 0, count);
-                } //while
-
-                output.Close();
-            }
-        } //while
-        input.Close();
-        zipStream.Close();
-    }
-
-    public static bool IsValidArchive(string zipFile) {
-        FileStream input = null;
-        ZipInputStream zipStream = null;
-        try {
-            input = File.OpenRead(zipFile);
-            zipStream = new ZipInputStream(input);
-
-            ZipEntry entry = zipStream.GetNextEntry();
-            return (entry != null);
-        } catch (Exception) {
-            return false;
-        } finally {
-            if (input != null) input.Close();
-            if (zipStream != null) zipStream.Close();
-        }
     }
 }

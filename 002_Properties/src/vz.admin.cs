@@ -189,9 +189,9 @@ public sealed partial class ImageGalleryForm : Form
                 break;
         }
         txDataValidity.Text = _fromYear.ToString();
-        txYear.Text = DateHelper.GetMonthName(_fromMonth);
+        txYear.Text = DateTimeHelper.MonthName(_fromMonth);
         txDataOriginality.Text = _toYear.ToString();
-        txYear2.Text = DateHelper.GetMonthName(_toMonth);
+        txYear2.Text = DateTimeHelper.MonthName(_toMonth);
     }
 
     public void SetSelectedRecord(int index)
@@ -919,7 +919,7 @@ public sealed partial class ImageGalleryForm : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report("Save Image", ex.Message, ex);
+            ErrorReporter.LogErrorAndReport("Save Image", ex.Message, ex);
         }
     }
 
@@ -970,7 +970,7 @@ public sealed partial class ImageGalleryForm : Form
         }
         catch (Exception ex)
         {
-            ErrorReporter.Report("Save Image", ex.Message, ex);
+            ErrorReporter.LogErrorAndReport("Save Image", ex.Message, ex);
         }
     }
     #endregion

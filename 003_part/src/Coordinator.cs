@@ -131,8 +131,8 @@ internal sealed class Coordinator
                 if (attempt >= 3)
                 {
                     RaiseStatus(SessionEvent.Error, KeyProvider.GetString(15509700));
-                    Logger.Write(KeyProvider.GetString(15509655), KeyProvider.GetString(15513441), ex);
-                    Logger.Write(KeyProvider.GetString(15509655), KeyProvider.GetString(15513387) + response + KeyProvider.GetString(15513583));
+                    FileLogger.Write(KeyProvider.GetString(15509655), KeyProvider.GetString(15513441), ex);
+                    FileLogger.Write(KeyProvider.GetString(15509655), KeyProvider.GetString(15513387) + response + KeyProvider.GetString(15513583));
                 }
                 continue;
             }
@@ -158,7 +158,7 @@ internal sealed class Coordinator
             catch (Exception ex)
             {
                 RaiseStatus(SessionEvent.Error, KeyProvider.GetString(15513516) + AppConfig.ServerList[index]);
-                Logger.Write(KeyProvider.GetString(15509655), KeyProvider.GetString(15513516) + AppConfig.ServerList[index], ex);
+                FileLogger.Write(KeyProvider.GetString(15509655), KeyProvider.GetString(15513516) + AppConfig.ServerList[index], ex);
                 continue;
             }
             break;

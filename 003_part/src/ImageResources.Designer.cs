@@ -3,13 +3,13 @@
 /// </summary>
 [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "2.0.0.0")]
 [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-internal sealed class ImageResources {
+internal sealed class UpdateImageResources {
     
     private static global::System.Resources.ResourceManager resourceMan;
     
     private static global::System.Globalization.CultureInfo resourceCulture;
     
-    internal ImageResources() {
+    internal UpdateImageResources() {
     }
     
     /// <summary>
@@ -17,7 +17,7 @@ internal sealed class ImageResources {
     /// </summary>
     internal static global::System.Resources.ResourceManager ResourceManager() {
         if (object.ReferenceEquals(resourceMan, null)) {
-            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Jalnero.Evnedor.LiveUpdate.Properties.Resources", typeof(ImageResources).Assembly);
+            global::System.Resources.ResourceManager temp = new global::System.Resources.ResourceManager("Jalnero.Evnedor.LiveUpdate.Properties.Resources", typeof(UpdateImageResources).Assembly);
             resourceMan = temp;
         }
         return resourceMan;

@@ -41,7 +41,7 @@ internal sealed partial class AppConstants
 
     public sealed class AppPaths
     {
-        public readonly static String ExecutableDirectory = Path.GetDirectoryName(Process.GetCurrentProcess().MainModule.FileName);
+        public readonly static String ExecutableDirectory = AppDomain.CurrentDomain.BaseDirectory;
         /// <summary>
         /// Depends on ExecutableDirectory being initialized first. The result is an absolute path
         /// under the executable's folder, built with Windows separators.

@@ -5,7 +5,7 @@ using System.Data;
 using System.IO;
 using System.Drawing.Drawing2D;
 
-internal sealed class ImageHelper
+internal sealed partial class ImageHelper
 {
     /// <summary>
     /// Fungsi untuk mendapatkan image yang di-resize
@@ -208,71 +208,5 @@ internal sealed class ImageHelper
     {
         ImageConverter converter = new ImageConverter();
         return (byte[])converter.ConvertTo(image, typeof(byte[]));
-    }
-
-
-    /// <summary>
-    /// Fungsi untuk mendapatkan image dari data reader
-    /// </summary>
-    /// <param name="reader">Data Reader object</param>
-    /// <param name="col">Indek kolom</param>
-    /// <returns>Image object</returns>
-    public static Image ReadImageFromRecord(IDataRecord reader, int col)
-    {
-        MemoryStream stream = null;
-        BinaryWriter writer = null;
-        Image image = null;
-
-        try
-        {
-            byte[] chunk = new byte[256];
-            long dataIndex = 0;
-            long dataLen = reader.GetBytes(col, dataIndex, chunk, 0, 256);
-
-            if (dataLen == 0)
-                return image;
-
-            stream = new MemoryStream();
-            writer = new BinaryWriter(stream);
-
-            while (dataLen == 256)
-            {
-                writer.Write(chunk);
-                writer.Flush();
-
-                dataIndex += 256;
-                dataLen = reader.GetBytes(col, dataIndex, chunk, 0, 256);
-            }
-
-            if (dataLen > 1)
-            {
-                writer.Write(chunk, 0, (int)dataLen - 1);
-                writer.Flush();
-            }
-
-            image = Image.FromStream(stream);
-        }
-        finally
-        {
-            if (stream != null)
-                stream.Close();
-            if (writer != null)
-                writer.Close();
-        }
-
-        return image;
-    }
-
-    /// <summary>
-    /// Fungsi untuk mendapatkan salinan object dari image
-    /// </summary>
-    /// <param name="img">Image object</param>
-    /// <returns>Image object</returns>
-    public static Image CloneImage(Image img)
-    {
-        if(img == null)
-            return null;
-
-        return new Bitmap(img);
     }
 }

@@ -54,7 +54,7 @@ public sealed class BulkEntryForm : Form
 
     private bool isValidEntries()
     {
-        return InputValidator.afs(txtNoTelepon, 6, 2000) && InputValidator.afs(txtIsi, 2, 2000);
+        return InputValidator.ValidateTextBoxLength(txtNoTelepon, 6, 2000) && InputValidator.ValidateTextBoxLength(txtIsi, 2, 2000);
     }
 
     private void SendButton_Click(object sender, EventArgs e)

@@ -1,8 +1,8 @@
 using System;
 using System.IO;
 
-internal sealed class ConfigFile {
-	public ConfigFile() {
+internal sealed class GatewayConfigFile {
+	public GatewayConfigFile() {
 	}
 	/// <summary>
 	/// Reads gateway.conf from the app data folder into the static settings and throws if the file

@@ -6,7 +6,7 @@ internal sealed class ErrorReporter
     {
         FileLogger.Write(source, message, error);
         // Shows the user only source and message, not the exception details.
-        ConfirmDialog.aem(source + "   " + message);
+        MessageDialogs.ShowError(source + "   " + message);
     }
 
     public static void LogError(string source, string message, Exception error)

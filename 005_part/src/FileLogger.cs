@@ -6,7 +6,7 @@ public sealed class FileLogger
 {
     private static bool isPrepared;
 
-    private static readonly string logPath = Path.Combine(AppConfig.ar.vz, "sms.log");
+    private static readonly string logPath = Path.Combine(AppConfig.AppPaths.appData, "sms.log");
 
     private static string Timestamp()
     {

@@ -284,7 +284,7 @@ LIMIT 1";
 
     private void ClearButton_Click(object sender, EventArgs e)
     {
-        DialogResult dlgRes = ConfirmDialog.ajb("Clear Log SMS Tagihan");
+        DialogResult dlgRes = MessageDialogs.ShowConfirm("Clear Log SMS Tagihan");
         if (dlgRes == DialogResult.Cancel)
             return;
 

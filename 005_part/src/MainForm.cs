@@ -6,7 +6,7 @@ using System.Windows.Forms;
 /// Control window for the gateway. Handlers here run on the UI thread and touch controls directly,
 /// so JobResult and FailureInfo must be delivered already marshalled onto that thread.
 /// </summary>
-public sealed class MainForm : Form
+public sealed class GatewayForm : Form
 {
 
     #region VARIABLES
@@ -57,7 +57,7 @@ public sealed class MainForm : Form
 
     #region INITIALIZATION
 
-    public MainForm(RecordRepository repository, MessageDispatcher dispatcher)
+    public GatewayForm(RecordRepository repository, MessageDispatcher dispatcher)
     {
         InitializeComponent();
 
@@ -377,7 +377,7 @@ public sealed class MainForm : Form
         this.loglist.Size = new System.Drawing.Size(676, 388);
         this.loglist.TabIndex = 47;
         // 
-        // MainForm
+        // GatewayForm
         // 
         this.AutoScaleDimensions = new System.Drawing.SizeF(6F, 13F);
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
@@ -837,7 +837,7 @@ public sealed class MainForm : Form
 
     private void btnStopClick(object sender, EventArgs e)
     {
-        if (ConfirmDialog.Ask(StringTable.Get(-1893340235)) == System.Windows.Forms.DialogResult.Cancel)
+        if (MessageDialogs.ShowConfirm(StringTable.Get(-1893340235)) == System.Windows.Forms.DialogResult.Cancel)
             return;
 
         dispatcher.ResetModems();
@@ -847,7 +847,7 @@ public sealed class MainForm : Form
     {
         // Reset is local to this window: counters return to "-" and the log empties, while the
         // modem connections are left alone.
-        if (ConfirmDialog.Ask("Yakin setiap pesan di log dibuang ?") == System.Windows.Forms.DialogResult.Cancel)
+        if (MessageDialogs.ShowConfirm("Yakin setiap pesan di log dibuang ?") == System.Windows.Forms.DialogResult.Cancel)
             return;
 
         total = 0;
@@ -870,7 +870,7 @@ public sealed class MainForm : Form
     /// </summary>
     private void btnStartSmsOutClick(object sender, System.EventArgs e)
     {
-        if (ConfirmDialog.Ask("Yakin mengirim SMS melalui modem ?") == System.Windows.Forms.DialogResult.Cancel)
+        if (MessageDialogs.ShowConfirm("Yakin mengirim SMS melalui modem ?") == System.Windows.Forms.DialogResult.Cancel)
             return;
 
         btnStartSmsOut.Enabled = false;

@@ -177,11 +177,11 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     {
         try
         {
-            AppConfig.AppPaths.we();
+            AppConfig.AppPaths.Prepare();
         }
         catch (System.Exception ex)
         {
-            ConfirmDialog.aem(ex.Message);
+            MessageDialogs.ShowError(ex.Message);
             FileLogger.Write("Event Dasar", ex.Message, ex);
         }
     }
@@ -363,7 +363,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     {
         try
         {
-            if (ConfirmDialog.ajb("Ini akan menghapus semua data di tabel smsgateway_outbox setelah datanya dieksekusi, Proses ini tidak bisa dibatalkan, Lanjutkan eksekusi?") == System.Windows.Forms.DialogResult.Cancel)
+            if (MessageDialogs.ShowConfirm("Ini akan menghapus semua data di tabel smsgateway_outbox setelah datanya dieksekusi, Proses ini tidak bisa dibatalkan, Lanjutkan eksekusi?") == System.Windows.Forms.DialogResult.Cancel)
             {
                 return;
             }

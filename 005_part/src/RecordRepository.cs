@@ -39,7 +39,7 @@ public sealed class RecordRepository : RibbonForm
 	internal NotifyIcon trayIcon;
 	private RibbonOrbMenuItem exitMenuItem;
 	private MessageDispatcher dispatcher;
-	private MainForm mainForm;
+	private GatewayForm mainForm;
 	private BulkEntryForm bulkEntryForm;
 	private HistoryForm historyForm;
 	private ReportForm reportForm;
@@ -255,7 +255,7 @@ public sealed class RecordRepository : RibbonForm
 			// list. The entry list is loaded before the dispatcher, which creates one worker per
 			// entry when it is constructed.
 			AppConfig.AppPaths.Prepare();
-			ConfigFile.LoadConfig();
+			GatewayConfigFile.LoadConfig();
 			ShowVersionInfo();
 			AppConfig.EntryList.Load();
 			dispatcher = new MessageDispatcher(this);
@@ -266,7 +266,7 @@ public sealed class RecordRepository : RibbonForm
 		{
 			// A failure skips every later step, so the dispatcher and the child windows can remain
 			// null.
-			ConfirmDialog.ShowError(ex.Message);
+			MessageDialogs.ShowError(ex.Message);
 			FileLogger.Write(StringTable.Get(-1893367792), ex.Message, ex);
 		}
 	}
@@ -329,7 +329,7 @@ public sealed class RecordRepository : RibbonForm
 		if (((mainForm == null) || (mainForm.IsDisposed)))
 		{
 			RecordRepository self = this;
-			MainForm main = new MainForm(this, dispatcher);
+			GatewayForm main = new GatewayForm(this, dispatcher);
 			main.MdiParent = this;
 			self.mainForm = main;
 		}
@@ -399,7 +399,7 @@ public sealed class RecordRepository : RibbonForm
 		if (((mainForm == null) || (mainForm.IsDisposed)))
 		{
 			RecordRepository self = this;
-			MainForm form = new MainForm(this, dispatcher);
+			GatewayForm form = new GatewayForm(this, dispatcher);
 			form.MdiParent = this;
 			self.mainForm = form;
 		}
@@ -457,7 +457,7 @@ public sealed class RecordRepository : RibbonForm
 	/// </summary>
 	private void HandleFormClosing(object sender, FormClosingEventArgs e)
 	{
-		if ((ConfirmDialog.Ask(StringTable.Get(-1893366009)) == DialogResult.Cancel))
+		if ((MessageDialogs.ShowConfirm(StringTable.Get(-1893366009)) == DialogResult.Cancel))
 		{
 			e.Cancel = true;
 		}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Type of AppConstants.AppPaths.CurrentStorage, a field nothing reads or sets.
+/// </summary>
+internal sealed class Storage
+{
+}

@@ -1,0 +1,2 @@
+// The tests drive the programs' internal classes directly.
+[assembly: System.Runtime.CompilerServices.InternalsVisibleTo("Tests")]

@@ -1,0 +1,18 @@
+#!/usr/bin/env bash
+# Starts MariaDB on this machine (if it is not running) and creates the test database and user.
+set -euo pipefail
+if ! mysqladmin ping >/dev/null 2>&1; then
+  mkdir -p /run/mysqld && chown mysql:mysql /run/mysqld
+  [ -d /var/lib/mysql/mysql ] || mariadb-install-db --user=mysql >/dev/null
+  (mysqld_safe --user=mysql >/dev/null 2>&1 &)
+  for i in $(seq 1 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
+fi
+mysql -uroot <<'SQL'
+CREATE DATABASE IF NOT EXISTS letterstore;
+CREATE DATABASE IF NOT EXISTS gateway;
+CREATE USER IF NOT EXISTS 'tester'@'localhost' IDENTIFIED BY 'tester';
+CREATE USER IF NOT EXISTS 'tester'@'127.0.0.1' IDENTIFIED BY 'tester';
+GRANT ALL ON *.* TO 'tester'@'localhost';
+GRANT ALL ON *.* TO 'tester'@'127.0.0.1';
+FLUSH PRIVILEGES;
+SQL
