@@ -54,7 +54,7 @@ public sealed class MainForm : RibbonForm
     private DetailForm detailForm;
     private DataImportForm dataImportForm;
     private AboutForm aboutForm;
-    private HelpForm helpForm;
+    private HelpForm2 helpForm;
     private ProfileForm profileForm;
     private ArchiveForm archiveForm;
     private LogForm logForm;
@@ -889,12 +889,12 @@ public sealed class MainForm : RibbonForm
     {
         if (this.helpForm == null)
         {
-            this.helpForm = new HelpForm();
+            this.helpForm = new HelpForm2();
             this.helpForm.MdiParent = this;
         }
         else if (this.helpForm.IsDisposed)
         {
-            this.helpForm = new HelpForm();
+            this.helpForm = new HelpForm2();
             this.helpForm.MdiParent = this;
         }
         this.helpForm.Show();
