@@ -5,12 +5,12 @@ using MySql.Data.MySqlClient;
 
 internal sealed class CommandProcessor
 {
-    private readonly RecordStore store;
+    private readonly GatewayStore store;
     private readonly MySqlConnection connection;
     private readonly MySqlCommand command;
     private readonly MySqlDataAdapter adapter;
 
-    public CommandProcessor(RecordStore store, MySqlConnection connection)
+    public CommandProcessor(GatewayStore store, MySqlConnection connection)
     {
         this.store = store;
         this.connection = connection;
@@ -106,7 +106,7 @@ internal sealed class CommandProcessor
     {
         // A sender passes only when its level is strictly below MaxLevel. With the default of 7,
         // level 6 passes and level 7 does not.
-        return store.ahg(sender) < AppSettings.RuntimeSettings.MaxLevel;
+        return store.GetLevel(sender) < AppSettings.RuntimeSettings.MaxLevel;
     }
 
     private bool StudentExists(string[] parts)
@@ -434,7 +434,7 @@ internal sealed class CommandProcessor
     /// </summary>
     private void Forward(string content, string sender, string action)
     {
-        store.mo(content, sender, action);
+        store.QueueRequest(content, sender, action);
     }
 
     /// <summary>

@@ -91,13 +91,13 @@ public sealed class BulkEntryForm : Form
                     if (Check.IndexOf(NoTelp2) < 0)
                     {
                         Check = Check + NoTelp2;
-                        Dispatcher.abs(NoTelp, Content);
+                        Dispatcher.RouteMessage(NoTelp, Content);
                     }
                 }
             }
 
             // The "***" call is made once, after every number has been queued.
-            Dispatcher.abs("***");
+            Dispatcher.PushStatus("***");
         }
         catch (Exception Err)
         {

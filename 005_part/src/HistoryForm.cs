@@ -122,7 +122,7 @@ LIMIT 1";
     {
         if (MyConnection != null)
             return MyConnection;
-        MyConnection = new MySql.Data.MySqlClient.MySqlConnection(AppConfig.aq.vx());
+        MyConnection = new MySql.Data.MySqlClient.MySqlConnection(AppConfig.ProfileSettings.GetConnectionString());
         MyConnection.Open();
         return MyConnection;
     }

@@ -42,7 +42,7 @@ public sealed class GatewayForm : Form
     private int unsent;
     /// <summary>
     /// Number of start requests still waiting for a connect result. Incremented once per
-    /// StartReceiving/StartSending call and decremented by each connect handler; SEND stays
+    /// ResetRecorder/RefreshWorkers call and decremented by each connect handler; SEND stays
     /// disabled until it returns to zero.
     /// </summary>
     private int btnConCount;
@@ -651,13 +651,13 @@ public sealed class GatewayForm : Form
             if (!AppSettings.FeatureFlags.IsTraceEnabled)
             {
                 btnConCount++;
-                dispatcher.StartReceiving();
+                dispatcher.ResetRecorder();
             }
 
             if (!AppSettings.FeatureFlags.IsDebugMode)
             {
                 btnConCount++;
-                dispatcher.StartSending();
+                dispatcher.RefreshWorkers();
             }
         }
         catch (Exception x)
@@ -680,7 +680,7 @@ public sealed class GatewayForm : Form
         {
             btnStartSmsOut.Enabled = false;
             btnConnect.Enabled = false;
-            dispatcher.QueryStatus();
+            dispatcher.CheckWorkers();
         }
         catch (Exception x)
         {
@@ -692,7 +692,7 @@ public sealed class GatewayForm : Form
     {
         try
         {
-            dispatcher.RefreshModems();
+            dispatcher.ReportIdleWorkers();
         }
         catch (Exception x)
         {
@@ -840,7 +840,7 @@ public sealed class GatewayForm : Form
         if (MessageDialogs.ShowConfirm(StringTable.Get(-1893340235)) == System.Windows.Forms.DialogResult.Cancel)
             return;
 
-        dispatcher.ResetModems();
+        dispatcher.FailWorkers();
     }
 
     private void btnPrepareClick(object sender, EventArgs e)
@@ -877,7 +877,7 @@ public sealed class GatewayForm : Form
         if (AppSettings.FeatureFlags.IsDebugMode)
         {
             toolCount++;
-            dispatcher.StopSending();
+            dispatcher.StopWorkers();
         }
 
         if (AppSettings.FeatureFlags.IsTraceEnabled)

@@ -187,9 +187,9 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     }
     private void OnJobResult(JobResult result)
     {
-        if (result.uk == JobKind.Start)
+        if (result.Kind == JobKind.Connect)
         {
-            if (result.ul == 1)
+            if (result.Result == 1)
             {
                 btnStart.Enabled = false;
                 btnStop.Enabled = true;
@@ -204,9 +204,9 @@ public sealed class MainForm2 : System.Windows.Forms.Form
         }
         else
         {
-            if (result.uk == JobKind.Stop)
+            if (result.Kind == JobKind.Disconnect)
             {
-                if (result.ul == 1)
+                if (result.Result == 1)
                 {
                     btnStart.Enabled = true;
                     btnStop.Enabled = false;
@@ -219,24 +219,24 @@ public sealed class MainForm2 : System.Windows.Forms.Form
                     return;
                 }
             }
-            else if (result.uk == JobKind.Reset)
+            else if (result.Kind == JobKind.Reset)
             {
-                if (result.ul == 1)
+                if (result.Result == 1)
                 {
                     return;
                 }
             }
             else
             {
-                if (result.uk == JobKind.ListFiles)
+                if (result.Kind == JobKind.SendBatch)
                 {
-                    if (result.ul == 1)
+                    if (result.Result == 1)
                     {
-                        if (result.un == null)
+                        if (result.Response == null)
                         {
                             return;
                         }
-                        EntryBatch batch = (EntryBatch)result.un;
+                        EntryBatch batch = (EntryBatch)result.Response;
                         foreach (FileEntry entry in batch)
                         {
                         }
@@ -244,25 +244,25 @@ public sealed class MainForm2 : System.Windows.Forms.Form
                 }
                 else
                 {
-                    if (result.uk == JobKind.Download)
+                    if (result.Kind == JobKind.Receive)
                     {
-                        if (result.ul == 1)
+                        if (result.Result == 1)
                         {
-                            _ = (DownloadItem)result.un;
+                            _ = (DownloadItem)result.Response;
                             return;
                         }
                     }
                     else
                     {
-                        if (result.uk == JobKind.ListEntries)
+                        if (result.Kind == JobKind.ResendBatch)
                         {
-                            if (result.ul == 1)
+                            if (result.Result == 1)
                             {
-                                if (result.un == null)
+                                if (result.Response == null)
                                 {
                                     return;
                                 }
-                                EntryBatch entries = (EntryBatch)result.un;
+                                EntryBatch entries = (EntryBatch)result.Response;
                                 foreach (FileEntry entry in entries)
                                 {
                                 }
@@ -270,18 +270,18 @@ public sealed class MainForm2 : System.Windows.Forms.Form
                         }
                         else
                         {
-                            if (result.uk == JobKind.CheckStatus)
+                            if (result.Kind == JobKind.Query)
                             {
-                                if (result.ul == 1 && result.un == null)
+                                if (result.Result == 1 && result.Response == null)
                                 {
                                     return;
                                 }
                             }
                             else
                             {
-                                if (result.uk == JobKind.Message && result.ul == 1)
+                                if (result.Kind == JobKind.Message && result.Result == 1)
                                 {
-                                    _ = result.un;
+                                    _ = result.Response;
                                 }
                             }
                         }
@@ -294,7 +294,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     {
         try
         {
-            worker.yd();
+            worker.Start();
         }
         catch (System.Exception)
         {
@@ -304,7 +304,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     {
         try
         {
-            worker.yf();
+            worker.Stop();
         }
         catch (System.Exception)
         {
@@ -317,7 +317,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     {
         try
         {
-            worker.yh();
+            worker.Fail();
         }
         catch (System.Exception)
         {
@@ -331,7 +331,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
             {
                 return;
             }
-            worker.yf();
+            worker.Stop();
         }
         catch (System.Exception)
         {
@@ -352,8 +352,8 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     {
         try
         {
-            worker.ya("{{TEST_STATUS}}", "Program dijalankan pada jam " + System.DateTime.Now.ToLongTimeString() + "dengan angka random " + GetRandomDigits());
-            worker.ya("{{TEST_PING}}");
+            worker.Send("{{TEST_STATUS}}", "Program dijalankan pada jam " + System.DateTime.Now.ToLongTimeString() + "dengan angka random " + GetRandomDigits());
+            worker.Send("{{TEST_PING}}");
         }
         catch (System.Exception)
         {
@@ -367,7 +367,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
             {
                 return;
             }
-            worker.yi();
+            worker.Check();
         }
         catch (System.Exception)
         {
@@ -377,7 +377,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     {
         try
         {
-            worker.yk();
+            worker.Check();
         }
         catch (System.Exception)
         {
@@ -387,7 +387,7 @@ public sealed class MainForm2 : System.Windows.Forms.Form
     {
         try
         {
-            worker.yj();
+            worker.Check();
         }
         catch (System.Exception)
         {

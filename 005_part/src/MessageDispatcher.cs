@@ -5,7 +5,7 @@ using System.Windows.Forms;
 using System.Runtime.CompilerServices;
 
 /// <summary>
-/// Holds one ChannelWorker per config entry, where workers[i] serves entry i, plus a RecordStore.
+/// Holds one ChannelWorker per config entry, where workers[i] serves entry i, plus a GatewayStore.
 /// Tracks consecutive errors and ready channels, and passes results back to the owner window.
 /// </summary>
 public sealed class MessageDispatcher
@@ -14,7 +14,7 @@ public sealed class MessageDispatcher
 
 	private delegate void LogHandler(JobResult result);
 
-	private readonly RecordStore store;
+	private readonly GatewayStore store;
 	private readonly List<ChannelWorker> workers;
 	private readonly List<ChannelRun> runs;
 	private readonly RecordRepository owner;
@@ -27,7 +27,7 @@ public sealed class MessageDispatcher
 		workers = new List<ChannelWorker>();
 		runs = new List<ChannelRun>();
 		this.owner = owner;
-		store = new RecordStore(this);
+		store = new GatewayStore(this);
 		store.SetHandler(Forward);
 		// A worker is built for every entry, enabled or not, so indexes stay aligned with the
 		// entry list. Entries added after construction get no worker.
@@ -87,6 +87,30 @@ public sealed class MessageDispatcher
 		store.Flush();
 	}
 	
+	public void StopReceiving()
+	{
+		store.Stop();
+	}
+	
+	public void LoadInbox()
+	{
+		store.LoadInbox();
+	}
+	
+	/// <summary>
+	/// A sent message gets its History row and is marked sent in the store.
+	/// </summary>
+	public void MarkSent(int id, string text, string phone)
+	{
+		RecordLogLine(DateTime.Now, phone, text);
+		store.MarkSent(id);
+	}
+	
+	public void MarkReceived(int id, string text, string phone)
+	{
+		store.MarkReceived(id, text, phone);
+	}
+	
 	/// <summary>
 	/// Runs in two passes. First every enabled worker, its run and the store are asked to stop.
 	/// Then each one is closed and joined, so all of them wind down together rather than one join
@@ -102,8 +126,12 @@ public sealed class MessageDispatcher
 				if (AppConfig.EntryList.Items().Get(i).Enabled)
 				{
 					workers[i].RequestStop();
-					runs[i].RequestStop();
 				}
+			}
+			// runs holds one run per start of an enabled entry, not one per entry.
+			foreach (ChannelRun run in runs)
+			{
+				run.RequestStop();
 			}
 			
 			if ((store != null))
@@ -117,8 +145,11 @@ public sealed class MessageDispatcher
 				if (AppConfig.EntryList.Items().Get(j).Enabled)
 				{
 					workers[j].Close();
-					runs[j].Join();
 				}
+			}
+			foreach (ChannelRun run in runs)
+			{
+				run.Join();
 			}
 			
 			if ((store != null))
@@ -179,14 +210,14 @@ public sealed class MessageDispatcher
 			errorCount = 0;
 			switch (result.Kind)
 			{
-				case JobKind.Open:
-				case JobKind.Reopen:
+				case JobKind.Connect:
+				case JobKind.Reconnect:
 					HandleOpenResult(result);
 					break;
 				case JobKind.Identify:
 					HandleIdentify(result);
 					break;
-				case JobKind.Check:
+				case JobKind.Query:
 					HandleCheckResult(result);
 					break;
 				default:
@@ -197,7 +228,7 @@ public sealed class MessageDispatcher
 	
 	private void HandleCheckResult(JobResult result)
 	{
-		if (result.Status != -1)
+		if (result.Result != -1)
 		{
 			return;
 		}
@@ -207,9 +238,9 @@ public sealed class MessageDispatcher
 	
 	private static void HandleIdentify(JobResult result)
 	{
-		if (result.Status == 1)
+		if (result.Result == 1)
 		{
-			AppConfig.EntryList.Items().Get(result.Channel).MarkReady();
+			AppConfig.EntryList.Items().Get(result.MessageIndex).MarkReady();
 		}
 	}
 	
@@ -220,17 +251,17 @@ public sealed class MessageDispatcher
 	/// </summary>
 	private void HandleOpenResult(JobResult result)
 	{
-		if ((result.Status == 1))
+		if ((result.Result == 1))
 		{
 			readyCount++;
 			AppSettings.FeatureFlags.IsDebugMode = (readyCount == activeCount);
 		}
-		if ((result.Status == -1))
+		if ((result.Result == -1))
 		{
 			return;
 		}
-		workers[result.Channel].Configure();
-		workers[result.Channel].QueryStatus();
+		workers[result.MessageIndex].Configure();
+		workers[result.MessageIndex].QueryStatus();
 	}
 	
 	public void HandleStatusEvent(FailureInfo info)

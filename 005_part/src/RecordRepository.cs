@@ -42,7 +42,7 @@ public sealed class RecordRepository : RibbonForm
 	private GatewayForm mainForm;
 	private BulkEntryForm bulkEntryForm;
 	private HistoryForm historyForm;
-	private ReportForm reportForm;
+	private GatewayReportForm reportForm;
 	private SplashForm splashForm;
 	private DataForm dataForm;
 	private ScheduleForm scheduleForm;
@@ -289,7 +289,11 @@ public sealed class RecordRepository : RibbonForm
 	private void HandleShown(object sender, EventArgs e)
 	{
 		// Nothing starts while unconfigured; the main window only gets its button states set.
-		// StartServices can start everything later.
+		// StartServices can start everything later. After a failed load there is no main window.
+		if (mainForm == null)
+		{
+			return;
+		}
 		if (!AppConfig.OptionSettings.IsConfigured)
 		{
 			mainForm.UpdateButtonStates(StringTable.Get(-1893345599), StringTable.Get(-1893367753));
@@ -319,7 +323,7 @@ public sealed class RecordRepository : RibbonForm
 		if (((reportForm == null) || (reportForm.IsDisposed)))
 		{
 			RecordRepository self = this;
-			ReportForm report = new ReportForm(this, dispatcher);
+			GatewayReportForm report = new GatewayReportForm(this, dispatcher);
 			report.MdiParent = this;
 			self.reportForm = report;
 		}
@@ -366,6 +370,19 @@ public sealed class RecordRepository : RibbonForm
 	
 	public void ResetView()
 	{
+	}
+	
+	/// <summary>
+	/// Once the modems are connected the outbox is sent; once the database is, the inbox is read.
+	/// </summary>
+	public void LoadOutbox()
+	{
+		dispatcher.FlushRecorder();
+	}
+	
+	public void LoadInbox()
+	{
+		dispatcher.LoadInbox();
 	}
 	
 	private void DataButtonClick(object sender, EventArgs e)
@@ -507,7 +524,7 @@ public sealed class RecordRepository : RibbonForm
 		if (((reportForm == null) || (reportForm.IsDisposed)))
 		{
 			RecordRepository self = this;
-			ReportForm form = new ReportForm(this, dispatcher);
+			GatewayReportForm form = new GatewayReportForm(this, dispatcher);
 			form.MdiParent = this;
 			self.reportForm = form;
 		}

@@ -1,0 +1,43 @@
+using System;
+
+/// <summary>
+/// What a modem job was (the dispatcher, GatewayForm and MainForm2 read one set of names).
+/// </summary>
+public enum JobKind
+{
+    Connect,
+    Reconnect,
+    Identify,
+    Query,
+    Receive,
+    SendBatch,
+    ResendBatch,
+    ModemState,
+    Disconnect,
+    Reset,
+    Message
+}
+
+/// <summary>
+/// Outcome of one ChannelWorker job: Result 1 is success and -1 failure; MessageIndex is the
+/// channel (entry) index; Response carries the job's payload (EntryBatch, DownloadItem, state text).
+/// </summary>
+public sealed class JobResult
+{
+    public JobResult(JobKind kind, int messageIndex, int result, object response, string responseText, Exception error)
+    {
+        this.Kind = kind;
+        this.MessageIndex = messageIndex;
+        this.Result = result;
+        this.Response = response;
+        this.ResponseText = responseText;
+        this.Error = error;
+    }
+
+    public JobKind Kind;
+    public int MessageIndex;
+    public int Result;
+    public object Response;
+    public string ResponseText;
+    public Exception Error;
+}

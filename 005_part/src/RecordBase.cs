@@ -1,0 +1,39 @@
+using System;
+
+public enum RecordKind
+{
+    StatusReport
+}
+
+public enum RecordStatus
+{
+    Ok,
+    Undelivered,
+    TempError
+}
+
+/// <summary>
+/// Base of a parsed modem record (EncodedRecord is the status report): its kind, the channel index
+/// it came from and the phone number it came with.
+/// </summary>
+public class RecordBase
+{
+    public readonly RecordKind Kind;
+    public readonly int Index;
+    public readonly string Phone;
+    /// <summary>Message reference.</summary>
+    protected internal int uq;
+    /// <summary>Recipient number.</summary>
+    protected internal string uu;
+    /// <summary>Status text.</summary>
+    protected internal string uv;
+    /// <summary>Record time.</summary>
+    protected internal DateTime us;
+
+    public RecordBase(RecordKind kind, int index, string phone)
+    {
+        Kind = kind;
+        Index = index;
+        Phone = phone;
+    }
+}
