@@ -59,6 +59,18 @@ sealed partial class AppConstants
 
         private static readonly Dictionary<string, Size> pageSizes = new Dictionary<string, Size>();
 
+        /// <summary>
+        /// Paper name to width x height in millimetres; filled on first use with the page above.
+        /// </summary>
+        public static Dictionary<string, Size> GetPaperSizes()
+        {
+            if (pageSizes.Count == 0)
+            {
+                pageSizes.Add("A4", new Size(PageDimensions.PageWidthMm, PageDimensions.PageHeightMm));
+            }
+            return pageSizes;
+        }
+
     }
 
     public sealed class Paths
@@ -71,6 +83,14 @@ sealed partial class AppConstants
 
         public static cb scanHandler;
         public static string selectedFilePath;
+
+        /// <summary>
+        /// Makes sure the folder the settings, key store and log are written to exists.
+        /// </summary>
+        public static void Initialize()
+        {
+            System.IO.Directory.CreateDirectory(applicationFolder);
+        }
     }
 
     public sealed class LookupTables
@@ -87,6 +107,12 @@ sealed partial class AppConstants
         /// </summary>
         public static string lastQuery = string.Empty;
         public static string lastStatus = string.Empty;
+
+        /// <summary>
+        /// Key and IV of the key store, derived from the two tables by RecordStore.
+        /// </summary>
+        public static string awc;
+        public static string awd;
     }
 
     public sealed class RuntimeFlags

@@ -103,7 +103,7 @@ public sealed class DataImportForm : Form
     {
         try
         {
-            this.gridController.ClearRows();
+            this.gridController.Clear();
             if (RecordStore.GetTable().Rows.Count != 0)
             {
                 DataTable dataTable = new DataTable();
@@ -120,7 +120,7 @@ public sealed class DataImportForm : Form
                     dataRow2[StringResources.GetString(206023340)] = dataRow[StringResources.GetString(206023340)];
                     dataTable.Rows.Add(dataRow2);
                 }
-                this.gridController.Fill(dataTable);
+                this.gridController.Bind(dataTable);
             }
         }
         catch (Exception ex)

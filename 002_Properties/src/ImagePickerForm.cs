@@ -57,7 +57,7 @@ public sealed class ImagePickerForm : Form
         _sourceCaption = sourceCaption;
         _sourceNoReg = sourceNoReg;
         _pictureFormClosedHandler = pictureFormClosedHandler;
-        _editorDialog = new EditorDialog(mainForm, new EditorDialog.LockHandler(_disableControls));
+        _editorDialog = new EditorDialog(mainForm, new EditorDialog.LockHandler(ShowWithImage));
     }
 
     private void _jenisGambarEdit_Load(object sender, EventArgs e)
@@ -315,7 +315,7 @@ public sealed class ImagePickerForm : Form
     {
         // The buttons are re-enabled by the lock handler passed to the editor dialog, not here.
         _disableControls();
-        _editorDialog.Reload();
+        _editorDialog.Reset();
         _editorDialog.ShowDialog();
     }
 

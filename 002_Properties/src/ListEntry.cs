@@ -52,7 +52,7 @@ sealed class ListEntry : ListItemBase
 		return GetDisplayText();
 	}
 
-	public string ToolTipContent()
+	public override string ToolTipContent()
 	{
 		return GetToolTipText();
 	}

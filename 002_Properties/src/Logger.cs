@@ -8,7 +8,7 @@ using System.Runtime.CompilerServices;
 public sealed class Logger
 {
     private static bool isInitialized = false;
-    private static readonly String logFilePath = Path.Combine(AppConstants.Paths.applicationFolder, StringResources.bin(206000421))
+    internal static readonly String logFilePath = Path.Combine(AppConstants.Paths.applicationFolder, StringResources.bin(206000421))
     ;
 
     static private String GetTimestamp()

@@ -384,6 +384,7 @@ public sealed class MainForm : RibbonForm
         this.diskMonitor = new DiskMonitor(this, this.uiInvoker);
         this.diskMonitor.AddStatusHandler(new DiskMonitor.StatusHandler(this.OnMonitorStatus));
         this.diskMonitor.AddCompletedHandler(new DiskMonitor.CompletedHandler(this.OnMonitorCompleted));
+        this.diskMonitor.AddErrorHandler(new DiskMonitor.ErrorHandler(this.OnMonitorError));
         this.diskMonitor.Start();
         this.diskMonitor.RequestRefresh();
         this.notifier = new Notifier();
@@ -426,6 +427,15 @@ public sealed class MainForm : RibbonForm
     private void OnMonitorCompleted()
     {
         this.diskStatusLabel.Text = StringResources.GetString(206005696);
+    }
+
+    /// <summary>
+    /// A failed disk reading is shown in the same label and logged; the monitor keeps running.
+    /// </summary>
+    private void OnMonitorError(Exception exception)
+    {
+        this.diskStatusLabel.Text = exception.Message;
+        Logger.WriteLogWithException(typeof(DiskMonitor).Name, exception.Message, exception);
     }
 
     /// <summary>
@@ -490,7 +500,7 @@ public sealed class MainForm : RibbonForm
     /// </summary>
     private bool TryConnect()
     {
-        if (!this.authenticator.Connect(AppConstants.DbSettings.connectionPart1, AppConstants.DbSettings.connectionPart2, AppConstants.DbSettings.connectionPart3, AppConstants.DbSettings.connectionPart4))
+        if (!this.authenticator.TryConnect(AppConstants.DbSettings.connectionPart1, AppConstants.DbSettings.connectionPart2, AppConstants.DbSettings.connectionPart3, AppConstants.DbSettings.connectionPart4))
         {
             AppConstants.ApplicationInfo.isOptionTwo = false;
             return false;

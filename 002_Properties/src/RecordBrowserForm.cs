@@ -99,43 +99,43 @@ public sealed class RecordBrowserForm : Form
 
         _dbtLetter = new GridController(dgvLetter, false, false);
 
-        _dbtLetter.ini_col();
+        _dbtLetter.Initialize();
 
-        _dbtLetter.ini_col(StringResources.bin(206023097), 180, true);
-        _dbtLetter.ini_col(StringResources.bin(206026752), 90, true);
-        _dbtLetter.ini_col(StringResources.bin(206026302), 100, true);
+        _dbtLetter.AddColumn(StringResources.bin(206023097), 180, true);
+        _dbtLetter.AddColumn(StringResources.bin(206026752), 90, true);
+        _dbtLetter.AddColumn(StringResources.bin(206026302), 100, true);
 
-        _dbtLetter.ini_chk_col(StringResources.bin(205995445), 40, (_user.GetRank() == 2));
-        _dbtLetter.ini_btn_col(StringResources.bin(206023159), 50);
-        _dbtLetter.ini_btn_col(StringResources.bin(206023159), 50);
-        _dbtLetter.ini_btn_col(StringResources.bin(206023159), 60);
+        _dbtLetter.AddCheckColumn(StringResources.bin(205995445), 40, (_user.GetRank() == 2));
+        _dbtLetter.AddButtonColumn(StringResources.bin(206023159), 50);
+        _dbtLetter.AddButtonColumn(StringResources.bin(206023159), 50);
+        _dbtLetter.AddButtonColumn(StringResources.bin(206023159), 60);
 
         // Service indices follow column positions. Column 0 comes from ini_col(), columns 1 to 3
         // are the text columns, column 4 is the checkbox, and columns 5 to 7 are the three
         // buttons.
-        _dbtLetter.add_svc(4, on_prog_edit);
-        _dbtLetter.add_svc(5, on_add_detail);
-        _dbtLetter.add_svc(6, on_pack_delete);
-        _dbtLetter.add_svc(7, on_copy_delete);
+        _dbtLetter.SetColumnHandler(4, on_prog_edit);
+        _dbtLetter.SetColumnHandler(5, on_add_detail);
+        _dbtLetter.SetColumnHandler(6, on_pack_delete);
+        _dbtLetter.SetColumnHandler(7, on_copy_delete);
 
 #endregion
 #region letter detail table
 
         _dbtLetterDetail = new GridController(dgvLetterDetail, false, false);
 
-        _dbtLetterDetail.ini_col();
+        _dbtLetterDetail.Initialize();
 
-        _dbtLetterDetail.ini_col(StringResources.bin(205994255), 100, true);
-        _dbtLetterDetail.ini_col(StringResources.bin(206023097), 150, true);
-        _dbtLetterDetail.ini_col(StringResources.bin(206016839), 100, true);
+        _dbtLetterDetail.AddColumn(StringResources.bin(205994255), 100, true);
+        _dbtLetterDetail.AddColumn(StringResources.bin(206023097), 150, true);
+        _dbtLetterDetail.AddColumn(StringResources.bin(206016839), 100, true);
 
-        _dbtLetterDetail.ini_chk_col(StringResources.bin(205995445), 40, (_user.GetRank() == 2));
-        _dbtLetterDetail.ini_btn_col(StringResources.bin(206023159), 50);
+        _dbtLetterDetail.AddCheckColumn(StringResources.bin(205995445), 40, (_user.GetRank() == 2));
+        _dbtLetterDetail.AddButtonColumn(StringResources.bin(206023159), 50);
 
         // Same layout as the letter grid: column 4 is the checkbox and column 5 is the single
         // button.
-        _dbtLetterDetail.add_svc(4, on_selectedindex_change);
-        _dbtLetterDetail.add_svc(5, on_change);
+        _dbtLetterDetail.SetColumnHandler(4, on_selectedindex_change);
+        _dbtLetterDetail.SetColumnHandler(5, on_change);
 
 #endregion
 
@@ -443,7 +443,7 @@ public sealed class RecordBrowserForm : Form
 
             // The grid is filled from a fresh table on each call. An exception before this leaves
             // the previous rows shown.
-            _dbtLetter.add_rows(dt);
+            _dbtLetter.Bind(dt);
         }
         catch (Exception e) { ErrorReporter.LogErrorAndReport(StringResources.bin(205992858), e.Message, e); }
         finally { if (mycon != null) mycon.Close(); }
@@ -548,7 +548,7 @@ public sealed class RecordBrowserForm : Form
                 _dtbl.Rows.Add(dr);
             }
 
-            _dbtLetterDetail.add_rows(_dtbl);
+            _dbtLetterDetail.Bind(_dtbl);
         }
         catch (Exception e) { ErrorReporter.LogErrorAndReport(StringResources.bin(205992656), e.Message, e); }
         finally { if (mycon != null) mycon.Close(); }

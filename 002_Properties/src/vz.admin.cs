@@ -55,10 +55,10 @@ public sealed partial class ImageGalleryForm : Form
     void InitControls()
     {
         _gridController = new GridController(annotList, false, false);
-        _gridController.InitColumn();
-        _gridController.InitColumn("Annotation", 150, true);
-        _gridController.AddColumn("Uploaded", 40);
-        _gridController.InitEvent(2, new GridRowHandler(GetDataRowData));
+        _gridController.Initialize();
+        _gridController.AddColumn("Annotation", 150, true);
+        _gridController.AddButtonColumn("Uploaded", 40);
+        _gridController.SetColumnHandler(2, new GridRowHandler(GetDataRowData));
 
         _annotationTable = new DataTable();
         _annotationTable.Columns.Add("id", Type.GetType("System.Int32"));
@@ -341,7 +341,7 @@ public sealed partial class ImageGalleryForm : Form
 
         // The grid is rebound to the table after the reader closes, because the table is refilled
         // in place for every search.
-        _gridController.InitHandler(_annotationTable);
+        _gridController.Bind(_annotationTable);
     }
 
     private void GetLivingCensus(ref MySqlCommand command)
@@ -379,7 +379,7 @@ public sealed partial class ImageGalleryForm : Form
         }
         reader.Close();
 
-        _gridController.InitHandler(_annotationTable);
+        _gridController.Bind(_annotationTable);
     }
 
     private void GetMarriageAct(ref MySqlCommand command)
@@ -410,7 +410,7 @@ public sealed partial class ImageGalleryForm : Form
         }
         reader.Close();
 
-        _gridController.InitHandler(_annotationTable);
+        _gridController.Bind(_annotationTable);
     }
 
     private void GetBurial(ref MySqlCommand command)
@@ -446,7 +446,7 @@ public sealed partial class ImageGalleryForm : Form
         }
         reader.Close();
 
-        _gridController.InitHandler(_annotationTable);
+        _gridController.Bind(_annotationTable);
     }
 
     private void GetBaptism(ref MySqlCommand command)
@@ -489,7 +489,7 @@ public sealed partial class ImageGalleryForm : Form
         }
         reader.Close();
 
-        _gridController.InitHandler(_annotationTable);
+        _gridController.Bind(_annotationTable);
     }
 
     private void GetMarriageLicense(ref MySqlCommand command)
@@ -521,7 +521,7 @@ public sealed partial class ImageGalleryForm : Form
         }
         reader.Close();
 
-        _gridController.InitHandler(_annotationTable);
+        _gridController.Bind(_annotationTable);
     }
 
     private void LoadRecordInfo(ref MySqlCommand command)

@@ -1,0 +1,22 @@
+using System.Drawing;
+using System.Windows.Forms;
+
+/// <summary>
+/// Detail window of the data panel. The source says nothing of what it shows, so it is the plain
+/// window and RefreshData, which MainForm calls before showing it, has nothing to reload.
+/// </summary>
+public sealed class DetailForm : Form
+{
+    private readonly RecordSet recordSet;
+
+    public DetailForm(RecordSet recordSet)
+    {
+        this.recordSet = recordSet;
+        this.ClientSize = new Size(640, 420);
+        this.Text = AppConstants.ApplicationInfo.GetTitle();
+    }
+
+    public void RefreshData()
+    {
+    }
+}
