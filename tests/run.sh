@@ -5,5 +5,7 @@ cd "$(dirname "$0")/.."
 dotnet build build/LetterStore/LetterStore.csproj -nologo -v q
 dotnet build build/Gateway/Gateway.csproj -nologo -v q
 dotnet build tests/Tests.csproj -nologo -v q
+# The modem tests open the GSM modem stand-in's pseudo-terminal: Mono's serial port needs the preloaded shim.
+gcc -shared -fPIC -o bin/ptylines.so stubs/Modem/ptylines.c -ldl
 runner=$(ls ~/.nuget/packages/xunit.runner.console/2.9.3/tools/net48/xunit.console.exe)
-MONO_IOMAP=all xvfb-run -a mono "$runner" tests/bin/Tests.dll -parallel none
+MONO_IOMAP=all xvfb-run -a env LD_PRELOAD="$PWD/bin/ptylines.so" mono "$runner" tests/bin/Tests.dll -parallel none

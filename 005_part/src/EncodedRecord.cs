@@ -64,20 +64,20 @@ public sealed class EncodedRecord : RecordBase
             Int16.Parse(temp3.Substring(6, 2)), Int16.Parse(temp3.Substring(8, 2)),
             Int16.Parse(temp3.Substring(10, 2)));
         len += 14;
-        // The later checks override the earlier ones: bit 32 alone gives Undelivered, bit 64 alone
-        // gives TempError, and both give Cancelled.
+        // Status ranges (GSM 03.40): 0x00-0x1F delivered, 0x20-0x3F temporary error with the SC
+        // still trying, 0x40-0x5F permanent error, 0x60-0x7F temporary error with the SC stopped.
         int poid = Int16.Parse(Data.Substring(len, 2), NumberStyles.HexNumber);
         if ((poid & 96) == 0)
         {
             Status = RecordStatus.Ok;
             uv = "Message received OK";
         }
-        if ((poid & 32) == 32)
+        if ((poid & 96) == 64)
         {
             Status = RecordStatus.Undelivered;
             uv = "Not Delivered";
         }
-        if ((poid & 64) == 64)
+        if ((poid & 96) == 32)
         {
             Status = RecordStatus.TempError;
             uv = "Status Updated";

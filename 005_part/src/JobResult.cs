@@ -15,12 +15,14 @@ public enum JobKind
     ModemState,
     Disconnect,
     Reset,
-    Message
+    Message,
+    StatusReport
 }
 
 /// <summary>
 /// Outcome of one ChannelWorker job: Result 1 is success and -1 failure; MessageIndex is the
-/// channel (entry) index; Response carries the job's payload (EntryBatch, DownloadItem, state text).
+/// channel (entry) index; Response carries the job's payload (EntryBatch, DownloadItem, state text,
+/// EncodedRecord).
 /// </summary>
 public sealed class JobResult
 {

@@ -220,6 +220,10 @@ public sealed class MessageDispatcher
 				case JobKind.Query:
 					HandleCheckResult(result);
 					break;
+				case JobKind.StatusReport:
+					EncodedRecord record = (EncodedRecord)result.Response;
+					RecordReportLine(record.GetExpiryDate(), record.uu, record.uv);
+					break;
 				default:
 					break;
 			}
@@ -352,9 +356,9 @@ public sealed class MessageDispatcher
 	/// Picks the first enabled entry that accepts the number and is ready. Each accepting entry
 	/// that is not ready logs a notice plus the message. A second pass repeats this with a fixed
 	/// key instead of the number. Entry 0 is the last resort; otherwise a notice is logged and
-	/// nothing is sent.
+	/// nothing is sent. The id (an outbox message's) comes back in the SendBatch result for MarkSent.
 	/// </summary>
-	public void RouteMessage(string number, string text)
+	public void RouteMessage(string number, string text, int id = 0)
 	{
 		int index = 0;
 		bool accepted = default(bool);
@@ -373,7 +377,7 @@ public sealed class MessageDispatcher
 					ready = AppConfig.EntryList.Items().Get(index).IsReady();
 					if (ready)
 					{
-						workers[index].Send(number, text);
+						workers[index].Send(number, text, id);
 						return;
 					}
 					channel = (index + 1);
@@ -395,7 +399,7 @@ public sealed class MessageDispatcher
 					ready = AppConfig.EntryList.Items().Get(index).IsReady();
 					if (ready)
 					{
-						workers[index].Send(number, text);
+						workers[index].Send(number, text, id);
 						return;
 					}
 					fallbackChannel = (index + 1);
@@ -409,7 +413,7 @@ public sealed class MessageDispatcher
 		// Entry 0 is tried regardless of its Enabled flag.
 		if (AppConfig.EntryList.Items().Get(0).IsReady())
 		{
-			workers[0].Send(number, text);
+			workers[0].Send(number, text, id);
 			return;
 		}
 		owner.ShowThreadSafeMessage(StringTable.Get(-1893348359), StringTable.Get(-1893366189), string.Empty);

@@ -7,7 +7,7 @@
 #         [--report-delay 1.0]     and set PORT.n.PORT=/tmp/gsm-modem0 in gateway.conf.
 # Stop:   kill its pid (SIGTERM or SIGINT/Ctrl-C); it removes the link and the control FIFO on the way out.
 # Mono's SerialPort opens the link name as it is, but throws on any pty unless the program runs with
-# LD_PRELOAD=stubs/Modem/ptylines.so (see ptylines.c: a pty has no DTR/RTS lines for SerialPort.Open to set).
+# LD_PRELOAD=bin/ptylines.so (see ptylines.c: a pty has no DTR/RTS lines for SerialPort.Open to set).
 # --link     symlink made to the pty's slave (/dev/pts/N).
 # --control  FIFO (default <link>.ctl), one command a line:
 #              SMS <number> <text>   an incoming message from <number> (+ and digits), stored or routed per CNMI

@@ -4,8 +4,8 @@
  * pty. Loaded with LD_PRELOAD into the program that opens the port, this answers those four requests for a pty
  * slave as a serial port with a powered modem would: DTR/RTS read back as set, CTS, DSR and DCD are on. Every other
  * ioctl, and these four on every other device, go to the real call unchanged.
- * Build: gcc -shared -fPIC -o stubs/Modem/ptylines.so stubs/Modem/ptylines.c -ldl
- * Use:   LD_PRELOAD=$PWD/stubs/Modem/ptylines.so mono bin/Gateway.exe
+ * Build: gcc -shared -fPIC -o bin/ptylines.so stubs/Modem/ptylines.c -ldl   (tests/run.sh does this)
+ * Use:   LD_PRELOAD=$PWD/bin/ptylines.so mono bin/Gateway.exe
  */
 #define _GNU_SOURCE
 #include <dlfcn.h>
