@@ -254,4 +254,11 @@ public class ModemTests : IClassFixture<ModemStandIn>
         Assert.Equal("+6281234567", record.uu);
         Assert.Equal(new DateTime(2026, 12, 13, 12, 30, 5), record.GetExpiryDate());
     }
+
+    [Fact]
+    public void StatusReportKeepsANationalNumberWithoutPlus()
+    {
+        EncodedRecord record = new EncodedRecord("0691261801000006050C81802189674523622131210350826221312103508200", 0, null);
+        Assert.Equal("081298765432", record.uu);
+    }
 }

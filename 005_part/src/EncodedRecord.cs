@@ -31,7 +31,8 @@ public sealed class EncodedRecord : RecordBase
             // Address digits come in swapped pairs, e.g. "2143" reads as "1234".
             temp += Data[poud_start + i + 1] + "" + Data[poud_start + i];
         }
-        temp = "+" + temp;
+        // Only an international number (type of address 0x91) takes the '+'.
+        temp = (Data.Substring(len + 2, 2) == "91" ? "+" : "") + temp;
         // An odd digit count ends in a pad 'F'. Dropping it and counting one more keeps the next
         // offset on an octet boundary.
         if (temp[temp.Length - 1] == 'F')
