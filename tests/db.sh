@@ -10,6 +10,9 @@ fi
 mysql -uroot <<'SQL'
 CREATE DATABASE IF NOT EXISTS letterstore;
 CREATE DATABASE IF NOT EXISTS gateway;
+-- LetterStore's database name is a hidden default (DbSettings.connectionPart5); the hidden-string
+-- stand-in gives it as its id's digits.
+CREATE DATABASE IF NOT EXISTS `206007364`;
 CREATE USER IF NOT EXISTS 'tester'@'localhost' IDENTIFIED BY 'tester';
 CREATE USER IF NOT EXISTS 'tester'@'127.0.0.1' IDENTIFIED BY 'tester';
 GRANT ALL ON *.* TO 'tester'@'localhost';
