@@ -103,16 +103,11 @@ sealed partial class AppConstants
         public static readonly int[,] keyTableB = new int[20, 20];
 
         /// <summary>
-        /// Starts empty rather than null, so string comparisons work before first use.
+        /// Key and IV of the key store, derived from the two tables by RecordStore. Starts empty
+        /// rather than null, so string comparisons work before first use.
         /// </summary>
         public static string lastQuery = string.Empty;
         public static string lastStatus = string.Empty;
-
-        /// <summary>
-        /// Key and IV of the key store, derived from the two tables by RecordStore.
-        /// </summary>
-        public static string awc;
-        public static string awd;
     }
 
     public sealed class RuntimeFlags

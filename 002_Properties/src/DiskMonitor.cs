@@ -160,14 +160,14 @@ public sealed class DiskMonitor
                 // Get HardDisk Id
                 string diskid = (string)mo["DeviceID"].ToString();
 
-                queryString = "SELECT * FROM Win32_DiskDriveToDiskPartition WHERE Antecedent = '" + mo["DeviceID"] + "'";
+                queryString = "SELECT * FROM Win32_DiskDriveToDiskPartition WHERE Antecedent = '" + mo["__PATH"].ToString().Replace("\\", "\\\\") + "'";
 
                 ManagementObjectSearcher moSearch2 = new ManagementObjectSearcher(queryString);
 
                 // Retrieve all Partition
                 foreach (ManagementObject mo2 in moSearch2.Get())
                 {
-                    queryString = "SELECT * FROM Win32_LogicalDiskToPartition WHERE Antecedent = '" + mo2["DeviceID"] + "'";
+                    queryString = "SELECT * FROM Win32_LogicalDiskToPartition WHERE Antecedent = '" + mo2["Dependent"].ToString().Replace("\\", "\\\\") + "'";
 
                     ManagementObjectSearcher moSearch3 = new ManagementObjectSearcher(queryString);
 
@@ -175,14 +175,14 @@ public sealed class DiskMonitor
                     foreach (ManagementObject mo3 in moSearch3.Get())
                     {
                         // Get drive letter
-                        String driveletter = Convert.ToString(mo3["Dependent"]).Trim();
+                        ManagementObject logicalDisk = new ManagementObject(Convert.ToString(mo3["Dependent"]));
+                        String driveletter = Convert.ToString(logicalDisk["DeviceID"]).Trim();
 
                         if (driveletter.Length != 0)
                         {
                             driveletter = driveletter.Substring(0, 1);
-                            queryString = "Associators of {" + mo["DeviceID"] + "} Where AssocClass = Win32_LogicalDiskToPartition";
 
-                            string driveSerial = new ManagementObject(queryString)["VolumeSerialNumber"].ToString();
+                            string driveSerial = Convert.ToString(logicalDisk["VolumeSerialNumber"]);
 
                             // Store them
                             DiskInfo object1 = new DiskInfo()

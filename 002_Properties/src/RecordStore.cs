@@ -50,8 +50,8 @@ internal sealed class RecordStore {
     }
 
     private static void DeriveKeys() {
-        AppConstants.LookupTables.awc = GridDecoder.GridToString(AppConstants.LookupTables.keyTableA, GridDecoder.FirstPointOrder);
-        AppConstants.LookupTables.awd = GridDecoder.GridToString(AppConstants.LookupTables.keyTableB, GridDecoder.SecondPointOrder);
+        AppConstants.LookupTables.lastQuery = GridDecoder.GridToString(AppConstants.LookupTables.keyTableA, GridDecoder.FirstPointOrder);
+        AppConstants.LookupTables.lastStatus = GridDecoder.GridToString(AppConstants.LookupTables.keyTableB, GridDecoder.SecondPointOrder);
     }
 
     #endregion Private Methods
@@ -91,7 +91,7 @@ internal sealed class RecordStore {
         string encrypted;
         using(StringWriter writer = new StringWriter()) {
             data.WriteXml(writer, XmlWriteMode.WriteSchema);
-            encrypted = RijndaelCipher.EncryptString(writer.ToString(), AppConstants.LookupTables.awc, AppConstants.LookupTables.awd);
+            encrypted = RijndaelCipher.EncryptString(writer.ToString(), AppConstants.LookupTables.lastQuery, AppConstants.LookupTables.lastStatus);
         }
 
         using(StreamWriter fileWriter = new StreamWriter(GetStorePath(), false, Encoding.ASCII)) {
@@ -106,7 +106,7 @@ internal sealed class RecordStore {
                 content = fileReader.ReadLine();
             }
 
-            string xml = RijndaelCipher.DecryptString(content, AppConstants.LookupTables.awc, AppConstants.LookupTables.awd);
+            string xml = RijndaelCipher.DecryptString(content, AppConstants.LookupTables.lastQuery, AppConstants.LookupTables.lastStatus);
             using(StringReader reader = new StringReader(xml)) {
                 GetTable().ReadXml(reader);
             }
@@ -136,7 +136,7 @@ internal sealed class RecordStore {
             }
         }
 
-        string xml = RijndaelCipher.DecryptString(content, AppConstants.LookupTables.awc, AppConstants.LookupTables.awd);
+        string xml = RijndaelCipher.DecryptString(content, AppConstants.LookupTables.lastQuery, AppConstants.LookupTables.lastStatus);
         DataTable imported = new DataTable();
         XmlReaderSettings settings = new XmlReaderSettings { DtdProcessing = DtdProcessing.Prohibit, XmlResolver = null };
         using(StringReader reader = new StringReader(xml))

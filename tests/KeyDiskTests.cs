@@ -1,0 +1,159 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using Xunit;
+
+/// <summary>
+/// LetterStore job L8: the disk monitor over the WMI stand-in, the key store, the notifier, the key
+/// window and the key-disk gate on the editor's save. The start stops before the services here (the
+/// config file and the store's column type are hidden), so the tests start them as MainForm does.
+/// </summary>
+public class KeyDiskTests : IDisposable
+{
+    private static readonly string StorePath = RecordStore.GetStorePath();
+    private readonly List<string> messages = new List<string>();
+    private readonly System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+    private MainForm form;
+
+    public KeyDiskTests()
+    {
+        // Every message box is answered with OK and its text kept.
+        answer.Tick += delegate
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+            if (box == null) return;
+            messages.Add(Convert.ToString(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)));
+            box.DialogResult = DialogResult.OK;
+        };
+        answer.Start();
+        AppConstants.DbSettings.connectionPart1 = "tester";
+        AppConstants.DbSettings.connectionPart2 = "3306";
+        AppConstants.DbSettings.connectionPart3 = "127.0.0.1";
+        AppConstants.DbSettings.connectionPart4 = "tester";
+    }
+
+    public void Dispose()
+    {
+        if (form != null && !form.IsDisposed)
+        {
+            Get<DiskMonitor>(form, "diskMonitor").Stop();
+            Get<UiInvoker>(form, "uiInvoker").Stop();
+            form.Dispose();
+        }
+        answer.Dispose();
+        File.Delete(StorePath);
+    }
+
+    private static T Get<T>(object owner, string field)
+    {
+        return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+    }
+
+    private static void Call(object owner, string method, params object[] args)
+    {
+        owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
+    }
+
+    private static void PumpUntil(Func<bool> done)
+    {
+        for (int i = 0; i < 250 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
+    }
+
+    private ToolStripStatusLabel DiskLabel { get { return Get<ToolStripStatusLabel>(form, "diskStatusLabel"); } }
+
+    // The main window behind the login, with the services MainForm_Load starts.
+    private void StartServices(int rank)
+    {
+        form = new MainForm();
+        form.Show();
+        form.StartSession(1, "tester", "staff", rank, string.Empty, new List<string>());
+        Call(form, "InitializeServices");
+        PumpUntil(() => DiskLabel.Text == StringResources.GetString(206005696));
+    }
+
+    [Fact]
+    public void L8_MonitorReadsTheDisksThroughWmiAndShowsItsResultAtStartAndOnRequest()
+    {
+        StartServices(1);
+        Assert.Equal(StringResources.GetString(206005696), DiskLabel.Text);
+
+        DiskLabel.Text = "x";
+        Get<DiskMonitor>(form, "diskMonitor").RequestRefresh();
+        PumpUntil(() => DiskLabel.Text != "x");
+
+        Assert.Equal(StringResources.GetString(206005696), DiskLabel.Text);
+        Assert.False(Get<UiInvoker>(form, "uiInvoker").HasFlaggedDisks);
+    }
+
+    [Fact]
+    public void L8_KeyStoreDerivesItsKeyAndStopsAtTheHiddenColumnTypeLeavingTheStoreFile()
+    {
+        File.WriteAllText(StorePath, "stored keys\n");
+
+        Assert.Throws<ArgumentNullException>(() => RecordStore.Initialize());
+
+        Assert.Equal("stored keys\n", File.ReadAllText(StorePath));
+        string key = AppConstants.LookupTables.lastQuery, iv = AppConstants.LookupTables.lastStatus;
+        Assert.Equal("<table/>", RijndaelCipher.DecryptString(RijndaelCipher.EncryptString("<table/>", key, iv), key, iv));
+    }
+
+    [Fact]
+    public void L8_DriveArrivalAndRemovalAskTheMonitorForANewReading()
+    {
+        StartServices(1);
+        FieldInfo drives = typeof(Notifier).GetField("drives", BindingFlags.NonPublic | BindingFlags.Instance);
+        Notifier notifier = Get<Notifier>(form, "notifier");
+
+        foreach (List<string> before in new[] { new List<string>(), new List<string>(DriveInfo.GetDrives().Select(d => d.Name)) { "/media/gone/" } })
+        {
+            drives.SetValue(notifier, before);
+            DiskLabel.Text = "x";
+            PumpUntil(() => DiskLabel.Text != "x");
+            Assert.Equal(StringResources.GetString(206005696), DiskLabel.Text);
+        }
+    }
+
+    [Fact]
+    public void L8_KeyWindowRefusesRank2AndABadKeyFileLeavesTheStore()
+    {
+        StartServices(2);
+        typeof(RibbonButton).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<RibbonButton>(form, "dataImportButton"), null);
+        DataImportForm keys = form.MdiChildren.OfType<DataImportForm>().Single();
+        Assert.Equal(4, Get<RecordGrid>(keys, "recordGrid").Columns.Count);
+
+        Call(keys, "ImportButton_Click", null, EventArgs.Empty);
+        PumpUntil(() => messages.Count > 0);
+        Assert.Equal(StringResources.GetString(206022921), messages.Last());
+
+        // Below the file dialog (its filter text is hidden): a file that is not a key file.
+        string bad = Path.GetTempFileName();
+        File.WriteAllText(bad, "not a key file\n");
+        File.WriteAllText(StorePath, "stored keys\n");
+        Assert.Throws<ArgumentNullException>(() => RecordStore.Initialize());
+        Assert.ThrowsAny<FormatException>(() => RecordStore.ImportRecord(bad));
+        Assert.Equal("stored keys\n", File.ReadAllText(StorePath));
+        File.Delete(bad);
+    }
+
+    [Fact]
+    public void L8_EditorSaveStaysRefusedWithoutARegisteredKeyDisk()
+    {
+        StartServices(1);
+        UiInvoker invoker = Get<UiInvoker>(form, "uiInvoker");
+        // The editor's window stops in its InitializeComponent on a hidden file-dialog filter here:
+        // its gate is taken on an editor object that skipped it.
+        object editor = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(RecordEditorForm));
+        messages.Clear();
+
+        MethodInfo confirmed = typeof(RecordEditorForm).GetMethod("OnSaveConfirmed", BindingFlags.NonPublic | BindingFlags.Instance);
+        invoker.Enqueue(form, (ConfirmCallback)Delegate.CreateDelegate(typeof(ConfirmCallback), editor, confirmed));
+        PumpUntil(() => messages.Count > 0);
+
+        Assert.False(invoker.HasFlaggedDisks);
+        Assert.Equal(new[] { StringResources.Get(206034903) }, messages);
+    }
+}
