@@ -60,13 +60,17 @@ sealed partial class AppConstants
         private static readonly Dictionary<string, Size> pageSizes = new Dictionary<string, Size>();
 
         /// <summary>
-        /// Paper name to width x height in millimetres; filled on first use with the page above.
+        /// Paper name to width x height in millimetres; filled on first use with the page above
+        /// first, then the common office papers.
         /// </summary>
         public static Dictionary<string, Size> GetPaperSizes()
         {
             if (pageSizes.Count == 0)
             {
                 pageSizes.Add("A4", new Size(PageDimensions.PageWidthMm, PageDimensions.PageHeightMm));
+                pageSizes.Add("A5", new Size(148, 210));
+                pageSizes.Add("Letter", new Size(216, 279));
+                pageSizes.Add("Legal", new Size(216, 356));
             }
             return pageSizes;
         }

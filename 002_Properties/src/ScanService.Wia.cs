@@ -4,21 +4,19 @@
 internal sealed partial class ScanService
 {
     /// <summary>
-    /// Each id is the one its single caller (ApplyScanSettings) writes through it: the names run in
-    /// alphabetical order, the values in the usual WIA order (x/y resolution 6147/6148, start x/y
-    /// 6149/6150, extent x/y 6151/6152, brightness 6154, contrast 6155, current intent 6146).
+    /// WIA's own ids for the item properties ApplyScanSettings writes, and its JPEG format id.
     /// </summary>
     private sealed class WIA_Constants
     {
-        public const string WIA_IPS_BRIGHTNESS = "6147";
-        public const string WIA_IPS_BRIGHTNESS_PERCENT = "6148";
-        public const string WIA_IPS_CONTRAST = "6149";
-        public const string WIA_IPS_CONTRAST_PERCENT = "6150";
-        public const string WIA_IPS_CUR_INTENT = "6151";
-        public const string WIA_IPS_GAMMA = "6152";
-        public const string WIA_IPS_HORIZONTAL_BED_SIZE = "6154";
-        public const string WIA_IPS_PAGES = "6155";
-        public const string WIA_IPS_XRES = "6146";
+        public const string WIA_IPS_CUR_INTENT = "6146";
+        public const string WIA_IPS_XRES = "6147";
+        public const string WIA_IPS_YRES = "6148";
+        public const string WIA_IPS_XPOS = "6149";
+        public const string WIA_IPS_YPOS = "6150";
+        public const string WIA_IPS_XEXTENT = "6151";
+        public const string WIA_IPS_YEXTENT = "6152";
+        public const string WIA_IPS_BRIGHTNESS = "6154";
+        public const string WIA_IPS_PAGES = "3096";
         public const string wiaFormatJPEG = "{B96B3CAE-0728-11D3-9D7B-0000F81EF32E}";
     }
 

@@ -22,15 +22,15 @@ internal sealed partial class ScanService
     /// <param name="colorDepth">Color depth</param>
     public static void ApplyScanSettings(WIA.IItem _item, int resolution, int startX, int startY, int remainPixX, int remainPixY, int brightness, int pages, int colorDepth)
     {
-        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_BRIGHTNESS, resolution);
-        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_BRIGHTNESS_PERCENT, resolution);
-        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_CONTRAST, startX);
-        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_CONTRAST_PERCENT, startY);
-        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_CUR_INTENT, remainPixX);
-        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_GAMMA, remainPixY);
-        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_HORIZONTAL_BED_SIZE, brightness);
+        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_XRES, resolution);
+        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_YRES, resolution);
+        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_XPOS, startX);
+        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_YPOS, startY);
+        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_XEXTENT, remainPixX);
+        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_YEXTENT, remainPixY);
+        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_BRIGHTNESS, brightness);
         setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_PAGES, pages);
-        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_XRES, colorDepth);
+        setWIAProperty(_item.Properties, WIA_Constants.WIA_IPS_CUR_INTENT, colorDepth);
     }
 
     /// <summary>
