@@ -74,11 +74,11 @@ internal sealed class CommandProcessor
             case "ulang-tahun":
             case "ultah":
             case "ultahnya":
-                return ReplyAttendance(inboxId, parts);
+                return BuildBirthdayList(inboxId, parts);
             case "jadwal-harian":
             case "jadwalnya":
             case "jadwal":
-                return BuildBirthdayList(inboxId, parts);
+                return ReplyAttendance(inboxId, parts);
             case "jumlah-siswa":
                 return BuildClassSummary(inboxId, parts);
             case "ringkasan-presensi-bulan-ini":
@@ -127,7 +127,7 @@ internal sealed class CommandProcessor
     }
 
     /// <summary>
-    /// Every "ultah" topic ends up in the attendance report below.
+    /// Every "jadwal" topic ends up in the attendance report below.
     /// </summary>
     private string ReplyAttendance(int inboxId, string[] parts)
     {
@@ -138,7 +138,7 @@ internal sealed class CommandProcessor
     {
         // If no student matches, studentName stays empty and classId stays 0, so the later counts
         // run against class 0.
-        string nis = parts[1].Trim();
+        string nis = parts[2].Trim();
         string studentName = string.Empty;
         int classId = 0;
         string sql = "SELECT nama_lengkap,fid_kelas FROM siswa WHERE nis=@nis LIMIT 1";
@@ -201,8 +201,9 @@ internal sealed class CommandProcessor
         // a tie selects the totals.
         if (withPhone > withoutPhone)
         {
-            sql = "SELECT s.nis,a.keterangan FROM absen a LEFT JOIN siswa s ON (a.fid_siswa=s.id) WHERE s.fid_kelas=@nis AND DATE_FORMAT(a.waktu,\"%Y-%m-%d\")=CURDATE() AND ((a.waktu = @nis AND a.keterangan NOT IN ('1')) OR (a.waktu != @nis AND a.keterangan NOT IN ('3'))) ORDER BY s.jabatan DESC,s.nama_lengkap ASC";
+            sql = "SELECT s.nis,a.keterangan FROM absen a LEFT JOIN siswa s ON (a.fid_siswa=s.id) WHERE s.fid_kelas=@kelas AND DATE_FORMAT(a.waktu,\"%Y-%m-%d\")=CURDATE() AND ((a.waktu = @nis AND a.keterangan NOT IN ('1')) OR (a.waktu != @nis AND a.keterangan NOT IN ('3'))) ORDER BY s.jabatan DESC,s.nama_lengkap ASC";
             SetKey(nis);
+            command.Parameters.AddWithValue("@kelas", classId);
             table = Query(sql);
             report = "Rekapitulasi absensi kelas {0} sampai pukul {1} ({2}) dan pukul {3} ({4}) (SETORAN)\r\n\r\nTIDAK HADIR :\r\n";
             report = string.Format(report, studentName, morningNote, MonthName(morningTime), afternoonNote, MonthName(afternoonTime));
@@ -210,8 +211,8 @@ internal sealed class CommandProcessor
             foreach (DataRow absence in table.Rows)
             {
                 count++;
-                status = Convert.ToInt32(absence[0]);
-                value = Convert.ToInt32(absence[1]);
+                status = Convert.ToInt32(absence[1]);
+                value = Convert.ToInt32(absence[0]);
                 // Status codes other than 0 to 4 add nothing to the text but still count as rows,
                 // so the "-" fallback is not used.
                 switch (status)
@@ -239,8 +240,9 @@ internal sealed class CommandProcessor
         }
         else
         {
-            sql = "SELECT SUM(CASE WHEN keterangan='0' THEN 1 ELSE 0 END),SUM(CASE WHEN keterangan='1' THEN 1 ELSE 0 END),SUM(CASE WHEN keterangan='2' THEN 1 ELSE 0 END),SUM(CASE WHEN keterangan='3' THEN 1 ELSE 0 END),SUM(CASE WHEN keterangan='4' THEN 1 ELSE 0 END) FROM absen WHERE fid_siswa IN (SELECT id FROM siswa WHERE fid_kelas=@nis) AND DATE_FORMAT(waktu,\"%Y-%m-%d\")=CURDATE() AND ((waktu= @nis AND keterangan NOT IN ('1')) OR (waktu != @nis AND keterangan NOT IN ('3'))) LIMIT 1";
+            sql = "SELECT SUM(CASE WHEN keterangan='0' THEN 1 ELSE 0 END),SUM(CASE WHEN keterangan='1' THEN 1 ELSE 0 END),SUM(CASE WHEN keterangan='2' THEN 1 ELSE 0 END),SUM(CASE WHEN keterangan='3' THEN 1 ELSE 0 END),SUM(CASE WHEN keterangan='4' THEN 1 ELSE 0 END) FROM absen WHERE fid_siswa IN (SELECT id FROM siswa WHERE fid_kelas=@kelas) AND DATE_FORMAT(waktu,\"%Y-%m-%d\")=CURDATE() AND ((waktu= @nis AND keterangan NOT IN ('1')) OR (waktu != @nis AND keterangan NOT IN ('3'))) LIMIT 1";
             SetKey(nis);
+            command.Parameters.AddWithValue("@kelas", classId);
             table = Query(sql);
             if (table.Rows.Count > 0)
             {
@@ -285,7 +287,7 @@ internal sealed class CommandProcessor
 
     private string BuildBirthdayList(int inboxId, string[] parts)
     {
-        string nis = parts[1].Trim();
+        string nis = parts[2].Trim();
         string studentName = string.Empty;
         string sql = "SELECT nama_lengkap,fid_kelas FROM siswa WHERE nis=@nis LIMIT 1";
         SetKey(nis);
@@ -316,11 +318,11 @@ internal sealed class CommandProcessor
         string className;
         DateTime birthDate;
         string personNis;
-        foreach (DataRow person in birthdays.DefaultView.Table.Rows)
+        foreach (DataRowView person in birthdays.DefaultView)
         {
             className = Convert.ToString(person["nama_kelas"]);
             birthDate = Convert.ToDateTime(person["tanggal_lahir"]);
-            personNis = Convert.ToString(person["nis"]);
+            personNis = Convert.ToString(person["nama_lengkap"]);
             if (list != string.Empty)
             {
                 list += "\r\n";
@@ -341,8 +343,9 @@ internal sealed class CommandProcessor
 
     private string BuildClassSummary(int inboxId, string[] parts)
     {
-        string nis = parts[1].Trim();
+        string nis = parts[2].Trim();
         string studentName = string.Empty;
+        int classId = 0;
         string sql = "SELECT nama_lengkap,fid_kelas FROM siswa WHERE nis=@nis LIMIT 1";
         SetKey(nis);
         DataTable table = Query(sql);
@@ -351,25 +354,25 @@ internal sealed class CommandProcessor
         {
             row = table.Rows[0];
             studentName = Convert.ToString(row[0]);
+            classId = Convert.ToInt32(row[1]);
         }
-        // @nis here is still the value bound by SetKey above. It is compared with k.nama_kelas,
-        // not with a student number.
-        sql = "SELECT CONCAT(k.nama_kelas,' - ',k.konsentrasi_keahlian) nama_kelas,s.nis,s.tanggal_lahir,s.jk FROM siswa s LEFT JOIN kelas k ON (s.fid_kelas = k.id) WHERE k.nama_kelas=@nis ORDER BY s.jk ASC";
+        // The students of the sender's student's class.
+        sql = "SELECT CONCAT(k.nama_kelas,' - ',k.konsentrasi_keahlian) nama_kelas,s.nis,s.tanggal_lahir,s.jk FROM siswa s LEFT JOIN kelas k ON (s.fid_kelas = k.id) WHERE s.fid_kelas=@kelas ORDER BY s.jk ASC";
+        command.Parameters.AddWithValue("@kelas", classId);
         table = Query(sql);
         int count = 0;
         string list = string.Empty;
         string studentNis, className;
         DateTime birthDate;
-        double value;
+        string value;
         foreach (DataRow student in table.Rows)
         {
             count++;
             studentNis = Convert.ToString(student["nis"]);
             className = Convert.ToString(student["nama_kelas"]);
             birthDate = Convert.ToDateTime(student["tanggal_lahir"]);
-            // jk is read as a number and rounded to two places. A non-numeric jk value throws and
-            // leaves the message unmarked.
-            value = Math.Round(Convert.ToDouble(student["jk"]), 2);
+            // jk is the gender letter (L/P).
+            value = Convert.ToString(student["jk"]);
             if (list != string.Empty)
             {
                 list += "\r\n";
@@ -388,7 +391,7 @@ internal sealed class CommandProcessor
 
     private string BuildMonthlySummary(int inboxId, string[] parts)
     {
-        string nis = parts[1].Trim();
+        string nis = parts[2].Trim();
         string studentName = string.Empty;
         string sql = "SELECT nama_lengkap,fid_kelas FROM siswa WHERE nis=@nis LIMIT 1";
         SetKey(nis);

@@ -39,14 +39,14 @@ public sealed class BulkEntryForm : Form
     /// </summary>
     private string getNoTelepon()
     {
-        // Every character other than digits, spaces and '+' is dropped, including the names and
-        // angle brackets that AppendEntry writes.
+        // Every character other than digits, spaces, '+' and the ';' separator is dropped,
+        // including the names and angle brackets that AppendEntry writes.
         string Result = string.Empty;
         string Input = txtNoTelepon.Text.Trim();
         for (int i = 0; i < Input.Length; i++)
         {
             char c = Input[i];
-            if (c == ' ' || c == '+' || (c >= '0' && c <= '9'))
+            if (c == ' ' || c == '+' || c == ';' || (c >= '0' && c <= '9'))
                 Result += c;
         }
         return Result;
@@ -114,6 +114,11 @@ public sealed class BulkEntryForm : Form
     {
         SendButton.Enabled = true;
         StopButton.Enabled = false;
+    }
+
+    private void CloseButton_Click(object sender, EventArgs e)
+    {
+        Close();
     }
 
     private void txtIsi_TextChanged(object sender, EventArgs e)
@@ -256,6 +261,7 @@ public sealed class BulkEntryForm : Form
         this.CloseButton.TabIndex = 55;
         this.CloseButton.Text = "Close";
         this.CloseButton.UseVisualStyleBackColor = true;
+        this.CloseButton.Click += new System.EventHandler(this.CloseButton_Click);
         // 
         // StopButton
         // 

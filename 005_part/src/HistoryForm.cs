@@ -307,10 +307,9 @@ LIMIT 1";
 
             for (int i = 0; i < ResultsList.Items.Count; i++)
             {
-                // SubItems[0] is the item's own text, so each exported line starts with the row
-                // number twice, as "1|1|date|number|name|content".
+                // SubItems[0] is the item's own text, so the loop starts at 1: "1|date|number|name|content".
                 string s = ResultsList.Items[i].Text;
-                for (int j = 0; j < ResultsList.Items[i].SubItems.Count; j++)
+                for (int j = 1; j < ResultsList.Items[i].SubItems.Count; j++)
                 {
                     s += "|" + ResultsList.Items[i].SubItems[j].Text;
                 }

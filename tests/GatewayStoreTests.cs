@@ -1,0 +1,376 @@
+using System;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using MySql.Data.MySqlClient;
+using Xunit;
+
+/// <summary>
+/// Gateway jobs G2 (database half), G3 (outbox), G4 (inbox and auto-reply), G5 (bulk send) and
+/// G6 (History), through RecordRepository on the test MariaDB with 005_part/gateway.sql loaded.
+/// </summary>
+public class GatewayStoreTests
+{
+    private const string Db = "server=127.0.0.1;user id=tester;database=gateway;password=tester";
+    private static readonly string ConfPath = Path.Combine(AppConfig.AppPaths.appData, "gateway.conf");
+
+    private static void WriteConfig()
+    {
+        File.WriteAllLines(ConfPath, new[] {
+            "TARGET.HOST=127.0.0.1", "TARGET.USER=tester", "TARGET.PASS=gateway",
+            "TARGET.WORD=" + CryptoHelper.EncryptString("tester"),
+            "PORT.1.PORT=/tmp/gsm-modem0", "PORT.1.BAUDRATE=115200", "PORT.1.RETRY=3",
+            "PORT.2.ACTIVE=False", "PORT.2.PORT=/tmp/gsm-modem1", "PORT.2.BAUDRATE=115200",
+            "PORT.3.ACTIVE=True", "PORT.3.PORT=/tmp/gsm-modem2", "PORT.3.BAUDRATE=9600",
+            "PRIVATE.SHOWDEVICE=True" });
+    }
+
+    private static object Sql(string sql, params object[] values)
+    {
+        using (MySqlConnection connection = new MySqlConnection(Db))
+        {
+            connection.Open();
+            MySqlCommand command = new MySqlCommand(sql, connection);
+            for (int i = 0; i < values.Length; i++)
+            {
+                command.Parameters.AddWithValue("@p" + i, values[i]);
+            }
+            return command.ExecuteScalar();
+        }
+    }
+
+    // A class of two students (one with today's birthday), a teacher of another class with today's
+    // birthday, one absence today, and the sender registered as a client.
+    private static void SchoolRows()
+    {
+        foreach (string table in new[] { "kelas", "siswa", "pendidik", "absen", "absen_jadwal", "clients", "gateway_inbox", "smsgateway_outbox" })
+        {
+            Sql("DELETE FROM " + table);
+        }
+        Sql("INSERT INTO kelas VALUES (1,'X','IPA'),(2,'XI','IPS')");
+        Sql("INSERT INTO siswa (id,nis,nama_lengkap,fid_kelas,nomor_hp1,tanggal_lahir,jk) VALUES " +
+            "(1,'1001','Budi Santoso',2,'081200000001',CURDATE(),'L'),(2,'1002','Siti Aminah',2,'081200000003','2008-01-15','P')");
+        Sql("INSERT INTO pendidik VALUES ('9001','Ibu Rina',CURDATE(),1)");
+        Sql("INSERT INTO absen VALUES (2,NOW(),'2',NOW())");
+        Sql("INSERT INTO clients (client_name,cellular_phone1) VALUES ('Pak Budi','081200000001')");
+    }
+
+    private static void Pump(int ms)
+    {
+        DateTime end = DateTime.Now.AddMilliseconds(ms);
+        while (DateTime.Now < end)
+        {
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+    }
+
+    // A message box blocks under Mono: answer the next one from a timer of its own modal loop.
+    private static void AnswerNextMessageBox(DialogResult answer)
+    {
+        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+        timer.Tick += delegate
+        {
+            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
+            if (box != null)
+            {
+                timer.Stop();
+                box.DialogResult = answer;
+            }
+        };
+        timer.Start();
+    }
+
+    private static RecordRepository StartConsole()
+    {
+        WriteConfig();
+        RecordRepository console = new RecordRepository();
+        console.Show();
+        Pump(600);
+        return console;
+    }
+
+    // What the modem side reports: entry 0 up and ready.
+    private static void ModemReady()
+    {
+        AppConfig.EntryList.Items().Get(0).MarkReady();
+        AppSettings.FeatureFlags.IsDebugMode = true;
+    }
+
+    private static void Exit(RecordRepository console)
+    {
+        AnswerNextMessageBox(DialogResult.OK);
+        console.Close();
+        Pump(100);
+    }
+
+    private static LogEntry[] Log(RecordRepository console)
+    {
+        GatewayForm main = console.MdiChildren.OfType<GatewayForm>().Single();
+        return main.Controls.OfType<LogListBox>().Single().Items.Cast<LogEntry>().ToArray();
+    }
+
+    private static void Click(RecordRepository console, string handler)
+    {
+        typeof(RecordRepository).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(console, new object[] { null, EventArgs.Empty });
+    }
+
+    [Fact]
+    public void StartConnectsTheDatabaseAndInstallsNextSmsStatus()
+    {
+        Sql("DROP TABLE IF EXISTS nextsmsstatus");
+        RecordRepository console = StartConsole();
+        try
+        {
+            Assert.True(AppSettings.FeatureFlags.IsTraceEnabled);
+            Assert.Equal(0, Convert.ToInt32(Sql("SELECT STATUS FROM nextsmsstatus WHERE ID=1")));
+        }
+        finally
+        {
+            Exit(console);
+        }
+        Assert.False(AppSettings.FeatureFlags.IsTraceEnabled);
+    }
+
+    [Fact]
+    public void OutboxMessageIsHandedToTheModemAndMarkedSentWithAHistoryRow()
+    {
+        SchoolRows();
+        int id = Convert.ToInt32(Sql("INSERT INTO smsgateway_outbox (phone,message) VALUES ('081200000001','Tagihan Maret'); SELECT LAST_INSERT_ID()"));
+        RecordRepository console = StartConsole();
+        try
+        {
+            ModemReady();
+            console.LoadOutbox();
+            Assert.Equal("1", Sql("SELECT sent FROM smsgateway_outbox WHERE id=@p0", id));
+
+            // The modem's SendBatch result for it.
+            console.ShowLogEntry(new JobResult(JobKind.SendBatch, 0, 1, new EntryBatch { new FileEntry(id, "081200000001", "Tagihan Maret") }, null, null));
+            Assert.Equal("2", Sql("SELECT sent FROM smsgateway_outbox WHERE id=@p0", id));
+            ListViewItem row = console.MdiChildren.OfType<HistoryForm>().Single().ResultsList.Items.Cast<ListViewItem>().Last();
+            Assert.Equal(new[] { "081200000001", "Pak Budi", "Tagihan Maret" }, row.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Select(s => s.Text));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM smsgateway_log WHERE source='081200000001' AND message='Tagihan Maret'")));
+        }
+        finally
+        {
+            Exit(console);
+        }
+    }
+
+    private static string Month()
+    {
+        return new[] { "Januari", "Februari", "Maret", "April", "Mei", "Juni", "Juli", "Agustus", "September", "Oktober", "Nopember", "Desember" }[DateTime.Today.Month - 1];
+    }
+
+    private static string Receive(RecordRepository console, string text)
+    {
+        int before = Log(console).Length;
+        console.ShowLogEntry(new JobResult(JobKind.Receive, 0, 1, new DownloadItem(3, "+6281200000001", text), null, null));
+        LogEntry reply = Log(console).Skip(before).LastOrDefault(e => e.Detail == "+6281200000001" && e.Text.StartsWith("Hasil"));
+        return reply == null ? null : reply.Text;
+    }
+
+    [Fact]
+    public void ReceivedQueryIsStoredAndAnsweredWithTheComputedReply()
+    {
+        SchoolRows();
+        Sql("INSERT INTO absen VALUES (1,NOW(),'1',NOW())");
+        RecordRepository console = StartConsole();
+        try
+        {
+            string reply = Receive(console, "CEK#nis#1001#ringkasan-presensi");
+            Assert.Equal("Hasil Pencarian :\r\nRingkasan Presensi Bulan Ini 1 Hari (Budi Santoso)\r\n" + DateTime.Today.Day + " " + Month() + ": 1", reply);
+            Assert.Equal("1", Sql("SELECT is_reply FROM gateway_inbox WHERE sender='+6281200000001' AND message='CEK#nis#1001#ringkasan-presensi'"));
+            // Shown, then handed to the modem side: with no channel ready it is logged as not sent.
+            Assert.True(Log(console).Count(e => e.Text == reply && e.Detail == "+6281200000001") > 1);
+        }
+        finally
+        {
+            Exit(console);
+        }
+    }
+
+    [Fact]
+    public void UnregisteredSenderIsRefused()
+    {
+        SchoolRows();
+        Sql("DELETE FROM clients");
+        RecordRepository console = StartConsole();
+        try
+        {
+            console.ShowLogEntry(new JobResult(JobKind.Receive, 0, 1, new DownloadItem(4, "+6281299999999", "cek#nis#1001#jumlah-siswa"), null, null));
+            Assert.Contains(Log(console), e => e.Text.StartsWith("Nomor+6281299999999 tidak terdaftar!"));
+        }
+        finally
+        {
+            Exit(console);
+        }
+    }
+
+    [Fact]
+    public void BirthdayWordsGiveTheSortedBirthdayListByName()
+    {
+        SchoolRows();
+        RecordRepository console = StartConsole();
+        try
+        {
+            string day = DateTime.Today.Day + " " + Month();
+            // Class X (the teacher) before class XI, each with the name.
+            Assert.Equal("Hasil Pencarian :\r\nDaftar Yg Berulang Tahun Hari Ini (2)\r\nKELAS - TGL LHR - NAMA\r\n" +
+                "X - IPA. Ibu Rina " + day + "\r\nXI - IPS. Budi Santoso " + day, Receive(console, "cek#nis#1001#ultah"));
+        }
+        finally
+        {
+            Exit(console);
+        }
+    }
+
+    [Fact]
+    public void ScheduleWordsGiveTheClassAbsences()
+    {
+        SchoolRows();
+        RecordRepository console = StartConsole();
+        try
+        {
+            // Both students of the class have a phone number: the itemised list, code 2 as "A".
+            string reply = Receive(console, "cek#nis#1001#jadwal");
+            Assert.EndsWith("TIDAK HADIR :\r\n\r\n. A1002", reply);
+        }
+        finally
+        {
+            Exit(console);
+        }
+    }
+
+    [Fact]
+    public void ClassCountListsTheStudentsClassWithGender()
+    {
+        SchoolRows();
+        RecordRepository console = StartConsole();
+        try
+        {
+            string reply = Receive(console, "cek#nis#1001#jumlah-siswa");
+            Assert.StartsWith("Hasil Pencarian :\r\nJumlah Siswa 2 Orang (Budi Santoso)\r\n1001. XI - IPS L/P:L", reply);
+        }
+        finally
+        {
+            Exit(console);
+        }
+    }
+
+    [Fact]
+    public void BulkSendRoutesEachNumberSelectedOrTyped()
+    {
+        SchoolRows();
+        Sql("INSERT INTO clients (client_name,cellular_phone1) VALUES ('Bu Siti','081200000003')");
+        RecordRepository console = StartConsole();
+        try
+        {
+            Click(console, "BulkEntryButtonClick");
+            BulkEntryForm bulk = console.MdiChildren.OfType<BulkEntryForm>().Single();
+            Button send = bulk.SendButton;
+
+            // Select: the clients are listed and the ticked one is appended.
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
+            string[] listed = null;
+            timer.Tick += delegate
+            {
+                ViewerDialog dialog = Application.OpenForms.OfType<ViewerDialog>().FirstOrDefault();
+                if (dialog == null) return;
+                timer.Stop();
+                listed = dialog.ContactList.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text).ToArray();
+                dialog.ContactList.Items[1].Checked = true;
+                dialog.SelectButton.PerformClick();
+            };
+            timer.Start();
+            bulk.BrowseButton.PerformClick();
+            Assert.Equal(new[] { "Bu Siti|081200000003", "Pak Budi|081200000001" }, listed);
+
+            TextBox numbers = (TextBox)bulk.Controls["txtNoTelepon"];
+            numbers.Text += "; 081200000002";
+            Assert.Equal("Pak Budi <081200000001>; 081200000002", numbers.Text);
+            bulk.Controls["txtIsi"].Text = "Rapat wali murid";
+            int before = Log(console).Length;
+            send.PerformClick();
+            // With no channel ready, each number is logged with its text as not sent.
+            string[] routed = Log(console).Skip(before).Where(e => e.Text == "Rapat wali murid").Select(e => e.Detail).Distinct().ToArray();
+            Assert.Equal(new[] { "081200000001", "081200000002" }, routed);
+            Assert.False(send.Enabled);
+
+            bulk.StopButton.PerformClick();
+            Assert.True(send.Enabled);
+            bulk.CloseButton.PerformClick();
+            Assert.True(bulk.IsDisposed);
+        }
+        finally
+        {
+            Exit(console);
+        }
+    }
+
+    [Fact]
+    public void BulkSendRefusesAnEmptyText()
+    {
+        RecordRepository console = StartConsole();
+        try
+        {
+            Click(console, "BulkEntryButtonClick");
+            BulkEntryForm bulk = console.MdiChildren.OfType<BulkEntryForm>().Single();
+            bulk.Controls["txtNoTelepon"].Text = "081200000001";
+            AnswerNextMessageBox(DialogResult.OK);
+            bulk.SendButton.PerformClick();
+            Assert.True(bulk.SendButton.Enabled);
+        }
+        finally
+        {
+            Exit(console);
+        }
+    }
+
+    [Fact]
+    public void HistoryLooksUpTheClientExportsTheRowsAndClearsAfterConfirm()
+    {
+        SchoolRows();
+        RecordRepository console = StartConsole();
+        string file = Path.Combine(Path.GetTempPath(), "sms_log_test.txt");
+        try
+        {
+            MessageDispatcher dispatcher = (MessageDispatcher)typeof(RecordRepository).GetField("dispatcher", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(console);
+            DateTime time = new DateTime(2024, 3, 5, 7, 30, 0);
+            dispatcher.RecordLogLine(time, "+6281200000001", "Tagihan Maret");
+            HistoryForm history = console.MdiChildren.OfType<HistoryForm>().Single();
+            Assert.Equal("Pak Budi", history.ResultsList.Items[0].SubItems[3].Text);
+
+            // Save As: Mono's dialog is answered with the file name, as a user types it and clicks Save.
+            File.Delete(file);
+            SaveFileDialog dialog = (SaveFileDialog)typeof(HistoryForm).GetField("saveFileDialog1", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(history);
+            System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 200 };
+            timer.Tick += delegate
+            {
+                Form form = (Form)typeof(FileDialog).GetField("form", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog);
+                if (form == null || !form.Visible) return;
+                timer.Stop();
+                ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = file;
+                ((Button)typeof(FileDialog).GetField("openSaveButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).PerformClick();
+            };
+            timer.Start();
+            history.ExportButton.PerformClick();
+            Assert.Equal(new[] { "1|2024-03-05 07:30:00|+6281200000001|Pak Budi|Tagihan Maret" }, File.ReadAllLines(file));
+
+            AnswerNextMessageBox(DialogResult.Cancel);
+            history.ClearButton.PerformClick();
+            Assert.Single(history.ResultsList.Items.Cast<ListViewItem>());
+            AnswerNextMessageBox(DialogResult.OK);
+            history.ClearButton.PerformClick();
+            Assert.Empty(history.ResultsList.Items);
+        }
+        finally
+        {
+            Exit(console);
+            File.Delete(file);
+        }
+    }
+}
