@@ -10,22 +10,27 @@ using Xunit;
 
 /// <summary>
 /// Gateway jobs G2 (database half), G3 (outbox), G4 (inbox and auto-reply), G5 (bulk send) and
-/// G6 (History), through RecordRepository on the test MariaDB with 005_part/gateway.sql loaded.
+/// G6 (History), through RecordRepository on the test MariaDB with 005_part/gateway.sql loaded,
+/// its one modem channel on the GSM modem stand-in (ModemStandIn, ModemTests.cs).
 /// </summary>
-public class GatewayStoreTests
+public class GatewayStoreTests : IClassFixture<ModemStandIn>
 {
     private const string Db = "server=127.0.0.1;user id=tester;database=gateway;password=tester";
     private static readonly string ConfPath = Path.Combine(AppConfig.AppPaths.appData, "gateway.conf");
+    private readonly ModemStandIn modem;
 
-    private static void WriteConfig()
+    public GatewayStoreTests(ModemStandIn modem)
+    {
+        this.modem = modem;
+    }
+
+    private void WriteConfig()
     {
         File.WriteAllLines(ConfPath, new[] {
             "TARGET.HOST=127.0.0.1", "TARGET.USER=tester", "TARGET.PASS=gateway",
             "TARGET.WORD=" + CryptoHelper.EncryptString("tester"),
-            "PORT.1.PORT=/tmp/gsm-modem0", "PORT.1.BAUDRATE=115200", "PORT.1.RETRY=3",
-            "PORT.2.ACTIVE=False", "PORT.2.PORT=/tmp/gsm-modem1", "PORT.2.BAUDRATE=115200",
-            "PORT.3.ACTIVE=True", "PORT.3.PORT=/tmp/gsm-modem2", "PORT.3.BAUDRATE=9600",
-            "PRIVATE.SHOWDEVICE=True" });
+            "PORT.1.PORT=" + modem.Link, "PORT.1.BAUDRATE=115200", "PORT.1.RETRY=1",
+            "PORT.2.ACTIVE=False", "PORT.3.ACTIVE=False" });
     }
 
     private static object Sql(string sql, params object[] values)
@@ -46,7 +51,7 @@ public class GatewayStoreTests
     // birthday, one absence today, and the sender registered as a client.
     private static void SchoolRows()
     {
-        foreach (string table in new[] { "kelas", "siswa", "pendidik", "absen", "absen_jadwal", "clients", "gateway_inbox", "smsgateway_outbox" })
+        foreach (string table in new[] { "kelas", "siswa", "pendidik", "absen", "absen_jadwal", "clients", "gateway_inbox", "smsgateway_outbox", "smsgateway_log" })
         {
             Sql("DELETE FROM " + table);
         }
@@ -58,14 +63,15 @@ public class GatewayStoreTests
         Sql("INSERT INTO clients (client_name,cellular_phone1) VALUES ('Pak Budi','081200000001')");
     }
 
-    private static void Pump(int ms)
+    private static bool PumpUntil(Func<bool> done)
     {
-        DateTime end = DateTime.Now.AddMilliseconds(ms);
-        while (DateTime.Now < end)
+        DateTime end = DateTime.Now.AddSeconds(10);
+        while (!done() && DateTime.Now < end)
         {
             Application.DoEvents();
             Thread.Sleep(10);
         }
+        return done();
     }
 
     // A message box blocks under Mono: answer the next one from a timer of its own modal loop.
@@ -84,27 +90,21 @@ public class GatewayStoreTests
         timer.Start();
     }
 
-    private static RecordRepository StartConsole()
+    // Shown starts the database side and brings the channel up on the stand-in.
+    private RecordRepository StartConsole()
     {
         WriteConfig();
         RecordRepository console = new RecordRepository();
         console.Show();
-        Pump(600);
+        Assert.True(PumpUntil(() => AppSettings.FeatureFlags.IsTraceEnabled && AppSettings.FeatureFlags.IsDebugMode && AppConfig.EntryList.Items().Get(0).IsReady()));
         return console;
-    }
-
-    // What the modem side reports: entry 0 up and ready.
-    private static void ModemReady()
-    {
-        AppConfig.EntryList.Items().Get(0).MarkReady();
-        AppSettings.FeatureFlags.IsDebugMode = true;
     }
 
     private static void Exit(RecordRepository console)
     {
         AnswerNextMessageBox(DialogResult.OK);
         console.Close();
-        Pump(100);
+        PumpUntil(() => console.IsDisposed);
     }
 
     private static LogEntry[] Log(RecordRepository console)
@@ -139,17 +139,13 @@ public class GatewayStoreTests
     public void OutboxMessageIsHandedToTheModemAndMarkedSentWithAHistoryRow()
     {
         SchoolRows();
-        int id = Convert.ToInt32(Sql("INSERT INTO smsgateway_outbox (phone,message) VALUES ('081200000001','Tagihan Maret'); SELECT LAST_INSERT_ID()"));
         RecordRepository console = StartConsole();
         try
         {
-            ModemReady();
-            console.LoadOutbox();
-            Assert.Equal("1", Sql("SELECT sent FROM smsgateway_outbox WHERE id=@p0", id));
-
-            // The modem's SendBatch result for it.
-            console.ShowLogEntry(new JobResult(JobKind.SendBatch, 0, 1, new EntryBatch { new FileEntry(id, "081200000001", "Tagihan Maret") }, null, null));
-            Assert.Equal("2", Sql("SELECT sent FROM smsgateway_outbox WHERE id=@p0", id));
+            int id = Convert.ToInt32(Sql("INSERT INTO smsgateway_outbox (phone,message) VALUES ('081200000001','Tagihan Maret'); SELECT LAST_INSERT_ID()"));
+            console.LoadOutbox();  // what the store's outbox thread does every few seconds
+            Assert.True(PumpUntil(() => "2".Equals(Sql("SELECT sent FROM smsgateway_outbox WHERE id=@p0", id))));
+            Assert.Contains("\t081200000001\tTagihan Maret\n", modem.SentLog());
             ListViewItem row = console.MdiChildren.OfType<HistoryForm>().Single().ResultsList.Items.Cast<ListViewItem>().Last();
             Assert.Equal(new[] { "081200000001", "Pak Budi", "Tagihan Maret" }, row.SubItems.Cast<ListViewItem.ListViewSubItem>().Skip(2).Select(s => s.Text));
             Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM smsgateway_log WHERE source='081200000001' AND message='Tagihan Maret'")));
@@ -165,12 +161,14 @@ public class GatewayStoreTests
         return new[] { "Januari", "Februari", "Maret", "April", "Mei", "Juni", "Juli", "Agustus", "September", "Oktober", "Nopember", "Desember" }[DateTime.Today.Month - 1];
     }
 
-    private static string Receive(RecordRepository console, string text)
+    // A message from the sender arrives at the modem; the auto-reply's answer as the log shows it.
+    private string Receive(RecordRepository console, string text, string sender = "+6281200000001", string start = "Hasil")
     {
         int before = Log(console).Length;
-        console.ShowLogEntry(new JobResult(JobKind.Receive, 0, 1, new DownloadItem(3, "+6281200000001", text), null, null));
-        LogEntry reply = Log(console).Skip(before).LastOrDefault(e => e.Detail == "+6281200000001" && e.Text.StartsWith("Hasil"));
-        return reply == null ? null : reply.Text;
+        modem.Control("SMS " + sender + " " + text);
+        Func<LogEntry> reply = () => Log(console).Skip(before).FirstOrDefault(e => e.Detail == sender && e.Text.StartsWith(start));
+        PumpUntil(() => reply() != null);
+        return reply() == null ? null : reply().Text;
     }
 
     [Fact]
@@ -184,8 +182,8 @@ public class GatewayStoreTests
             string reply = Receive(console, "CEK#nis#1001#ringkasan-presensi");
             Assert.Equal("Hasil Pencarian :\r\nRingkasan Presensi Bulan Ini 1 Hari (Budi Santoso)\r\n" + DateTime.Today.Day + " " + Month() + ": 1", reply);
             Assert.Equal("1", Sql("SELECT is_reply FROM gateway_inbox WHERE sender='+6281200000001' AND message='CEK#nis#1001#ringkasan-presensi'"));
-            // Shown, then handed to the modem side: with no channel ready it is logged as not sent.
-            Assert.True(Log(console).Count(e => e.Text == reply && e.Detail == "+6281200000001") > 1);
+            // Sent back through the modem (the stand-in's log writes a new line as \n).
+            Assert.True(PumpUntil(() => modem.SentLog().Contains("\t+6281200000001\tHasil Pencarian :\\n")));
         }
         finally
         {
@@ -201,8 +199,7 @@ public class GatewayStoreTests
         RecordRepository console = StartConsole();
         try
         {
-            console.ShowLogEntry(new JobResult(JobKind.Receive, 0, 1, new DownloadItem(4, "+6281299999999", "cek#nis#1001#jumlah-siswa"), null, null));
-            Assert.Contains(Log(console), e => e.Text.StartsWith("Nomor+6281299999999 tidak terdaftar!"));
+            Assert.NotNull(Receive(console, "cek#nis#1001#jumlah-siswa", "+6281299999999", "Nomor+6281299999999 tidak terdaftar!"));
         }
         finally
         {
@@ -293,12 +290,11 @@ public class GatewayStoreTests
             numbers.Text += "; 081200000002";
             Assert.Equal("Pak Budi <081200000001>; 081200000002", numbers.Text);
             bulk.Controls["txtIsi"].Text = "Rapat wali murid";
-            int before = Log(console).Length;
             send.PerformClick();
-            // With no channel ready, each number is logged with its text as not sent.
-            string[] routed = Log(console).Skip(before).Where(e => e.Text == "Rapat wali murid").Select(e => e.Detail).Distinct().ToArray();
-            Assert.Equal(new[] { "081200000001", "081200000002" }, routed);
             Assert.False(send.Enabled);
+            // Each number goes out through the modem.
+            Assert.True(PumpUntil(() => modem.SentLog().Contains("\t081200000002\tRapat wali murid\n")));
+            Assert.Contains("\t081200000001\tRapat wali murid\n", modem.SentLog());
 
             bulk.StopButton.PerformClick();
             Assert.True(send.Enabled);

@@ -107,7 +107,7 @@ public sealed class GatewayStore
                     command.Parameters.Clear();
                     command.Parameters.AddWithValue("@id", row[0]);
                     command.ExecuteNonQuery();
-                    dispatcher.RouteMessage((string)row[1], (string)row[2]);
+                    dispatcher.RouteMessage((string)row[1], (string)row[2], Convert.ToInt32(row[0]));
                 }
             }
         }
