@@ -945,7 +945,7 @@ public sealed partial class ImageGalleryForm : Form
             // earlier leftovers are never overwritten.
             do
             {
-                tempFolder = Path.Combine(AppConstants.Paths.dataFilePath, "jibask" + counter.ToString().PadLeft(5, '0'));
+                tempFolder = Path.Combine(AppConstants.Paths.applicationFolder, "jibask" + counter.ToString().PadLeft(5, '0'));
                 counter++;
             } while (Directory.Exists(tempFolder));
             Directory.CreateDirectory(tempFolder);
