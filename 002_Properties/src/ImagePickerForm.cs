@@ -296,8 +296,8 @@ public sealed class ImagePickerForm : Form
         if (_updatingScale)
             return;
 
-        // Always redraws the constructor's source picture, not a picture captured or loaded later.
-        UpdatePicture(_sourcePicture);
+        // Redraws the picture shown, which may be one captured or loaded after the source picture.
+        UpdatePicture(_pictureBoxRaster.Image);
     }
 
     private void insert_Activated(object sender, EventArgs e)

@@ -344,7 +344,9 @@ public sealed class RecordEditorForm : Form
         // 
         // openFileDialog1
         // 
-        this.openFileDialog1.Filter = StringResources.Get(206041460);
+        // The filter is a hidden string: one that is no "text|pattern" list leaves the dialog
+        // showing every file instead of stopping the form's construction.
+        try { this.openFileDialog1.Filter = StringResources.Get(206041460); } catch (ArgumentException) { }
         // 
         // tmrEdit
         // 
@@ -1666,7 +1668,8 @@ public sealed class RecordEditorForm : Form
             this.cbLetterType.Items.Add(tag);
         }
 
-        this.cbLetterType.SelectedIndex = 0;
+        if (this.cbLetterType.Items.Count > 0)
+            this.cbLetterType.SelectedIndex = 0;
     }
 
     private void InitializeDate(int year, int month, int day)
@@ -2073,6 +2076,10 @@ public sealed class RecordEditorForm : Form
         lv.Items.RemoveAt(objIndex);
         this.imageListBarcodeImage.Images.RemoveAt(objIndex);
         this.LetterImages[objIndexList].IsActive = false;
+
+        // The later thumbnails moved up one place in the image list.
+        for (var i = objIndex; i < lv.Items.Count; i++)
+            lv.Items[i].ImageIndex = i;
     }
 
     #endregion
@@ -3667,9 +3674,7 @@ public sealed class RecordEditorForm : Form
             this.dbCommand.CommandText = sql;
             var senderName = Convert.ToString(this.dbCommand.ExecuteScalar());
 
-            var item = new ComboItem();
-            item.SetValue(senderId);
-            item.SetText(senderName);
+            var item = new ListEntry(senderName, string.Empty, senderId);
             this.clLetterSenderPersonName.Items.Add(item);
             this.clLetterSenderPersonName.SetItemCheckState(this.clLetterSenderPersonName.Items.Count - 1, CheckState.Checked);
         }
@@ -3869,9 +3874,7 @@ public sealed class RecordEditorForm : Form
             this.dbCommand.CommandText = sql;
             var senderName = Convert.ToString(this.dbCommand.ExecuteScalar());
 
-            var item = new ComboItem();
-            item.SetValue(senderId);
-            item.SetText(senderName);
+            var item = new ListEntry(senderName, string.Empty, senderId);
             this.clLetterSenderOut.Items.Add(item);
             this.clLetterSenderOut.SetItemCheckState(this.clLetterSenderOut.Items.Count - 1, CheckState.Checked);
         }
