@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Owner-drawn list of ItemRecord rows: the photo, then the first text over the third.
+/// Owner-drawn list of ItemRecord rows: the photo, then the user name (fv) over the name (fw).
 /// </summary>
 public sealed class ResultListBox : ListBox
 {
@@ -25,7 +25,7 @@ public sealed class ResultListBox : ListBox
             using (Brush brush = new SolidBrush(e.ForeColor))
             {
                 e.Graphics.DrawString(record.fv, e.Font, brush, e.Bounds.Left + 48, e.Bounds.Top + 4);
-                e.Graphics.DrawString(record.fx, e.Font, brush, e.Bounds.Left + 48, e.Bounds.Top + 22);
+                e.Graphics.DrawString(record.fw, e.Font, brush, e.Bounds.Left + 48, e.Bounds.Top + 22);
             }
         }
         e.DrawFocusRectangle();
