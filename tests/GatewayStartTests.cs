@@ -4,6 +4,7 @@ using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// Gateway jobs G1 (start), G7 (options), G8 (exit) and the Main window's PREPARE, driven through
@@ -25,31 +26,7 @@ public class GatewayStartTests
             "PRIVATE.SHOWDEVICE=True" });
     }
 
-    private static void Pump(int ms)
-    {
-        DateTime end = DateTime.Now.AddMilliseconds(ms);
-        while (DateTime.Now < end)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
-    }
 
-    // A message box blocks under Mono: answer the next one from a timer of its own modal loop.
-    private static void AnswerNextMessageBox(DialogResult answer)
-    {
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-        timer.Tick += delegate
-        {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-            if (box != null)
-            {
-                timer.Stop();
-                box.DialogResult = answer;
-            }
-        };
-        timer.Start();
-    }
 
     private static RecordRepository StartConsole()
     {
@@ -59,12 +36,6 @@ public class GatewayStartTests
         return console;
     }
 
-    private static void Exit(RecordRepository console)
-    {
-        AnswerNextMessageBox(DialogResult.OK);
-        console.Close();
-        Pump(100);
-    }
 
     [Fact]
     public void StartLoadsConfigAndOpensHistoryReportAndMain()

@@ -7,6 +7,7 @@ using System.Threading;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// Gateway jobs G2 (database half), G3 (outbox), G4 (inbox and auto-reply), G5 (bulk send) and
@@ -63,32 +64,7 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
         Sql("INSERT INTO clients (client_name,cellular_phone1) VALUES ('Pak Budi','081200000001')");
     }
 
-    private static bool PumpUntil(Func<bool> done)
-    {
-        DateTime end = DateTime.Now.AddSeconds(10);
-        while (!done() && DateTime.Now < end)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
-        return done();
-    }
 
-    // A message box blocks under Mono: answer the next one from a timer of its own modal loop.
-    private static void AnswerNextMessageBox(DialogResult answer)
-    {
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-        timer.Tick += delegate
-        {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-            if (box != null)
-            {
-                timer.Stop();
-                box.DialogResult = answer;
-            }
-        };
-        timer.Start();
-    }
 
     // Shown starts the database side and brings the channel up on the stand-in.
     private RecordRepository StartConsole()
@@ -100,12 +76,6 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
         return console;
     }
 
-    private static void Exit(RecordRepository console)
-    {
-        AnswerNextMessageBox(DialogResult.OK);
-        console.Close();
-        PumpUntil(() => console.IsDisposed);
-    }
 
     private static LogEntry[] Log(RecordRepository console)
     {

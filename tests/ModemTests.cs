@@ -6,6 +6,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// The GSM modem stand-in (stubs/Modem/gsm_modem.py) on a link of this test run's own; Mono opens it
@@ -66,32 +67,7 @@ public class ModemTests : IClassFixture<ModemStandIn>
         this.modem = modem;
     }
 
-    private static bool PumpUntil(Func<bool> done)
-    {
-        DateTime end = DateTime.Now.AddSeconds(10);
-        while (!done() && DateTime.Now < end)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
-        return done();
-    }
 
-    // A message box blocks under Mono: answer the next one from a timer of its own modal loop.
-    private static void AnswerNextMessageBox(DialogResult answer)
-    {
-        System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
-        timer.Tick += delegate
-        {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-            if (box != null)
-            {
-                timer.Stop();
-                box.DialogResult = answer;
-            }
-        };
-        timer.Start();
-    }
 
     /// <summary>
     /// Starts the console on gateway.conf's one active port, at the stand-in (the port list lives on
@@ -111,12 +87,6 @@ public class ModemTests : IClassFixture<ModemStandIn>
         return console;
     }
 
-    private static void Exit(RecordRepository console)
-    {
-        AnswerNextMessageBox(DialogResult.OK);
-        console.Close();
-        PumpUntil(() => console.IsDisposed);
-    }
 
     private static GatewayForm Main(RecordRepository console)
     {
