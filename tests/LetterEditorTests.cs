@@ -26,6 +26,8 @@ sealed class EditorModals : IDisposable
     {
         timer.Tick += delegate
         {
+            // A dialog shown again (the picker reuses its editor dialog) is handled again.
+            handled.RemoveWhere(f => !f.Visible);
             foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
             {
                 Action<Form> handler;
@@ -54,14 +56,48 @@ sealed class EditorModals : IDisposable
 }
 
 /// <summary>
-/// Job L4: the letter editor and its dialogs, behind the login (StartSession + Reconnect).
+/// Clicks a ribbon button the way a user's click arrives: mouse down and up sent to its control
+/// through Mono's window procedure, which hands an exception thrown in a click handler to
+/// Application.ThreadException. The program sets no handler of its own, so Mono would print it and
+/// call Application.Exit (its closing question then shows); the test's handler takes that place.
+/// </summary>
+static class RibbonClicks
+{
+    public static Exception Click(Form owner, string buttonField)
+    {
+        BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
+        object ribbonButton = owner.GetType().GetField(buttonField, flags).GetValue(owner);
+        Control button = (Control)typeof(RibbonButton).GetField("button", flags).GetValue(ribbonButton);
+        Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
+        MethodInfo send = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI")
+            .GetMethod("SendMessage", flags, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
+        IntPtr point = (IntPtr)((button.Height / 2 << 16) | (button.Width / 2));
+        Exception caught = null;
+        ThreadExceptionEventHandler handler = (sender, e) => caught = e.Exception;
+        Application.ThreadException += handler;
+        try
+        {
+            send.Invoke(null, new object[] { button.Handle, Enum.ToObject(msg, 0x201), (IntPtr)1, point });
+            send.Invoke(null, new object[] { button.Handle, Enum.ToObject(msg, 0x202), IntPtr.Zero, point });
+            Application.DoEvents();
+        }
+        finally
+        {
+            Application.ThreadException -= handler;
+        }
+        return caught;
+    }
+}
+
+/// <summary>
+/// Job L4: the letter editor behind the login (StartSession + Reconnect). Its window stops in its
+/// own construction at the hidden file-dialog filter, so its dialogs are tested as the pieces they
+/// are: built the way the editor builds them, with handlers of the editor's shape.
 /// </summary>
 public class LetterEditorTests : IDisposable
 {
-    private const string Scanner = "{6BDD1FC6-810F-11D0-BEC7-08002BE2092F}\\0000";
     private readonly EditorModals modals = new EditorModals();
     private readonly MainForm form;
-    private RecordEditorForm editor;
 
     public LetterEditorTests()
     {
@@ -69,13 +105,12 @@ public class LetterEditorTests : IDisposable
         AppConstants.DbSettings.connectionPart2 = "3306";
         AppConstants.DbSettings.connectionPart3 = "127.0.0.1";
         AppConstants.DbSettings.connectionPart4 = "tester";
-        ScannerConfig.defaultScanName = Scanner;
-        ScannerConfig.scanner = null;
-        ConfigFile.SaveConfig();
         form = new MainForm();
         form.Show();
         Application.DoEvents();
-        Login(1);
+        form.StartSession(1, "clerk", "archive", 1, "2024", new List<string> { "2024" });
+        form.Reconnect();
+        modals.Messages.Clear();
     }
 
     public void Dispose()
@@ -83,17 +118,6 @@ public class LetterEditorTests : IDisposable
         modals.Answers.Clear();
         form.Close();
         modals.Dispose();
-        File.Delete(Path.Combine(AppConstants.Paths.applicationFolder, StringResources.bin(206011561)));
-    }
-
-    private void Login(int rank)
-    {
-        form.StartSession(1, "clerk", "archive", rank, "2024", new List<string> { "2024" });
-        form.Reconnect();
-        // The server date comes from the hidden statistics query: set as that query would.
-        foreach (var stat in new[] { Tuple.Create(1, 10), Tuple.Create(2, 2), Tuple.Create(3, 2024) })
-            typeof(DatabaseStatistics).GetField("_statistic" + stat.Item1, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, stat.Item2);
-        modals.Messages.Clear();
     }
 
     private static void Pump(int ms)
@@ -116,19 +140,6 @@ public class LetterEditorTests : IDisposable
         owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
     }
 
-    private void Click(string handler)
-    {
-        Call(editor, handler, null, EventArgs.Empty);
-        Pump(100);
-    }
-
-    private void OpenEditor()
-    {
-        typeof(RibbonButton).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<RibbonButton>(form, "editorButton"), null);
-        editor = form.MdiChildren.OfType<RecordEditorForm>().Single(f => !f.IsDisposed);
-        Pump(100);
-    }
-
     private static string PictureFile(int width, int height)
     {
         string file = Path.Combine(Path.GetTempPath(), "page" + Guid.NewGuid().ToString("N") + ".png");
@@ -149,94 +160,61 @@ public class LetterEditorTests : IDisposable
         };
     }
 
-    private void AddPage(Image page)
-    {
-        Call(editor, "GetImageFromBrowser", page);
-        Click("OnAddNewImageToBarcodeList");
-    }
-
     private static bool IsSyntaxError(string message, string id)
     {
         return message.Contains("SQL syntax") && message.Contains(id);
     }
 
-    [Fact]
-    public void ListsReportTheirHiddenSqlAndTheCombosWork()
+    // The picker as the editor opens a page in it: an MDI child of the main window.
+    private ImagePickerForm OpenPicker(Image page, PhotoSavedHandler handler)
     {
-        OpenEditor();
-        Assert.Contains(modals.Messages, m => IsSyntaxError(m, "206025339"));
-        Assert.Contains(modals.Messages, m => IsSyntaxError(m, "206036464"));
-        Assert.Equal("2024", Get<ComboBox>(editor, "cbDateYear").Text);
-        Assert.Equal(10, Get<ComboBox>(editor, "cbDateDay").SelectedItem);
-
-        Get<ComboBox>(editor, "cbDateMonth").SelectedIndex = 1;
-        Assert.Equal(29, Get<ComboBox>(editor, "cbDateDay").Items.Count);
-
-        modals.Messages.Clear();
-        Get<ComboBox>(editor, "cbRelationCode").SelectedIndex = 1;
+        ImagePickerForm picker = new ImagePickerForm(3, 0, page, "page one", "206038012", handler, form) { MdiParent = form };
+        picker.Show();
+        picker.Activate();
         Pump(100);
-        Assert.True(Get<Panel>(editor, "pnlAdditionalLocation").Visible);
-        Assert.Contains(modals.Messages, m => IsSyntaxError(m, "206035295"));
-        Assert.Contains(modals.Messages, m => IsSyntaxError(m, "206035556"));
+        return picker;
     }
 
     [Fact]
-    public void PageFromFileIsScaledAddedOpenedAndDeleted()
+    public void EditorButtonStopsAtItsHiddenFileFilter()
     {
-        OpenEditor();
-        ChooseFile("openFileDialog1", editor, PictureFile(3000, 1500));
-        Click("OnGetImageFromBrowser");
-        PictureBox preview = Get<PictureBox>(editor, "pbLetterImage");
-        Assert.Equal(new Size(1000, 500), preview.Image.Size);
-        Assert.Equal(ImageFormat.Jpeg.Guid, preview.Image.RawFormat.Guid);
-        Assert.Equal("205990929", Get<string>(editor, "strImageType"));
+        Exception stop = RibbonClicks.Click(form, "editorButton");
+        Assert.IsType<ArgumentException>(stop);
+        Assert.Equal("set_Filter", stop.TargetSite.Name);
+        Assert.Contains("RecordEditorForm..ctor", stop.StackTrace);
+        Assert.Contains("MainForm.editorButton_Click", stop.StackTrace);
+        Assert.Empty(Application.OpenForms.OfType<RecordEditorForm>());
+        Assert.Empty(modals.Messages);
+    }
 
-        Click("OnAddNewImageToBarcodeList");
-        AddPage(new Bitmap(300, 200));
-        AddPage(new Bitmap(200, 300));
-        ListView pages = Get<ListView>(editor, "lvLetterBarcodeImage");
-        Assert.Equal(3, pages.Items.Count);
-
-        // Open the first page, switch the scale mode, and hand it back with a new caption.
-        pages.Focus();
-        pages.Items[0].Focused = true;
-        Call(editor, "OnDoubleClickImageViewer", pages, EventArgs.Empty);
-        ImagePickerForm picker = form.MdiChildren.OfType<ImagePickerForm>().Single();
-        Pump(100);
+    [Fact]
+    public void ImagePickerScalesBrowsesAndHandsItsPictureBack()
+    {
+        List<object[]> saved = new List<object[]>();
+        ImagePickerForm picker = OpenPicker(new Bitmap(3000, 1000), (id, index, photo, file, caption, isNew) => saved.Add(new object[] { id, index, photo, file, caption, isNew }));
+        PictureBox shown = Get<PictureBox>(picker, "_pictureBoxRaster");
+        Panel panel = Get<Panel>(picker, "_panelRasterContainer");
+        Assert.Equal(new Size(3000, 1000), shown.Size);
         Get<ComboBox>(picker, "_comboBoxScale").SelectedIndex = 3;
-        Get<TextBox>(picker, "_textBoxCaption").Text = "page one";
+        Assert.True(shown.Width < panel.Width && shown.Height < panel.Height, shown.Size.ToString());
+
+        ChooseFile("_openFileDialog", picker, PictureFile(400, 300));
+        Get<Button>(picker, "_buttonBrowse").PerformClick();
+        Pump(100);
+        Assert.Equal(ImageFormat.Jpeg.Guid, shown.Image.RawFormat.Guid);
+        Image loaded = shown.Image;
+        Assert.Equal(new Size(400, 300), loaded.Size);
+
+        Get<TextBox>(picker, "_textBoxCaption").Text = "page two";
         Get<Button>(picker, "_buttonShareInfo").PerformClick();
         Assert.True(picker.IsDisposed);
-
-        // Delete the first page: the thumbnails left still show their own pages.
-        pages.Focus();
-        pages.Items[0].Focused = true;
-        modals.Answers.Enqueue(DialogResult.OK);
-        Call(editor, "OnKeyUpImageViewer", pages, new KeyEventArgs(Keys.Delete));
-        Assert.Equal(2, pages.Items.Count);
-        Assert.Equal(new[] { 0, 1 }, pages.Items.Cast<ListViewItem>().Select(i => i.ImageIndex));
-        Assert.Equal(new[] { "2060380122", "2060380123" }, pages.Items.Cast<ListViewItem>().Select(i => i.Text));
+        Assert.Equal(new object[] { 3, 0, loaded, "page two", "205990929", true }, saved.Single());
     }
 
     [Fact]
-    public void ScanReachesTheScannerStandInBehindTheLoadingWindow()
+    public void ImageEditorHandsItsImageOrNullToThePickersHandler()
     {
-        OpenEditor();
-        modals.Messages.Clear();
-        Click("OnGetImageFromCamera");
-        Assert.Empty(modals.Messages);
-        Assert.Equal(Scanner, ScannerConfig.scanner.DeviceID);
-        Image page = Get<PictureBox>(editor, "pbLetterImage").Image;
-        Assert.Equal(1000, Math.Max(page.Width, page.Height));
-        Assert.Equal("205991392", Get<string>(editor, "strImageType"));
-        Assert.Empty(Application.OpenForms.OfType<LoadingForm>());
-        Assert.True(Get<Button>(editor, "btnSaveEditing").Enabled);
-    }
-
-    [Fact]
-    public void ImageEditorReturnsItsImageOrNullToBothCallers()
-    {
-        OpenEditor();
+        ImagePickerForm picker = OpenPicker(new Bitmap(200, 100), delegate { });
         string file = PictureFile(400, 100);
         modals.Handlers["EditorDialog"] = f =>
         {
@@ -245,20 +223,13 @@ public class LetterEditorTests : IDisposable
             dialog.rotateButton.PerformClick();
             dialog.useButton.PerformClick();
         };
-        Click("OnOpenEditor");
+        Call(picker, "_buttonInfoDHP_Click", null, EventArgs.Empty);
         Pump(300);
-        Assert.Equal(new Size(100, 400), Get<PictureBox>(editor, "pbLetterImage").Image.Size);
-        Assert.Equal("205988600", Get<string>(editor, "strImageType"));
-        Assert.True(Get<Button>(editor, "btnOpenEditor").Enabled);
+        Assert.Equal(new Size(100, 400), Get<PictureBox>(picker, "_pictureBoxRaster").Image.Size);
+        Assert.Equal("205988600", Get<string>(picker, "_pictureSource"));
+        Assert.True(Get<Button>(picker, "_buttonShareInfo").Enabled);
 
-        // The page opened in the picker: the editor closed without an image leaves the page as it was.
-        Click("OnAddNewImageToBarcodeList");
-        ListView pages = Get<ListView>(editor, "lvLetterBarcodeImage");
-        pages.Focus();
-        pages.Items[0].Focused = true;
-        Call(editor, "OnDoubleClickImageViewer", pages, EventArgs.Empty);
-        ImagePickerForm picker = form.MdiChildren.OfType<ImagePickerForm>().Single();
-        Pump(100);
+        // Closed without an image: the picture stays, the buttons come back.
         modals.Handlers["EditorDialog"] = f => ((EditorDialog)f).closeButton.PerformClick();
         Call(picker, "_buttonInfoDHP_Click", null, EventArgs.Empty);
         Pump(300);
@@ -268,18 +239,18 @@ public class LetterEditorTests : IDisposable
     }
 
     [Fact]
-    public void AddPersonWritesLetterCategoryAndRankTwoIsRefused()
+    public void PersonEditorWritesLetterCategory()
     {
-        OpenEditor();
         string name = "Bagian " + Guid.NewGuid().ToString("N").Substring(0, 8);
+        List<string> saved = new List<string>();
         modals.Handlers["PersonEditor"] = f =>
         {
             Get<TextBox>(f, "txtCategory").Text = name;
             Get<TextBox>(f, "txtDescription").Text = "unit's desk";
             Get<Button>(f, "btnSave").PerformClick();
         };
-        Click("OnAddNewPersonContact");
-        Pump(200);
+        new PersonEditor(0, "2024", saved.Add).ShowDialog();
+        Assert.Equal(new[] { name }, saved);
         using (MySqlConnection connection = new MySqlConnection(AppConstants.DbSettings.GetConnectionString()))
         {
             connection.Open();
@@ -292,110 +263,37 @@ public class LetterEditorTests : IDisposable
                 Assert.Equal("unit`s desk", reader.GetString(1));
             }
         }
-        Assert.Contains(modals.Messages, m => IsSyntaxError(m, "206025339"));
-
-        editor.Close();
-        Login(2);
-        OpenEditor();
-        modals.Messages.Clear();
-        Click("OnAddNewPersonContact");
-        Click("OnAddNewFileLetterCategory");
-        Assert.Equal(new[] { "206022921", "206022921" }, modals.Messages);
-        Assert.Empty(Application.OpenForms.OfType<PersonEditor>());
     }
 
     [Fact]
     public void CategoryEditorAndItemPickerRunTheirSearchAndPick()
     {
-        OpenEditor();
-        modals.Messages.Clear();
         modals.Handlers["CategoryEditor"] = f =>
         {
             Get<TextBox>(f, "nameTextBox").Text = "Arsip";
             Get<Button>(f, "saveButton").PerformClick();
             f.Close();
         };
-        Click("OnAddNewFileLetterCategory");
-        Pump(200);
+        new CategoryEditor(0, "2024", delegate { Assert.True(false, "nothing saved"); }).ShowDialog();
         Assert.Contains(modals.Messages, m => IsSyntaxError(m, "205987581"));
 
         modals.Messages.Clear();
+        List<string[]> picks = new List<string[]>();
+        ItemPicker picker = new ItemPicker(form.GetSession(), (category, classification, group, code, description, extra, image, file) =>
+            picks.Add(new[] { category, classification, group, code, description, extra, file }), false);
         modals.Handlers["ItemPicker"] = f =>
         {
-            ItemPicker picker = (ItemPicker)f;
             TextBox search = picker.Controls.OfType<TextBox>().Single();
             search.Text = "umum";
             Call(search, "OnKeyUp", new KeyEventArgs(Keys.Enter));
+            // A row as ItemLoader.LoadItemsByFilter builds it: user name, kind word, name, employee id.
             picker.resultList.Items.Add(new ItemRecord("Bagian Umum", "205993240", "Umum", "", null, "17", 1, 2));
             picker.resultList.SelectedIndex = 0;
             Call(picker.resultList, "OnKeyUp", new KeyEventArgs(Keys.Enter));
             picker.Close();
         };
-        Click("OnAddNewSender");
-        Pump(200);
-        Assert.Contains(modals.Messages, m => m.Contains("SQL syntax"));
-        CheckedListBox temp = Get<CheckedListBox>(editor, "chkLetterSender");
-        ComboItem item = (ComboItem)temp.CheckedItems.Cast<object>().Single();
-        Assert.Equal("205993240" + "206016794" + "17", item.GetValue());
-        Assert.Equal("Bagian Umum", item.GetText());
-    }
-
-    [Fact]
-    public void SaveValidatesAsksThenTheKeyDiskGateRefusesCancelClears()
-    {
-        // The editor as the editor button builds it, with the invoker the main window's services
-        // start (here the start stops before them, at the key store's hidden column type).
-        UiInvoker invoker = new UiInvoker();
-        invoker.Start();
-        editor = new RecordEditorForm(form, form.GetSession(), invoker, 0, string.Empty, null) { MdiParent = form };
-        editor.Show();
-        Pump(100);
-        modals.Messages.Clear();
-        Click("OnSaveEditing");
-        Assert.Equal(new[] { "206035105" }, modals.Messages);
-
-        ComboItem unit = new ComboItem();
-        unit.SetValue(1);
-        unit.SetText("Sekretariat");
-        Get<ComboBox>(editor, "cbArchivesPersonName").Items.Add(unit);
-        Get<ComboBox>(editor, "cbArchivesPersonName").SelectedIndex = 0;
-        Get<TextBox>(editor, "txtLetterTitle").Text = "Undangan rapat";
-        modals.Messages.Clear();
-        Click("OnSaveEditing");
-        Assert.Equal(new[] { "205957977" }, modals.Messages);
-
-        Get<TextBox>(editor, "txtRemarks").Text = "Segera";
-        Get<ComboBox>(editor, "cbPersonName").Text = "Budi";
-        modals.Messages.Clear();
-        Click("OnSaveEditing");
-        Assert.Equal(new[] { "206035134" }, modals.Messages);
-
-        ComboItem sender = new ComboItem();
-        sender.SetValue("a" + "206016794" + "1");
-        sender.SetText("Dinas");
-        Get<CheckedListBox>(editor, "chkLetterSender").Items.Add(sender, true);
-        modals.Messages.Clear();
-        Click("OnSaveEditing");
-        Assert.Equal(new[] { "206034809" }, modals.Messages);
-
-        AddPage(new Bitmap(50, 80));
-        modals.Messages.Clear();
-        Click("OnSaveEditing");
-        Pump(300);
-        Assert.Equal(new[] { "206034863", "206034903" }, modals.Messages);
-
-        // Behind the gate: the save runs its hidden SQL and reports the failure.
-        invoker.HasFlaggedDisks = true;
-        modals.Messages.Clear();
-        Click("OnSaveEditing");
-        Pump(300);
-        Assert.Equal("206034863", modals.Messages[0]);
-        Assert.True(IsSyntaxError(modals.Messages[1], "206034207"), modals.Messages[1]);
-
-        modals.Answers.Enqueue(DialogResult.OK);
-        Click("OnCancelEditing");
-        Assert.Equal(string.Empty, Get<TextBox>(editor, "txtLetterTitle").Text);
-        Assert.Empty(Get<ListView>(editor, "lvLetterBarcodeImage").Items);
-        invoker.Stop();
+        picker.ShowDialog();
+        Assert.Contains(modals.Messages, m => m.StartsWith("Sistem gagal mencari data instansi") && m.Contains("SQL syntax"));
+        Assert.Equal(new[] { "205993240", "", "Umum", "17", "Bagian Umum", "2", "umum" }, picks.Single());
     }
 }

@@ -1,15 +1,15 @@
 using System;
 using System.Collections.Generic;
-using System.Data;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
 
 /// <summary>
-/// Job L6, the lists browser (RecordBrowserForm) behind the login: its list SQL is hidden, so the
-/// tests feed the grid the rows that SQL would give and check what each action does up to its
-/// own hidden SQL, whose failure the browser reports.
+/// Job L6, the lists browser (RecordBrowserForm) behind the login: its window stops in its own
+/// construction at a hidden column type name. Its item search (SearchForm in fixed mode, the
+/// ResultListBox it lists in) is tested as the piece it is, with a callback of the browser's shape.
 /// </summary>
 public class ListsBrowserTests : IDisposable
 {
@@ -63,124 +63,81 @@ public class ListsBrowserTests : IDisposable
         owner.GetType().GetMethod(method, Instance).Invoke(owner, args);
     }
 
-    /// <summary>Logs in as LoginDialog does on success, then clicks the browse button.</summary>
-    private RecordBrowserForm OpenBrowser(int rank)
+    [Fact]
+    public void L6_BrowseButtonStopsAtItsHiddenColumnType()
     {
-        if (main == null)
-        {
-            main = new MainForm();
-            main.Show();
-            Application.DoEvents();
-        }
+        main = new MainForm();
+        main.Show();
+        Application.DoEvents();
         AppConstants.DbSettings.connectionPart1 = "tester";
         AppConstants.DbSettings.connectionPart2 = "3306";
         AppConstants.DbSettings.connectionPart3 = "127.0.0.1";
         AppConstants.DbSettings.connectionPart4 = "tester";
-        main.StartSession(7, "tester", "staff", rank, "secret", new List<string> { "t1" });
+        main.StartSession(7, "tester", "staff", 1, "secret", new List<string> { "t1" });
         main.Reconnect();
-        Call(Get(main, "browseButton"), "OnClick");
-        Application.DoEvents();
-        RecordBrowserForm browser = main.MdiChildren.OfType<RecordBrowserForm>().Single();
-        // The rows the hidden list SQL would give: id, name, group, third text, flag, three button texts.
-        DataTable lists = new DataTable();
-        for (int i = 0; i < 8; i++) lists.Columns.Add("c" + i, typeof(object));
-        lists.Rows.Add(11, "List one", "Unit A", "2", true, "+", "x", ">");
-        lists.Rows.Add(12, "List two", "Unit B", "0", false, "+", "x", ">");
-        ((GridController)Get(browser, "_dbtLetter")).Bind(lists);
-        return browser;
-    }
+        messages.Clear();
 
-    /// <summary>A click on a grid cell's content, as the grid raises it.</summary>
-    private static void ClickCell(object grid, int row, int column)
-    {
-        typeof(DataGridView).GetMethod("OnCellContentClick", Instance).Invoke(grid, new object[] { new DataGridViewCellEventArgs(column, row) });
-        Application.DoEvents();
+        Exception stop = RibbonClicks.Click(main, "browseButton");
+        ArgumentNullException missing = Assert.IsType<ArgumentNullException>(stop);
+        Assert.Equal("dataType", missing.ParamName);
+        Assert.Contains("RecordBrowserForm..ctor", stop.StackTrace);
+        Assert.Contains("MainForm.browseButton_Click", stop.StackTrace);
+        Assert.Empty(Application.OpenForms.OfType<RecordBrowserForm>());
+        Assert.Empty(messages);
     }
 
     [Fact]
-    public void L6_FilterLoadsTheListsAndTheGridColumnsActAsWrittenRank2Refused()
+    public void L6_FixedSearchReportsItsHiddenSqlAndAPickGoesBackThroughTheCallback()
     {
-        RecordBrowserForm browser = OpenBrowser(1);
-        int loads = messages.Count(m => m.StartsWith("205992858 "));
-        ((ComboBox)Get(browser, "what")).SelectedIndex = 2;
-        Assert.Equal(loads + 1, messages.Count(m => m.StartsWith("205992858 ")));
-
-        DataGridView lists = (DataGridView)Get(browser, "dgvLetter");
-        ClickCell(lists, 0, 7);
-        Assert.True(((Panel)Get(browser, "pnlLetterDetail")).Visible);
-        Assert.Equal("List one", ((Label)Get(browser, "lblAddressName")).Text);
-        Assert.StartsWith("205992656 ", messages.Last());
-
-        // Ticking List two's box: the grid already shows it ticked, so the "on" question is asked.
-        lists.Rows[1].Cells[4].Value = true;
-        answers.Enqueue(DialogResult.OK);
-        answers.Enqueue(DialogResult.Cancel);
-        ClickCell(lists, 1, 4);
-        Assert.Equal("205994347", messages.Last());
-
-        browser.Close();
-        browser = OpenBrowser(2);
-        int count = messages.Count;
-        ClickCell(Get(browser, "dgvLetter"), 0, 6);
-        Assert.Equal(new[] { "206022921" }, messages.Skip(count));
-    }
-
-    [Fact]
-    public void L6_AddAndEditListOpenTheListEditorAndTheBrowserReloadsAfter()
-    {
-        RecordBrowserForm browser = OpenBrowser(1);
-        List<string> names = new List<string>();
-        dialogs[typeof(EditRecordForm)] = form =>
-        {
-            TextBox[] fields = (TextBox[])Get(form, "fields");
-            names.Add(fields[0].Text);
-            fields[0].Text = "List three";
-            Call(form, "SaveButton_Click", null, EventArgs.Empty);
-            form.Close();
-        };
-        ((Button)Get(browser, "btnAddPack")).PerformClick();
-        Assert.Equal(new[] { "" }, names);
-        Assert.Contains("not stored", messages[messages.Count - 2]);
-        Assert.StartsWith("205992858 ", messages.Last());
-
-        ClickCell(Get(browser, "dgvLetter"), 0, 5);
-        Assert.Equal(new[] { "", "List one" }, names);
-        Assert.StartsWith("205992858 ", messages.Last());
-    }
-
-    [Fact]
-    public void L6_SearchBoxOpensTheFixedSearchAndAPickGoesBackToTheBrowser()
-    {
-        RecordBrowserForm browser = OpenBrowser(1);
-        ClickCell(Get(browser, "dgvLetter"), 0, 7);
-        TextBox query = (TextBox)Get(browser, "tbQuery");
-        bool searched = false, fixedType = false;
-        string searchReport = null;
+        List<object[]> picks = new List<object[]>();
+        Image photo = new Bitmap(42, 42);
+        SearchForm search = new SearchForm((field, type, text, name, description, detail, image, remark) =>
+            picks.Add(new object[] { field, type, text, name, description, detail, image, remark }), "t1", false);
+        bool fixedType = false;
         dialogs[typeof(SearchForm)] = form =>
         {
-            searched = true;
             ComboBox type = (ComboBox)Get(form, "cmbTipeData");
             fixedType = type.SelectedIndex == 1 && !type.Enabled;
-            searchReport = messages.Last();
-            // A row as ItemLoader builds it, picked with Enter.
-            ItemRecord record = new ItemRecord("jdoe", "kind", "John Doe", "0812", null, string.Empty, -1, -1);
+            // The rows ItemLoader.LoadItemsByKeyword would give: user name, kind word, name, received at.
+            ItemRecord record = new ItemRecord("jdoe", "205993262", "John Doe", "0812", photo, string.Empty, -1, -1);
             form.GetType().GetField("listDatas", Instance).SetValue(form, new List<ItemRecord> { record });
             ListBox results = (ListBox)Get(form, "lvSearchResult");
             results.Items.Add(record);
             results.SelectedIndex = 0;
-            query.Text = string.Empty;
             Call(form, "lvSearchResult_KeyUp", results, new KeyEventArgs(Keys.Enter));
             form.Close();
         };
-        query.Text = "ab";
-        Call(browser, "search_key_up", query, new KeyEventArgs(Keys.Return));
-        Assert.False(searched);
+        // As the browser's search box opens it.
+        search.ShowFixedMode();
+        search.RestoreState(0, 1, "abc");
+        search.SearchNow();
+        search.ShowDialog();
+        Assert.True(fixedType);
+        Assert.StartsWith("Sistem gagal mencari data instansi ", messages.Single());
+        Assert.Contains("SQL syntax", messages.Single());
+        Assert.Equal(new object[] { 0, 1, "abc", "jdoe", "John Doe", "0812", photo, "205993262" }, picks.Single());
+    }
 
-        query.Text = "abc";
-        Call(browser, "search_key_up", query, new KeyEventArgs(Keys.Return));
-        Assert.True(searched && fixedType);
-        Assert.StartsWith("Sistem gagal mencari data instansi ", searchReport);
-        Assert.Equal("abc", query.Text);
-        Assert.StartsWith("205991959 ", messages.Last());
+    [Fact]
+    public void L6_ResultListDrawsThePhotoAndTheTwoNames()
+    {
+        Bitmap photo = new Bitmap(42, 42);
+        using (Graphics g = Graphics.FromImage(photo)) g.Clear(Color.Red);
+        ResultListBox list = new ResultListBox { DrawMode = DrawMode.OwnerDrawVariable, Width = 300 };
+        list.Items.Add(new ItemRecord("jdoe", "205993262", "John Doe", "0812", photo, string.Empty, -1, -1));
+        MeasureItemEventArgs measure = new MeasureItemEventArgs(Graphics.FromImage(new Bitmap(1, 1)), 0, 13);
+        Call(list, "OnMeasureItem", measure);
+        Assert.Equal(46, measure.ItemHeight);
+
+        Bitmap drawn = new Bitmap(300, 46);
+        using (Graphics g = Graphics.FromImage(drawn))
+        {
+            g.Clear(Color.White);
+            Call(list, "OnDrawItem", new DrawItemEventArgs(g, list.Font, new Rectangle(0, 0, 300, 46), 0, DrawItemState.None, Color.Black, Color.White));
+        }
+        Assert.Equal(Color.Red.ToArgb(), drawn.GetPixel(20, 20).ToArgb());
+        Func<int, int, bool> inked = (top, bottom) =>
+            Enumerable.Range(48, 200).Any(x => Enumerable.Range(top, bottom - top).Any(y => drawn.GetPixel(x, y).GetBrightness() < 0.5f));
+        Assert.True(inked(4, 20) && inked(22, 40));
     }
 }

@@ -21,12 +21,6 @@ public sealed class EditRecordForm : Form
         this.owner = owner;
         this.listId = listId;
         this.InitializeComponent();
-
-        string[] texts = listId != 0 ? owner.GetRecordTexts(listId) : null;
-        for (int i = 0; texts != null && i < fields.Length; i++)
-        {
-            this.fields[i].Text = texts[i];
-        }
     }
 
     private void InitializeComponent()

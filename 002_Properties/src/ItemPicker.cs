@@ -96,7 +96,7 @@ public sealed class ItemPicker : Form
             return;
 
         string code = item.GenId.Length != 0 ? item.GenId : item.fy;
-        this.selectedHandler(item.fw, item.fy, item.fx, code, item.fv, Convert.ToString(item.Identity), item.fu, this.searchTextBox.Text);
+        this.selectedHandler(item.fx, item.fy, item.fw, code, item.fv, Convert.ToString(item.Identity), item.fu, this.searchTextBox.Text);
 
         if (this.closeOnSelect)
             this.Close();

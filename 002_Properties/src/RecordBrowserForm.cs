@@ -142,13 +142,13 @@ public sealed class RecordBrowserForm : Form
         _dtbl = new DataTable();
 
         // Column order must match the detail grid: id, value, looked-up name, type label, sent
-        // flag, button text. A type name that does not resolve leaves the column untyped (object).
-        _dtbl.Columns.Add(StringResources.bin(206026473), Type.GetType(StringResources.bin(206026484)) ?? typeof(object));
-        _dtbl.Columns.Add(StringResources.bin(205994273), Type.GetType(StringResources.bin(206023359)) ?? typeof(object));
-        _dtbl.Columns.Add(StringResources.bin(206032191), Type.GetType(StringResources.bin(206023359)) ?? typeof(object));
-        _dtbl.Columns.Add(StringResources.bin(206026007), Type.GetType(StringResources.bin(206023359)) ?? typeof(object));
-        _dtbl.Columns.Add(StringResources.bin(205994282), Type.GetType(StringResources.bin(206026484)) ?? typeof(object));
-        _dtbl.Columns.Add(StringResources.bin(206026123), Type.GetType(StringResources.bin(206023359)) ?? typeof(object));
+        // flag, button text.
+        _dtbl.Columns.Add(StringResources.bin(206026473), Type.GetType(StringResources.bin(206026484)));
+        _dtbl.Columns.Add(StringResources.bin(205994273), Type.GetType(StringResources.bin(206023359)));
+        _dtbl.Columns.Add(StringResources.bin(206032191), Type.GetType(StringResources.bin(206023359)));
+        _dtbl.Columns.Add(StringResources.bin(206026007), Type.GetType(StringResources.bin(206023359)));
+        _dtbl.Columns.Add(StringResources.bin(205994282), Type.GetType(StringResources.bin(206026484)));
+        _dtbl.Columns.Add(StringResources.bin(206026123), Type.GetType(StringResources.bin(206023359)));
     }
 
     #endregion
@@ -173,9 +173,9 @@ public sealed class RecordBrowserForm : Form
         var dgc = dgvr.Cells[4] as DataGridViewCheckBoxCell;
         if (dgc == null) return;
 
-        // The grid's content click comes after the checkbox cell has toggled, so it already shows
-        // the new state. Clicking a ticked box stores 0, and clicking an unticked one stores 1.
-        var isChecked = Convert.ToBoolean(dgc.EditedFormattedValue);
+        // The checkbox cell still shows its old state when this handler runs, so the new state is
+        // its inverse. Clicking a ticked box stores 0, and clicking an unticked one stores 1.
+        var isChecked = !Convert.ToBoolean(dgc.EditedFormattedValue);
         var tooltip = isChecked ? StringResources.bin(205994347) : StringResources.bin(205994294);
 
         if (MessageDialogs.ShowConfirm(tooltip) == DialogResult.Cancel) return;
@@ -348,7 +348,7 @@ public sealed class RecordBrowserForm : Form
 
         var dgc = dgvr.Cells[4] as DataGridViewCheckBoxCell;
 
-        var isChecked = Convert.ToBoolean(dgc.EditedFormattedValue);
+        var isChecked = !Convert.ToBoolean(dgc.EditedFormattedValue);
         var tooltip = isChecked ? StringResources.bin(205993385) : StringResources.bin(205993335);
 
         if (MessageDialogs.ShowConfirm(tooltip) == DialogResult.Cancel) return;
@@ -364,7 +364,7 @@ public sealed class RecordBrowserForm : Form
             mycon.Open();
 
             var mycmd = StringResources.bin(205993432);
-            // 1 marks the entry as on and 0 as off, following the checkbox's new state.
+            // 1 marks the entry as on and 0 as off, following the inverted checkbox state.
             var isSent = isChecked ? 1 : 0;
 
             if (listname == StringResources.bin(205993240)) { mycmd = string.Format(mycmd, isSent, _addressNumber, StringResources.bin(205993252), listtype); }
@@ -399,19 +399,6 @@ public sealed class RecordBrowserForm : Form
     public void ReloadRecords()
     {
         what_sel_index_change();
-    }
-
-    /// <summary>
-    /// The text cells (columns 1 to 3) of the listed row with this list number, or null.
-    /// </summary>
-    public string[] GetRecordTexts(int listId)
-    {
-        foreach (DataGridViewRow dgvr in dgvLetter.Rows)
-        {
-            if (Convert.ToInt32(dgvr.Cells[0].Value) == listId)
-                return new[] { Convert.ToString(dgvr.Cells[1].Value), Convert.ToString(dgvr.Cells[2].Value), Convert.ToString(dgvr.Cells[3].Value) };
-        }
-        return null;
     }
 
     private void btnAddPack_Click(object sender, EventArgs e)

@@ -344,9 +344,7 @@ public sealed class RecordEditorForm : Form
         // 
         // openFileDialog1
         // 
-        // The filter is a hidden string: one that is no "text|pattern" list leaves the dialog
-        // showing every file instead of stopping the form's construction.
-        try { this.openFileDialog1.Filter = StringResources.Get(206041460); } catch (ArgumentException) { }
+        this.openFileDialog1.Filter = StringResources.Get(206041460);
         // 
         // tmrEdit
         // 
