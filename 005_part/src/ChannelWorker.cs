@@ -220,19 +220,7 @@ public sealed class ChannelWorker
     private void OpenPort()
     {
         ClosePort();
-        SerialPort serial = new SerialPort();
-        serial.PortName = Entry.portNumber;
-        serial.BaudRate = Convert.ToInt32(Entry.portBaudRate);
-        serial.DataBits = AppConfig.SerialSettings.MODEM_DATABITS;
-        serial.StopBits = StopBits.One;
-        serial.Parity = Parity.None;
-        serial.ReadBufferSize = AppConfig.SerialSettings.MODEM_PORTTEST_BUFFERSIZE;
-        serial.WriteBufferSize = AppConfig.SerialSettings.MODEM_PORTTEST_BUFFERSIZE;
-        serial.ReadTimeout = AppConfig.SerialSettings.MODEM_PORTTEST_TIMEOUT;
-        serial.WriteTimeout = AppConfig.SerialSettings.MODEM_PORTTEST_WRITETIMEOUT;
-        serial.Handshake = Handshake.RequestToSend;
-        serial.DtrEnable = true;
-        serial.RtsEnable = true;
+        SerialPort serial = SerialPortOpener.CreatePort(Entry.portNumber, Convert.ToInt32(Entry.portBaudRate));
         serial.NewLine = "\n";
         serial.Open();
         port = serial;

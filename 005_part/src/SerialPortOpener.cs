@@ -20,19 +20,7 @@ public sealed class SerialPortOpener {
 	/// </summary>
 	public static bool OpenPort(string mPortName, int mPortBaudRate) {
 		try {
-			SerialPort myPort = new SerialPort();
-			myPort.PortName = mPortName;
-			myPort.BaudRate = Convert.ToInt32(mPortBaudRate);
-			myPort.DataBits = AppConfig.SerialSettings.MODEM_DATABITS;
-			myPort.StopBits = StopBits.One;
-			myPort.Parity = Parity.None;
-			myPort.ReadBufferSize = AppConfig.SerialSettings.MODEM_PORTTEST_BUFFERSIZE;
-			myPort.WriteBufferSize = AppConfig.SerialSettings.MODEM_PORTTEST_BUFFERSIZE;
-			myPort.ReadTimeout = AppConfig.SerialSettings.MODEM_PORTTEST_TIMEOUT;
-			myPort.WriteTimeout = AppConfig.SerialSettings.MODEM_PORTTEST_WRITETIMEOUT;
-			myPort.Handshake = Handshake.RequestToSend;
-			myPort.DtrEnable = true;
-			myPort.RtsEnable = true;
+			SerialPort myPort = CreatePort(mPortName, mPortBaudRate);
 
 			mComPort = myPort;
 			mComPort.Open();
@@ -46,6 +34,26 @@ public sealed class SerialPortOpener {
 		finally {
 			if (mComPort != null) { mComPort.Close(); }
 		}
+	}
+
+	/// <summary>
+	/// A port with the modem's settings, not opened yet.
+	/// </summary>
+	public static SerialPort CreatePort(string mPortName, int mPortBaudRate) {
+		SerialPort myPort = new SerialPort();
+		myPort.PortName = mPortName;
+		myPort.BaudRate = Convert.ToInt32(mPortBaudRate);
+		myPort.DataBits = AppConfig.SerialSettings.MODEM_DATABITS;
+		myPort.StopBits = StopBits.One;
+		myPort.Parity = Parity.None;
+		myPort.ReadBufferSize = AppConfig.SerialSettings.MODEM_PORTTEST_BUFFERSIZE;
+		myPort.WriteBufferSize = AppConfig.SerialSettings.MODEM_PORTTEST_BUFFERSIZE;
+		myPort.ReadTimeout = AppConfig.SerialSettings.MODEM_PORTTEST_TIMEOUT;
+		myPort.WriteTimeout = AppConfig.SerialSettings.MODEM_PORTTEST_WRITETIMEOUT;
+		myPort.Handshake = Handshake.RequestToSend;
+		myPort.DtrEnable = true;
+		myPort.RtsEnable = true;
+		return myPort;
 	}
 
 	#endregion
