@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// LetterStore job L8: the disk monitor over the WMI stand-in, the key store, the notifier, the key
@@ -15,21 +15,12 @@ using Xunit;
 public class KeyDiskTests : IDisposable
 {
     private static readonly string StorePath = RecordStore.GetStorePath();
-    private readonly List<string> messages = new List<string>();
-    private readonly System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer { Interval = 50 };
+    // Every message box is answered with OK and its text kept.
+    private readonly Modals modals = new Modals();
     private MainForm form;
 
     public KeyDiskTests()
     {
-        // Every message box is answered with OK and its text kept.
-        answer.Tick += delegate
-        {
-            Form box = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.GetType().Name == "MessageBoxForm");
-            if (box == null) return;
-            messages.Add(Convert.ToString(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)));
-            box.DialogResult = DialogResult.OK;
-        };
-        answer.Start();
         AppConstants.DbSettings.connectionPart1 = "tester";
         AppConstants.DbSettings.connectionPart2 = "3306";
         AppConstants.DbSettings.connectionPart3 = "127.0.0.1";
@@ -44,23 +35,8 @@ public class KeyDiskTests : IDisposable
             Get<UiInvoker>(form, "uiInvoker").Stop();
             form.Dispose();
         }
-        answer.Dispose();
+        modals.Dispose();
         File.Delete(StorePath);
-    }
-
-    private static T Get<T>(object owner, string field)
-    {
-        return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-    }
-
-    private static void Call(object owner, string method, params object[] args)
-    {
-        owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
-    }
-
-    private static void PumpUntil(Func<bool> done)
-    {
-        for (int i = 0; i < 250 && !done(); i++) { Application.DoEvents(); Thread.Sleep(20); }
     }
 
     private ToolStripStatusLabel DiskLabel { get { return Get<ToolStripStatusLabel>(form, "diskStatusLabel"); } }
@@ -121,13 +97,13 @@ public class KeyDiskTests : IDisposable
     public void L8_KeyWindowRefusesRank2AndABadKeyFileLeavesTheStore()
     {
         StartServices(2);
-        typeof(RibbonButton).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<RibbonButton>(form, "dataImportButton"), null);
+        Call(Get<RibbonButton>(form, "dataImportButton"), "OnClick");
         DataImportForm keys = form.MdiChildren.OfType<DataImportForm>().Single();
         Assert.Equal(4, Get<RecordGrid>(keys, "recordGrid").Columns.Count);
 
         Call(keys, "ImportButton_Click", null, EventArgs.Empty);
-        PumpUntil(() => messages.Count > 0);
-        Assert.Equal(StringResources.GetString(206022921), messages.Last());
+        PumpUntil(() => modals.Messages.Count > 0);
+        Assert.Equal(StringResources.GetString(206022921), modals.Messages.Last());
 
         // Below the file dialog (its filter text is hidden): a file that is not a key file.
         string bad = Path.GetTempFileName();
@@ -147,13 +123,13 @@ public class KeyDiskTests : IDisposable
         // The editor's window stops in its InitializeComponent on a hidden file-dialog filter here:
         // its gate is taken on an editor object that skipped it.
         object editor = System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(RecordEditorForm));
-        messages.Clear();
+        modals.Messages.Clear();
 
         MethodInfo confirmed = typeof(RecordEditorForm).GetMethod("OnSaveConfirmed", BindingFlags.NonPublic | BindingFlags.Instance);
         invoker.Enqueue(form, (ConfirmCallback)Delegate.CreateDelegate(typeof(ConfirmCallback), editor, confirmed));
-        PumpUntil(() => messages.Count > 0);
+        PumpUntil(() => modals.Messages.Count > 0);
 
         Assert.False(invoker.HasFlaggedDisks);
-        Assert.Equal(new[] { StringResources.Get(206034903) }, messages);
+        Assert.Equal(new[] { StringResources.Get(206034903) }, modals.Messages);
     }
 }

@@ -5,89 +5,10 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Reflection;
-using System.Threading;
 using System.Windows.Forms;
 using MySql.Data.MySqlClient;
 using Xunit;
-
-/// <summary>
-/// Answers every message box (recording its text) and hands each modal dialog of a registered type
-/// to its handler, from a timer that keeps running inside the modal loops.
-/// </summary>
-sealed class EditorModals : IDisposable
-{
-    public readonly List<string> Messages = new List<string>();
-    public readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
-    public readonly Dictionary<string, Action<Form>> Handlers = new Dictionary<string, Action<Form>>();
-    private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-    private readonly HashSet<Form> handled = new HashSet<Form>();
-
-    public EditorModals()
-    {
-        timer.Tick += delegate
-        {
-            // A dialog shown again (the picker reuses its editor dialog) is handled again.
-            handled.RemoveWhere(f => !f.Visible);
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-            {
-                Action<Form> handler;
-                if (form.GetType().Name == "MessageBoxForm")
-                {
-                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    Messages.Add(Convert.ToString(text.GetValue(form)));
-                    form.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
-                    return;
-                }
-                if (form.Visible && !handled.Contains(form) && Handlers.TryGetValue(form.GetType().Name, out handler))
-                {
-                    handled.Add(form);
-                    form.BeginInvoke((MethodInvoker)(() => handler(form)));
-                    return;
-                }
-            }
-        };
-        timer.Start();
-    }
-
-    public void Dispose()
-    {
-        timer.Dispose();
-    }
-}
-
-/// <summary>
-/// Clicks a ribbon button the way a user's click arrives: mouse down and up sent to its control
-/// through Mono's window procedure, which hands an exception thrown in a click handler to
-/// Application.ThreadException. The program sets no handler of its own, so Mono would print it and
-/// call Application.Exit (its closing question then shows); the test's handler takes that place.
-/// </summary>
-static class RibbonClicks
-{
-    public static Exception Click(Form owner, string buttonField)
-    {
-        BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance | BindingFlags.Static;
-        object ribbonButton = owner.GetType().GetField(buttonField, flags).GetValue(owner);
-        Control button = (Control)typeof(RibbonButton).GetField("button", flags).GetValue(ribbonButton);
-        Type msg = typeof(Control).Assembly.GetType("System.Windows.Forms.Msg");
-        MethodInfo send = typeof(Control).Assembly.GetType("System.Windows.Forms.XplatUI")
-            .GetMethod("SendMessage", flags, null, new[] { typeof(IntPtr), msg, typeof(IntPtr), typeof(IntPtr) }, null);
-        IntPtr point = (IntPtr)((button.Height / 2 << 16) | (button.Width / 2));
-        Exception caught = null;
-        ThreadExceptionEventHandler handler = (sender, e) => caught = e.Exception;
-        Application.ThreadException += handler;
-        try
-        {
-            send.Invoke(null, new object[] { button.Handle, Enum.ToObject(msg, 0x201), (IntPtr)1, point });
-            send.Invoke(null, new object[] { button.Handle, Enum.ToObject(msg, 0x202), IntPtr.Zero, point });
-            Application.DoEvents();
-        }
-        finally
-        {
-            Application.ThreadException -= handler;
-        }
-        return caught;
-    }
-}
+using static Ui;
 
 /// <summary>
 /// Job L4: the letter editor behind the login (StartSession + Reconnect). Its window stops in its
@@ -96,7 +17,7 @@ static class RibbonClicks
 /// </summary>
 public class LetterEditorTests : IDisposable
 {
-    private readonly EditorModals modals = new EditorModals();
+    private readonly Modals modals = new Modals();
     private readonly MainForm form;
 
     public LetterEditorTests()
@@ -120,26 +41,6 @@ public class LetterEditorTests : IDisposable
         modals.Dispose();
     }
 
-    private static void Pump(int ms)
-    {
-        DateTime end = DateTime.Now.AddMilliseconds(ms);
-        while (DateTime.Now < end)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
-    }
-
-    private static T Get<T>(object owner, string field)
-    {
-        return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Public).GetValue(owner);
-    }
-
-    private static void Call(object owner, string method, params object[] args)
-    {
-        owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
-    }
-
     private static string PictureFile(int width, int height)
     {
         string file = Path.Combine(Path.GetTempPath(), "page" + Guid.NewGuid().ToString("N") + ".png");
@@ -152,11 +53,10 @@ public class LetterEditorTests : IDisposable
     private void ChooseFile(string dialogOwnerField, object owner, string file)
     {
         FileDialog dialog = Get<FileDialog>(owner, dialogOwnerField);
-        BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-        modals.Handlers["DialogForm"] = f =>
+        modals.Handlers[typeof(CommonDialog).GetNestedType("DialogForm", BindingFlags.NonPublic)] = f =>
         {
-            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", flags).GetValue(dialog)).Text = file;
-            ((Button)typeof(FileDialog).GetField("openSaveButton", flags).GetValue(dialog)).PerformClick();
+            Get<ComboBox>(dialog, "fileNameComboBox").Text = file;
+            Get<Button>(dialog, "openSaveButton").PerformClick();
         };
     }
 
@@ -216,7 +116,7 @@ public class LetterEditorTests : IDisposable
     {
         ImagePickerForm picker = OpenPicker(new Bitmap(200, 100), delegate { });
         string file = PictureFile(400, 100);
-        modals.Handlers["EditorDialog"] = f =>
+        modals.Handlers[typeof(EditorDialog)] = f =>
         {
             EditorDialog dialog = (EditorDialog)f;
             dialog.LoadPicture(file);
@@ -230,7 +130,7 @@ public class LetterEditorTests : IDisposable
         Assert.True(Get<Button>(picker, "_buttonShareInfo").Enabled);
 
         // Closed without an image: the picture stays, the buttons come back.
-        modals.Handlers["EditorDialog"] = f => ((EditorDialog)f).closeButton.PerformClick();
+        modals.Handlers[typeof(EditorDialog)] = f => ((EditorDialog)f).closeButton.PerformClick();
         Call(picker, "_buttonInfoDHP_Click", null, EventArgs.Empty);
         Pump(300);
         Assert.Equal(new Size(100, 400), Get<PictureBox>(picker, "_pictureBoxRaster").Image.Size);
@@ -243,7 +143,7 @@ public class LetterEditorTests : IDisposable
     {
         string name = "Bagian " + Guid.NewGuid().ToString("N").Substring(0, 8);
         List<string> saved = new List<string>();
-        modals.Handlers["PersonEditor"] = f =>
+        modals.Handlers[typeof(PersonEditor)] = f =>
         {
             Get<TextBox>(f, "txtCategory").Text = name;
             Get<TextBox>(f, "txtDescription").Text = "unit's desk";
@@ -268,7 +168,7 @@ public class LetterEditorTests : IDisposable
     [Fact]
     public void CategoryEditorAndItemPickerRunTheirSearchAndPick()
     {
-        modals.Handlers["CategoryEditor"] = f =>
+        modals.Handlers[typeof(CategoryEditor)] = f =>
         {
             Get<TextBox>(f, "nameTextBox").Text = "Arsip";
             Get<Button>(f, "saveButton").PerformClick();
@@ -281,7 +181,7 @@ public class LetterEditorTests : IDisposable
         List<string[]> picks = new List<string[]>();
         ItemPicker picker = new ItemPicker(form.GetSession(), (category, classification, group, code, description, extra, image, file) =>
             picks.Add(new[] { category, classification, group, code, description, extra, file }), false);
-        modals.Handlers["ItemPicker"] = f =>
+        modals.Handlers[typeof(ItemPicker)] = f =>
         {
             TextBox search = picker.Controls.OfType<TextBox>().Single();
             search.Text = "umum";

@@ -9,6 +9,7 @@ using System.Threading;
 using System.Windows.Forms;
 using ICSharpCode.SharpZipLib.Zip;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// Job L5: the letter search (ReportForm) behind the login, its grid, the target picker, the page
@@ -32,7 +33,7 @@ public class LetterSearchTests : IDisposable
             {
                 if (f.GetType().Name == "MessageBoxForm" && f.Visible)
                 {
-                    boxes.Add((string)Field(f, "msgbox_text"));
+                    boxes.Add(Get<string>(f, "msgbox_text"));
                     f.DialogResult = answer;
                 }
                 else if (saveAs != null && f.GetType().Name == "DialogForm" && f.Visible)
@@ -67,32 +68,6 @@ public class LetterSearchTests : IDisposable
         }
     }
 
-    private static object Field(object o, string name)
-    {
-        for (Type t = o.GetType(); t != null; t = t.BaseType)
-        {
-            FieldInfo f = t.GetField(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public);
-            if (f != null) return f.GetValue(o);
-        }
-        throw new MissingFieldException(name);
-    }
-
-    private static object Call(object o, string name, params object[] args)
-    {
-        return o.GetType().GetMethod(name, BindingFlags.Instance | BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public,
-            null, args.Select(a => a.GetType()).ToArray(), null).Invoke(o, args);
-    }
-
-    private static void Pump(int ms)
-    {
-        DateTime end = DateTime.Now.AddMilliseconds(ms);
-        while (DateTime.Now < end)
-        {
-            Application.DoEvents();
-            Thread.Sleep(10);
-        }
-    }
-
     private static string TempFile(string name)
     {
         string dir = Path.Combine(Path.GetTempPath(), "l5" + Path.GetRandomFileName());
@@ -123,7 +98,7 @@ public class LetterSearchTests : IDisposable
         Call(main, "reportButton_Click", main, EventArgs.Empty);
         Pump(300);
         boxes.Clear();
-        return (ReportForm)Field(main, "reportForm");
+        return Get<ReportForm>(main, "reportForm");
     }
 
     [Fact]
@@ -164,14 +139,14 @@ public class LetterSearchTests : IDisposable
     public void SearchFillsItsChoicesShowsTheFieldInputsAndValidates()
     {
         ReportForm report = OpenSearch(0);
-        ComboBox cat = (ComboBox)Field(report, "CboCat"), year = (ComboBox)Field(report, "CboYear"), field = (ComboBox)Field(report, "CboField");
+        ComboBox cat = Get<ComboBox>(report, "CboCat"), year = Get<ComboBox>(report, "CboYear"), field = Get<ComboBox>(report, "CboField");
         Assert.Equal(new[] { "206025275", "Masuk", "Keluar" }, cat.Items.Cast<object>().Select(i => i.ToString()));
         Assert.Equal(new[] { "2023", "2024" }, year.Items.Cast<object>().Select(i => i.ToString()));
         Assert.Equal(8, field.Items.Count);
 
         field.SelectedIndex = 6;
-        Assert.True(((Control)Field(report, "BtnEmployee")).Visible);
-        Assert.False(((Control)Field(report, "TxtSearch")).Visible);
+        Assert.True(Get<Control>(report, "BtnEmployee").Visible);
+        Assert.False(Get<Control>(report, "TxtSearch").Visible);
         Call(report, "BtnSearch_Click", report, EventArgs.Empty);
         field.SelectedIndex = 0;
         Call(report, "BtnSearch_Click", report, EventArgs.Empty);
@@ -179,9 +154,9 @@ public class LetterSearchTests : IDisposable
         ComboItem all = new ComboItem();
         all.SetText("SEMUA");
         all.SetValue(0);
-        ((ComboBox)Field(report, "CboSubCat1")).Items.Add(all);
-        ((ComboBox)Field(report, "CboSubCat1")).SelectedIndex = 0;
-        ((Control)Field(report, "TxtSearch")).Text = "surat";
+        Get<ComboBox>(report, "CboSubCat1").Items.Add(all);
+        Get<ComboBox>(report, "CboSubCat1").SelectedIndex = 0;
+        Get<Control>(report, "TxtSearch").Text = "surat";
         Call(report, "BtnSearch_Click", report, EventArgs.Empty);
 
         Assert.Equal("Silahkan tentukan Pangkat & Golongan yang akan dicari", boxes[0]);
@@ -193,15 +168,15 @@ public class LetterSearchTests : IDisposable
     public void PickerShowsItsTabsAndHandsTheChoiceBack()
     {
         ReportForm report = OpenSearch(0);
-        ((ComboBox)Field(report, "CboField")).SelectedIndex = 5;
+        Get<ComboBox>(report, "CboField").SelectedIndex = 5;
         PickerForm picker = new PickerForm(report, 5, "2023", 0, 1, 2023, 12, 2023);
         picker.Show();
         Pump(200);
-        TabControl tabs = (TabControl)Field(picker, "tabControl1");
+        TabControl tabs = Get<TabControl>(picker, "tabControl1");
         Assert.Equal(3, tabs.TabPages.Count);
         Assert.Contains("SQL syntax", boxes.Single());
 
-        ListBox list = (ListBox)Field(picker, "listBox1");
+        ListBox list = Get<ListBox>(picker, "listBox1");
         ComboItem item = new ComboItem();
         item.SetValue(42);
         item.SetText("Dinas Pendidikan");
@@ -210,9 +185,9 @@ public class LetterSearchTests : IDisposable
         Call(picker, "ListBox1_DoubleClick", list, EventArgs.Empty);
 
         Assert.True(picker.IsDisposed);
-        Assert.Equal("Dinas Pendidikan", ((Control)Field(report, "TxtEmployee")).Text);
-        Assert.Equal(1, ((ComboBox)Field(report, "CboCat")).SelectedIndex);
-        Assert.Equal("42", Field(Field(report, "selection"), "Value"));
+        Assert.Equal("Dinas Pendidikan", Get<Control>(report, "TxtEmployee").Text);
+        Assert.Equal(1, Get<ComboBox>(report, "CboCat").SelectedIndex);
+        Assert.Equal("42", Get<object>(Get<object>(report, "selection"), "Value"));
     }
 
     [Fact]
@@ -224,7 +199,7 @@ public class LetterSearchTests : IDisposable
         Assert.Contains("SQL syntax", boxes.Single());
         // Two pages as the hidden image query would have buffered them.
         Type itemType = typeof(ImageGalleryForm).GetNestedType("ImageItem", BindingFlags.NonPublic);
-        System.Collections.IList list = (System.Collections.IList)Field(gallery, "_images");
+        System.Collections.IList list = Get<System.Collections.IList>(gallery, "_images");
         for (int i = 0; i < 2; i++)
         {
             object item = Activator.CreateInstance(itemType, true);
@@ -232,13 +207,13 @@ public class LetterSearchTests : IDisposable
             itemType.GetField("Caption").SetValue(item, "page " + i);
             list.Add(item);
         }
-        ((Control)Field(gallery, "txTOA")).Text = "Old Seal";
+        Get<Control>(gallery, "txTOA").Text = "Old Seal";
         gallery.Show();
         Call(gallery, "ShowImageRow", 1);
-        PictureBox picture = (PictureBox)Field(gallery, "picImage");
+        PictureBox picture = Get<PictureBox>(gallery, "picImage");
         Assert.Equal(new Size(3001, 2000), picture.Size);
-        ((ComboBox)Field(gallery, "cbSize")).SelectedIndex = 1;
-        Assert.InRange(picture.Width, ((Control)Field(gallery, "pnImageViewer")).Width - 41, ((Control)Field(gallery, "pnImageViewer")).Width - 40);
+        Get<ComboBox>(gallery, "cbSize").SelectedIndex = 1;
+        Assert.InRange(picture.Width, Get<Control>(gallery, "pnImageViewer").Width - 41, Get<Control>(gallery, "pnImageViewer").Width - 40);
 
         string jpg = TempFile("page.jpg"), zip = TempFile("all.evnedor");
         saveAs = jpg;
@@ -264,12 +239,12 @@ public class LetterSearchTests : IDisposable
     public void DeleteIsRefusedForRankTwo()
     {
         ReportForm report = OpenSearch(2);
-        GridController grid = (GridController)Field(report, "gridController");
+        GridController grid = Get<GridController>(report, "gridController");
         DataTable table = new DataTable();
         for (int i = 0; i < 12; i++) table.Columns.Add("c" + i);
         table.Rows.Add("3", "2023-01-02", "Masuk");
         grid.Bind(table);
-        RecordGrid view = (RecordGrid)Field(report, "DgView");
+        RecordGrid view = Get<RecordGrid>(report, "DgView");
 
         answer = DialogResult.OK;
         Call(view, "OnCellContentClick", new DataGridViewCellEventArgs(11, 0));
@@ -286,7 +261,7 @@ public class LetterSearchTests : IDisposable
         for (int i = 0; i < 12; i++) table.Columns.Add("c" + i);
         table.Rows.Add("3", "02/01/2023", "Masuk", "Dinas", "001/2023", "Undangan", "2", "Kepala", "rapat");
         table.Rows.Add("4", "05/01/2023", "Keluar", "Dinas", "002/2023", "Laporan", "1", "Bupati", "");
-        ((GridController)Field(report, "gridController")).Bind(table);
+        Get<GridController>(report, "gridController").Bind(table);
 
         string file = TempFile("result.txt");
         saveAs = file;

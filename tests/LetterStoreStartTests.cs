@@ -2,54 +2,10 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using Xunit;
-
-/// <summary>
-/// Answers the modal windows a test reaches: every message box gets the next queued answer (OK when
-/// none is queued) and its text is kept; a form type given a handler is handed to it once.
-/// </summary>
-sealed class Modals : IDisposable
-{
-    public readonly List<string> Messages = new List<string>();
-    public readonly Queue<DialogResult> Answers = new Queue<DialogResult>();
-    public readonly Dictionary<Type, Action<Form>> Handlers = new Dictionary<Type, Action<Form>>();
-    private readonly System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 50 };
-    private readonly HashSet<Form> handled = new HashSet<Form>();
-
-    public Modals()
-    {
-        timer.Tick += delegate
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-            {
-                Action<Form> handler;
-                if (form.GetType().Name == "MessageBoxForm")
-                {
-                    FieldInfo text = form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance);
-                    Messages.Add(Convert.ToString(text.GetValue(form)));
-                    form.DialogResult = Answers.Count > 0 ? Answers.Dequeue() : DialogResult.OK;
-                    return;
-                }
-                if (form.Modal && !handled.Contains(form) && Handlers.TryGetValue(form.GetType(), out handler))
-                {
-                    handled.Add(form);
-                    // Run after this tick, so a message box the handler reaches is answered too.
-                    form.BeginInvoke((MethodInvoker)(() => handler(form)));
-                    return;
-                }
-            }
-        };
-        timer.Start();
-    }
-
-    public void Dispose()
-    {
-        timer.Dispose();
-    }
-}
+using static Ui;
 
 public class LetterStoreStartTests : IDisposable
 {
@@ -77,20 +33,10 @@ public class LetterStoreStartTests : IDisposable
         File.Delete(ConfigPath);
     }
 
-    private static T Get<T>(object owner, string field)
-    {
-        return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-    }
-
-    private static void Call(object owner, string method, params object[] args)
-    {
-        owner.GetType().GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, args);
-    }
-
     /// <summary>A click on a ribbon button or orb item of the main window, as its control raises it.</summary>
     private void Click(string button)
     {
-        typeof(RibbonButton).GetMethod("OnClick", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(Get<RibbonButton>(form, button), null);
+        Call(Get<RibbonButton>(form, button), "OnClick");
     }
 
     private T Child<T>() where T : Form

@@ -5,6 +5,7 @@ using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// Job L6, the lists browser (RecordBrowserForm) behind the login: its window stops in its own
@@ -14,53 +15,14 @@ using Xunit;
 public class ListsBrowserTests : IDisposable
 {
     private const BindingFlags Instance = BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance;
-    private readonly List<string> messages = new List<string>();
-    private readonly Queue<DialogResult> answers = new Queue<DialogResult>();
-    private readonly Dictionary<Type, Action<Form>> dialogs = new Dictionary<Type, Action<Form>>();
-    private readonly Timer timer = new Timer { Interval = 50 };
+    private readonly Modals modals = new Modals();
     private MainForm main;
-
-    public ListsBrowserTests()
-    {
-        // Answers the message boxes (next queued answer, else OK) and hands each modal dialog once to its handler.
-        HashSet<Form> handled = new HashSet<Form>();
-        timer.Tick += delegate
-        {
-            foreach (Form form in Application.OpenForms.Cast<Form>().ToArray())
-            {
-                Action<Form> handler;
-                if (form.GetType().Name == "MessageBoxForm")
-                {
-                    messages.Add(Convert.ToString(Get(form, "msgbox_text")));
-                    form.DialogResult = answers.Count > 0 ? answers.Dequeue() : DialogResult.OK;
-                    return;
-                }
-                if (form.Modal && handled.Add(form) && dialogs.TryGetValue(form.GetType(), out handler))
-                {
-                    // Run after this tick, so the message boxes the handler reaches are answered too.
-                    form.BeginInvoke(handler, form);
-                    return;
-                }
-            }
-        };
-        timer.Start();
-    }
 
     public void Dispose()
     {
-        answers.Clear();
+        modals.Answers.Clear();
         if (main != null && !main.IsDisposed) main.Close();
-        timer.Dispose();
-    }
-
-    private static object Get(object owner, string field)
-    {
-        return owner.GetType().GetField(field, Instance).GetValue(owner);
-    }
-
-    private static void Call(object owner, string method, params object[] args)
-    {
-        owner.GetType().GetMethod(method, Instance).Invoke(owner, args);
+        modals.Dispose();
     }
 
     [Fact]
@@ -75,7 +37,7 @@ public class ListsBrowserTests : IDisposable
         AppConstants.DbSettings.connectionPart4 = "tester";
         main.StartSession(7, "tester", "staff", 1, "secret", new List<string> { "t1" });
         main.Reconnect();
-        messages.Clear();
+        modals.Messages.Clear();
 
         Exception stop = RibbonClicks.Click(main, "browseButton");
         ArgumentNullException missing = Assert.IsType<ArgumentNullException>(stop);
@@ -83,7 +45,7 @@ public class ListsBrowserTests : IDisposable
         Assert.Contains("RecordBrowserForm..ctor", stop.StackTrace);
         Assert.Contains("MainForm.browseButton_Click", stop.StackTrace);
         Assert.Empty(Application.OpenForms.OfType<RecordBrowserForm>());
-        Assert.Empty(messages);
+        Assert.Empty(modals.Messages);
     }
 
     [Fact]
@@ -94,14 +56,14 @@ public class ListsBrowserTests : IDisposable
         SearchForm search = new SearchForm((field, type, text, name, description, detail, image, remark) =>
             picks.Add(new object[] { field, type, text, name, description, detail, image, remark }), "t1", false);
         bool fixedType = false;
-        dialogs[typeof(SearchForm)] = form =>
+        modals.Handlers[typeof(SearchForm)] = form =>
         {
-            ComboBox type = (ComboBox)Get(form, "cmbTipeData");
+            ComboBox type = Get<ComboBox>(form, "cmbTipeData");
             fixedType = type.SelectedIndex == 1 && !type.Enabled;
             // The rows ItemLoader.LoadItemsByKeyword would give: user name, kind word, name, received at.
             ItemRecord record = new ItemRecord("jdoe", "205993262", "John Doe", "0812", photo, string.Empty, -1, -1);
             form.GetType().GetField("listDatas", Instance).SetValue(form, new List<ItemRecord> { record });
-            ListBox results = (ListBox)Get(form, "lvSearchResult");
+            ListBox results = Get<ListBox>(form, "lvSearchResult");
             results.Items.Add(record);
             results.SelectedIndex = 0;
             Call(form, "lvSearchResult_KeyUp", results, new KeyEventArgs(Keys.Enter));
@@ -113,8 +75,8 @@ public class ListsBrowserTests : IDisposable
         search.SearchNow();
         search.ShowDialog();
         Assert.True(fixedType);
-        Assert.StartsWith("Sistem gagal mencari data instansi ", messages.Single());
-        Assert.Contains("SQL syntax", messages.Single());
+        Assert.StartsWith("Sistem gagal mencari data instansi ", modals.Messages.Single());
+        Assert.Contains("SQL syntax", modals.Messages.Single());
         Assert.Equal(new object[] { 0, 1, "abc", "jdoe", "John Doe", "0812", photo, "205993262" }, picks.Single());
     }
 

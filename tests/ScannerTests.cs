@@ -3,9 +3,9 @@ using System.Collections.Generic;
 using System.Drawing;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Xunit;
+using static Ui;
 
 /// <summary>
 /// Job L7 (scanner settings and scanning) on the WIA stand-in, which lists one scanner.
@@ -15,8 +15,8 @@ public class ScannerTests : IDisposable
     private const string DeviceId = "{6BDD1FC6-810F-11D0-BEC7-08002BE2092F}\\0000";
     private static readonly string ConfigPath = Path.Combine(AppConstants.Paths.applicationFolder, StringResources.bin(206011561));
     private readonly MainForm mainForm = new MainForm();
-    private readonly List<string> messages = new List<string>();
-    private readonly Timer closer = new Timer { Interval = 50 };
+    // Every message box a test reaches is answered, and its text kept.
+    private readonly Modals modals = new Modals();
 
     public ScannerTests()
     {
@@ -25,35 +25,15 @@ public class ScannerTests : IDisposable
         ScannerConfig.Resolution = 150;
         ScannerConfig.PageWidthPixels = 874;
         ScannerConfig.PageHeightPixels = 1240;
-        // Every message box a test reaches is answered, and its text kept.
-        closer.Tick += delegate
-        {
-            foreach (Form box in Application.OpenForms.Cast<Form>().Where(f => f.GetType().Name == "MessageBoxForm").ToArray())
-            {
-                messages.Add(Convert.ToString(box.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(box)));
-                box.DialogResult = DialogResult.OK;
-            }
-        };
-        closer.Start();
     }
 
     public void Dispose()
     {
-        closer.Dispose();
+        modals.Dispose();
         mainForm.Dispose();
         ScannerConfig.scanner = null;
         ScannerConfig.defaultScanName = "scanSetting.conf";
         File.Delete(ConfigPath);
-    }
-
-    private static T Field<T>(object owner, string name)
-    {
-        return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-    }
-
-    private static void Click(object owner, string handler)
-    {
-        owner.GetType().GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(owner, new object[] { null, EventArgs.Empty });
     }
 
     private PhotoDetailsForm PhotoDetails(int rank)
@@ -82,15 +62,15 @@ public class ScannerTests : IDisposable
         ScannerConfig.defaultScanId = "Flatbed Scanner";
         PhotoDetailsForm form = PhotoDetails(1);
         form.ShowImageInfo();
-        Assert.Equal("Flatbed Scanner", Field<TextBox>(form, "_textBoxScannerName").Text);
-        Assert.Equal("150", Field<TextBox>(form, "_textBoxResolution").Text);
+        Assert.Equal("Flatbed Scanner", Get<TextBox>(form, "_textBoxScannerName").Text);
+        Assert.Equal("150", Get<TextBox>(form, "_textBoxResolution").Text);
 
-        Click(form, "_buttonScan_Click");
+        Call(form, "_buttonScan_Click", null, EventArgs.Empty);
 
         // An A5 page at 150 dpi (874x1240) with its long side brought to 1000 pixels.
-        Assert.Empty(messages);
-        Assert.Equal(new Size(705, 1000), Field<PictureBox>(form, "_pictureBoxPreview").Image.Size);
-        Label info = Field<Label>(form, "_labelImageInfo");
+        Assert.Empty(modals.Messages);
+        Assert.Equal(new Size(705, 1000), Get<PictureBox>(form, "_pictureBoxPreview").Image.Size);
+        Label info = Get<Label>(form, "_labelImageInfo");
         Assert.True(info.Visible);
         Assert.StartsWith(StringResources.Get(206021601) + 705 + StringResources.Get(206021528) + 1000, info.Text);
         form.Close();
@@ -100,28 +80,28 @@ public class ScannerTests : IDisposable
     public void SettingsAreRefusedForRankTwoAndOtherwiseAppliedStoredSavedAndShown()
     {
         PhotoDetailsForm refused = PhotoDetails(2);
-        Click(refused, "_buttonSettings_Click");
-        Assert.Equal(new[] { StringResources.Get(206022921) }, messages);
+        Call(refused, "_buttonSettings_Click", null, EventArgs.Empty);
+        Assert.Equal(new[] { StringResources.Get(206022921) }, modals.Messages);
         Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), f => f is DetailsDialog);
 
         PhotoDetailsForm form = PhotoDetails(1);
         var dialog = new DetailsDialog(form);
         dialog.Show();
-        ListBox devices = Field<ListBox>(dialog, "lstDevices");
+        ListBox devices = Get<ListBox>(dialog, "lstDevices");
         Assert.Equal(new object[] { "Flatbed Scanner" }, devices.Items.Cast<object>());
         devices.SelectedIndex = 0;
-        ComboBox paper = Field<ComboBox>(dialog, "cmbPageSize");
+        ComboBox paper = Get<ComboBox>(dialog, "cmbPageSize");
         paper.SelectedItem = "A5";
-        Assert.Equal("148", Field<TextBox>(dialog, "txtWidth").Text);
+        Assert.Equal("148", Get<TextBox>(dialog, "txtWidth").Text);
         // The resolution list's text comes from the hidden table (here the id's digits, which do not
         // fit an Int16): the test gives the list a number as the real table would.
-        ComboBox resolution = Field<ComboBox>(dialog, "cmbResolution");
+        ComboBox resolution = Get<ComboBox>(dialog, "cmbResolution");
         resolution.Items.Add("300");
         resolution.SelectedItem = "300";
 
-        Click(dialog, "btnScan_Click");
+        Call(dialog, "btnScan_Click", null, EventArgs.Empty);
 
-        Assert.Empty(messages.Skip(1));
+        Assert.Empty(modals.Messages.Skip(1));
         Assert.Equal(new object[] { "Flatbed Scanner", DeviceId, (short)300, 148, 210, 1748, 2480, 50L },
             new object[] { ScannerConfig.defaultScanId, ScannerConfig.defaultScanName, ScannerConfig.Resolution, ScannerConfig.PageWidth,
                 ScannerConfig.PageHeight, ScannerConfig.PageWidthPixels, ScannerConfig.PageHeightPixels, ScannerConfig.MaxFileSize });
@@ -129,8 +109,8 @@ public class ScannerTests : IDisposable
         string[] saved = File.ReadAllLines(ConfigPath);
         Assert.Contains(StringResources.bin(206011088) + DeviceId, saved);
         Assert.Contains(StringResources.bin(206010662) + 148, saved);
-        Assert.Equal("300", Field<TextBox>(form, "_textBoxResolution").Text);
-        Assert.EndsWith("Flatbed Scanner", Field<ToolStripStatusLabel>(mainForm, "scannerLabel").Text);
+        Assert.Equal("300", Get<TextBox>(form, "_textBoxResolution").Text);
+        Assert.EndsWith("Flatbed Scanner", Get<ToolStripStatusLabel>(mainForm, "scannerLabel").Text);
         Assert.True(dialog.IsDisposed);
         form.Close();
     }
@@ -141,10 +121,10 @@ public class ScannerTests : IDisposable
         var picker = new ImagePickerForm(1, 1, null, "", "", null, mainForm);
         picker.Show();
 
-        Click(picker, "_buttonCapture_Click");
+        Call(picker, "_buttonCapture_Click", null, EventArgs.Empty);
 
-        Assert.Empty(messages);
-        Assert.Equal(new Size(874, 1240), Field<PictureBox>(picker, "_pictureBoxRaster").Image.Size);
+        Assert.Empty(modals.Messages);
+        Assert.Equal(new Size(874, 1240), Get<PictureBox>(picker, "_pictureBoxRaster").Image.Size);
         Assert.Equal(DeviceId, ScannerConfig.scanner.DeviceID);
         picker.Close();
     }
