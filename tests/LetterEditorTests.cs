@@ -22,10 +22,7 @@ public class LetterEditorTests : IDisposable
 
     public LetterEditorTests()
     {
-        AppConstants.DbSettings.connectionPart1 = "tester";
-        AppConstants.DbSettings.connectionPart2 = "3306";
-        AppConstants.DbSettings.connectionPart3 = "127.0.0.1";
-        AppConstants.DbSettings.connectionPart4 = "tester";
+        UseThisMachine();
         form = new MainForm();
         form.Show();
         Application.DoEvents();

@@ -75,13 +75,6 @@ public class LetterSearchTests : IDisposable
         return Path.Combine(dir, name);
     }
 
-    private static void UseThisMachine()
-    {
-        AppConstants.DbSettings.connectionPart1 = "tester";
-        AppConstants.DbSettings.connectionPart2 = "3306";
-        AppConstants.DbSettings.connectionPart3 = "127.0.0.1";
-        AppConstants.DbSettings.connectionPart4 = "tester";
-    }
 
     // What LoginDialog does on success, against this machine's MariaDB; then the Report button.
     // The statistics query is hidden, so the period it would give (1/2023 to 12/2024) is set here.

@@ -16,10 +16,7 @@ public class LetterStoreStartTests : IDisposable
     public LetterStoreStartTests()
     {
         File.Delete(ConfigPath);
-        AppConstants.DbSettings.connectionPart1 = "tester";
-        AppConstants.DbSettings.connectionPart2 = "3306";
-        AppConstants.DbSettings.connectionPart3 = "127.0.0.1";
-        AppConstants.DbSettings.connectionPart4 = "tester";
+        UseThisMachine();
     }
 
     public void Dispose()

@@ -31,10 +31,7 @@ public class ListsBrowserTests : IDisposable
         main = new MainForm();
         main.Show();
         Application.DoEvents();
-        AppConstants.DbSettings.connectionPart1 = "tester";
-        AppConstants.DbSettings.connectionPart2 = "3306";
-        AppConstants.DbSettings.connectionPart3 = "127.0.0.1";
-        AppConstants.DbSettings.connectionPart4 = "tester";
+        UseThisMachine();
         main.StartSession(7, "tester", "staff", 1, "secret", new List<string> { "t1" });
         main.Reconnect();
         modals.Messages.Clear();
