@@ -7,15 +7,12 @@ if ! mysqladmin ping >/dev/null 2>&1; then
   (mysqld_safe --user=mysql >/dev/null 2>&1 &)
   for i in $(seq 1 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
 fi
-# LetterStore's plain table (002_Properties/letterstore.sql) in its database: the hidden default name's digits.
+# LetterStore's plain table (002_Properties/letterstore.sql) in its database, whose name is a hidden default
+# (DbSettings.connectionPart5): the hidden-string stand-in gives it as its id's digits.
 mysql -uroot -e 'CREATE DATABASE IF NOT EXISTS `206007364`'
 mysql -uroot 206007364 < "$(dirname "$0")/../002_Properties/letterstore.sql"
 mysql -uroot <<'SQL'
-CREATE DATABASE IF NOT EXISTS letterstore;
 CREATE DATABASE IF NOT EXISTS gateway;
--- LetterStore's database name is a hidden default (DbSettings.connectionPart5); the hidden-string
--- stand-in gives it as its id's digits.
-CREATE DATABASE IF NOT EXISTS `206007364`;
 CREATE USER IF NOT EXISTS 'tester'@'localhost' IDENTIFIED BY 'tester';
 CREATE USER IF NOT EXISTS 'tester'@'127.0.0.1' IDENTIFIED BY 'tester';
 GRANT ALL ON *.* TO 'tester'@'localhost';
