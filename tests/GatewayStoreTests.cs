@@ -17,21 +17,11 @@ using static Ui;
 public class GatewayStoreTests : IClassFixture<ModemStandIn>
 {
     private const string Db = "server=127.0.0.1;user id=tester;database=gateway;password=tester";
-    private static readonly string ConfPath = Path.Combine(AppConfig.AppPaths.appData, "gateway.conf");
     private readonly ModemStandIn modem;
 
     public GatewayStoreTests(ModemStandIn modem)
     {
         this.modem = modem;
-    }
-
-    private void WriteConfig()
-    {
-        File.WriteAllLines(ConfPath, new[] {
-            "TARGET.HOST=127.0.0.1", "TARGET.USER=tester", "TARGET.PASS=gateway",
-            "TARGET.WORD=" + CryptoHelper.EncryptString("tester"),
-            "PORT.1.PORT=" + modem.Link, "PORT.1.BAUDRATE=115200", "PORT.1.RETRY=1",
-            "PORT.2.ACTIVE=False", "PORT.3.ACTIVE=False" });
     }
 
     private static object Sql(string sql, params object[] values)
@@ -69,7 +59,7 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
     // Shown starts the database side and brings the channel up on the stand-in.
     private RecordRepository StartConsole()
     {
-        WriteConfig();
+        modem.WriteConfig();
         RecordRepository console = new RecordRepository();
         console.Show();
         Assert.True(PumpUntil(() => AppSettings.FeatureFlags.IsTraceEnabled && AppSettings.FeatureFlags.IsDebugMode && AppConfig.EntryList.Items().Get(0).IsReady()));

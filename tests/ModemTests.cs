@@ -37,6 +37,19 @@ public sealed class ModemStandIn : IDisposable
         }
     }
 
+    /// <summary>
+    /// gateway.conf with this machine's database and one active port, at this stand-in (the port list
+    /// lives on in the test process, so ports 2 and 3 are set inactive).
+    /// </summary>
+    public void WriteConfig()
+    {
+        File.WriteAllLines(Path.Combine(AppConfig.AppPaths.appData, "gateway.conf"), new[] {
+            "TARGET.HOST=127.0.0.1", "TARGET.USER=tester", "TARGET.PASS=gateway",
+            "TARGET.WORD=" + CryptoHelper.EncryptString("tester"),
+            "PORT.1.PORT=" + Link, "PORT.1.BAUDRATE=115200", "PORT.1.RETRY=1",
+            "PORT.2.ACTIVE=False", "PORT.3.ACTIVE=False" });
+    }
+
     public string SentLog()
     {
         return File.Exists(Link + ".log") ? File.ReadAllText(Link + ".log") : "";
@@ -59,7 +72,6 @@ public sealed class ModemStandIn : IDisposable
 /// </summary>
 public class ModemTests : IClassFixture<ModemStandIn>
 {
-    private static readonly string ConfPath = Path.Combine(AppConfig.AppPaths.appData, "gateway.conf");
     private readonly ModemStandIn modem;
 
     public ModemTests(ModemStandIn modem)
@@ -67,26 +79,18 @@ public class ModemTests : IClassFixture<ModemStandIn>
         this.modem = modem;
     }
 
-
-
     /// <summary>
-    /// Starts the console on gateway.conf's one active port, at the stand-in (the port list lives on
-    /// in the test process, so ports 2 and 3 are set inactive); Shown brings the channel up
-    /// (connect, configure, identify).
+    /// Starts the console on the stand-in's port; Shown brings the channel up (connect, configure,
+    /// identify).
     /// </summary>
     private RecordRepository StartConsole()
     {
-        File.WriteAllLines(ConfPath, new[] {
-            "TARGET.HOST=127.0.0.1", "TARGET.USER=tester", "TARGET.PASS=gateway",
-            "TARGET.WORD=" + CryptoHelper.EncryptString("tester"),
-            "PORT.1.PORT=" + modem.Link, "PORT.1.BAUDRATE=115200", "PORT.1.RETRY=1",
-            "PORT.2.ACTIVE=False", "PORT.3.ACTIVE=False" });
+        modem.WriteConfig();
         RecordRepository console = new RecordRepository();
         console.Show();
         Assert.True(PumpUntil(() => AppConfig.EntryList.Items().Get(0).IsReady() && StateBox(console).Text.Length > 0));
         return console;
     }
-
 
     private static GatewayForm Main(RecordRepository console)
     {
