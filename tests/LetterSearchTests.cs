@@ -75,7 +75,6 @@ public class LetterSearchTests : IDisposable
         return Path.Combine(dir, name);
     }
 
-
     // What LoginDialog does on success, against this machine's MariaDB; then the Report button.
     // The statistics query is hidden, so the period it would give (1/2023 to 12/2024) is set here.
     private ReportForm OpenSearch(int level)
