@@ -26,8 +26,6 @@ public class GatewayStartTests
             "PRIVATE.SHOWDEVICE=True" });
     }
 
-
-
     private static RecordRepository StartConsole()
     {
         RecordRepository console = new RecordRepository();
@@ -35,7 +33,6 @@ public class GatewayStartTests
         Pump(600);
         return console;
     }
-
 
     [Fact]
     public void StartLoadsConfigAndOpensHistoryReportAndMain()

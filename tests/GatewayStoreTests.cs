@@ -54,8 +54,6 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
         Sql("INSERT INTO clients (client_name,cellular_phone1) VALUES ('Pak Budi','081200000001')");
     }
 
-
-
     // Shown starts the database side and brings the channel up on the stand-in.
     private RecordRepository StartConsole()
     {
@@ -65,7 +63,6 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
         Assert.True(PumpUntil(() => AppSettings.FeatureFlags.IsTraceEnabled && AppSettings.FeatureFlags.IsDebugMode && AppConfig.EntryList.Items().Get(0).IsReady()));
         return console;
     }
-
 
     private static LogEntry[] Log(RecordRepository console)
     {
