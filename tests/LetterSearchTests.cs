@@ -20,13 +20,15 @@ public class LetterSearchTests : IDisposable
 {
     private readonly List<string> boxes = new List<string>();
     private readonly System.Windows.Forms.Timer answerer = new System.Windows.Forms.Timer { Interval = 50 };
+    private readonly System.Windows.Forms.Timer filler = new System.Windows.Forms.Timer { Interval = 50 };
     private DialogResult answer = DialogResult.Cancel;
     private string saveAs;
     private MainForm main;
 
     public LetterSearchTests()
     {
-        // Every message box is recorded and answered; the next file dialog gets saveAs.
+        // Every message box is recorded and answered; the next file dialog gets saveAs. Two timers, so
+        // a message box the file dialog raises while its Save click runs is answered too.
         answerer.Tick += delegate
         {
             foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
@@ -36,8 +38,20 @@ public class LetterSearchTests : IDisposable
                     boxes.Add(Get<string>(f, "msgbox_text"));
                     f.DialogResult = answer;
                 }
-                else if (saveAs != null && f.GetType().Name == "DialogForm" && f.Visible)
+            }
+        };
+        filler.Tick += delegate
+        {
+            foreach (Form f in Application.OpenForms.Cast<Form>().ToList())
+            {
+                if (f.GetType().Name == "DialogForm" && f.Visible)
                 {
+                    if (saveAs == null)
+                    {
+                        // Still open after its file was given (a message box refused it): give up.
+                        f.DialogResult = DialogResult.Cancel;
+                        continue;
+                    }
                     List<Control> all = Flatten(f).ToList();
                     all.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown && c.GetType() == typeof(ComboBox)).Text = saveAs;
                     saveAs = null;
@@ -46,6 +60,7 @@ public class LetterSearchTests : IDisposable
             }
         };
         answerer.Start();
+        filler.Start();
     }
 
     public void Dispose()
@@ -57,6 +72,7 @@ public class LetterSearchTests : IDisposable
             Pump(200);
         }
         answerer.Stop();
+        filler.Stop();
     }
 
     private static IEnumerable<Control> Flatten(Control c)
