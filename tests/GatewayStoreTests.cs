@@ -113,6 +113,27 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
         }
     }
 
+    [Fact]
+    public void LongOutboxMessageGoesOutInPartsInOrderAndCountsOnce()
+    {
+        SchoolRows();
+        string text = string.Concat(Enumerable.Range(0, 30).Select(i => "Tagihan" + i.ToString("000")));
+        RecordRepository console = StartConsole();
+        try
+        {
+            int id = Convert.ToInt32(Sql("INSERT INTO smsgateway_outbox (phone,message) VALUES ('081200000001',@p0); SELECT LAST_INSERT_ID()", text));
+            console.LoadOutbox();
+            Assert.True(PumpUntil(() => "2".Equals(Sql("SELECT sent FROM smsgateway_outbox WHERE id=@p0", id))));
+            string[] parts = modem.SentLog().Split('\n').Select(l => l.Split('\t')).Where(l => l.Length == 3 && l[1] == "081200000001").Select(l => l[2]).ToArray();
+            Assert.Equal(new[] { text.Substring(0, 160), text.Substring(160) }, parts.Skip(parts.Length - 2));
+            Assert.Equal(1, Convert.ToInt32(Sql("SELECT COUNT(*) FROM smsgateway_log WHERE message=@p0", text)));
+        }
+        finally
+        {
+            Exit(console);
+        }
+    }
+
     private static string Month()
     {
         return new[] { "Januari", "Februari", "Maret", "April", "Mei", "Juni", "Juli", "Agustus", "September", "Oktober", "Nopember", "Desember" }[DateTime.Today.Month - 1];

@@ -22,6 +22,9 @@ public sealed class ChannelWorker
         public int Id;
     }
 
+    // The characters of one SMS in text mode.
+    private const int PartLength = 160;
+
     private readonly int index;
     private readonly Queue<Job> jobs = new Queue<Job>();
     // One job at a time on the port, however many runs carry this worker's jobs.
@@ -239,9 +242,24 @@ public sealed class ChannelWorker
     }
 
     /// <summary>
-    /// Sends in text mode, trying up to the port's RETRY count.
+    /// Sends in text mode as consecutive messages of at most PartLength characters, in order; a part
+    /// the modem refuses fails the whole send.
     /// </summary>
     private void SendMessage(string number, string text)
+    {
+        int start = 0;
+        do
+        {
+            SendPart(number, text.Substring(start, Math.Min(PartLength, text.Length - start)));
+            start += PartLength;
+        }
+        while (start < text.Length);
+    }
+
+    /// <summary>
+    /// Sends one message in text mode, trying up to the port's RETRY count.
+    /// </summary>
+    private void SendPart(string number, string text)
     {
         for (int attempt = 1; ; attempt++)
         {
