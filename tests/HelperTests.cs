@@ -1,4 +1,7 @@
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading.Tasks;
 using Xunit;
 
 public class HelperTests
@@ -30,5 +33,53 @@ public class HelperTests
         string secret = AesCipher.EncryptText("p@ss word");
         Assert.NotEqual("p@ss word", secret);
         Assert.Equal("p@ss word", AesCipher.DecryptText(secret));
+    }
+
+    [Fact]
+    public void DesCiphersRestoreTextAndFilesOfAnyLength()
+    {
+        Assert.Equal("thirteen char", DesCipher.DecryptString(DesCipher.EncryptString("thirteen char")));
+        Assert.Equal("thirteen char", DesCrypto.DecryptString(DesCrypto.EncryptString("thirteen char")));
+        string dir = Path.Combine(Path.GetTempPath(), "destest" + Path.GetRandomFileName());
+        Directory.CreateDirectory(dir);
+        string plain = Path.Combine(dir, "plain"), crypt = Path.Combine(dir, "crypt"), back = Path.Combine(dir, "back");
+        File.WriteAllBytes(plain, new byte[] { 1, 2, 3, 4, 5, 6, 7, 8, 9, 10, 11 });
+        DesCipher.EncryptFile(plain, crypt);
+        DesCipher.DecryptFile(crypt, back);
+        Assert.Equal(File.ReadAllBytes(plain), File.ReadAllBytes(back));
+        DesCrypto.EncryptFile(plain, crypt);
+        DesCrypto.DecryptFile(crypt, back);
+        Assert.Equal(File.ReadAllBytes(plain), File.ReadAllBytes(back));
+    }
+
+    [Fact]
+    public void FormRequestSendsTheSameBodyWhenARequestIsRetried()
+    {
+        TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        string url = "http://127.0.0.1:" + ((IPEndPoint)probe.LocalEndpoint).Port + "/";
+        probe.Stop();
+        HttpListener server = new HttpListener();
+        server.Prefixes.Add(url);
+        server.Start();
+        string[] bodies = new string[2];
+        Task serving = Task.Run(() =>
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                HttpListenerContext context = server.GetContext();
+                bodies[i] = new StreamReader(context.Request.InputStream).ReadToEnd();
+                context.Response.StatusCode = i == 0 ? 500 : 200;
+                context.Response.Close();
+            }
+        });
+        FormRequest request = new FormRequest();
+        request.AddField("command", "update");
+        Assert.Throws<WebException>(() => request.Get(url));
+        request.Get(url);
+        serving.Wait(10000);
+        server.Stop();
+        Assert.Contains("name=\"command\"", bodies[0]);
+        Assert.Equal(bodies[0], bodies[1]);
     }
 }

@@ -31,7 +31,7 @@ internal sealed class DesCrypto
             fs.Close();
 
             // Decrypt
-            byte[] decryptedData = ct.TransformFinalBlock(data, 0, data.Length);
+            byte[] decryptedData = DesCipher.StripPadding(ct.TransformFinalBlock(data, 0, data.Length));
 
             fs = new FileStream(outFile, FileMode.Create, FileAccess.Write);
             fs.Write(decryptedData, 0, decryptedData.Length);
@@ -114,7 +114,7 @@ internal sealed class DesCrypto
         ICryptoTransform ct = desc.CreateDecryptor();
 
         byte[] inData = Convert.FromBase64String(strData);
-        return Encoding.UTF8.GetString(ct.TransformFinalBlock(inData, 0, inData.Length));
+        return Encoding.UTF8.GetString(DesCipher.StripPadding(ct.TransformFinalBlock(inData, 0, inData.Length)));
     }
 
     public static byte[] DecryptBytes(byte[] inData)
@@ -127,6 +127,6 @@ internal sealed class DesCrypto
 
         ICryptoTransform ct = desc.CreateDecryptor();
 
-        return ct.TransformFinalBlock(inData, 0, inData.Length);
+        return DesCipher.StripPadding(ct.TransformFinalBlock(inData, 0, inData.Length));
     }
 }

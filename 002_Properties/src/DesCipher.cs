@@ -31,7 +31,7 @@ internal sealed partial class DesCipher
 
             fs.Close();
 
-            byte[] plain = desdecrypt.TransformFinalBlock(crypt, 0, crypt.Length);
+            byte[] plain = StripPadding(desdecrypt.TransformFinalBlock(crypt, 0, crypt.Length));
 
             fs = new FileStream(destFile, FileMode.Create, FileAccess.Write);
             fs.Write(plain, 0, plain.Length);
@@ -120,7 +120,7 @@ internal sealed partial class DesCipher
         ICryptoTransform desdecrypt = des.CreateDecryptor();
 
         byte[] cipherText = System.Convert.FromBase64String(s);
-        byte[] b = desdecrypt.TransformFinalBlock(cipherText, 0, cipherText.Length);
+        byte[] b = StripPadding(desdecrypt.TransformFinalBlock(cipherText, 0, cipherText.Length));
 
         return Encoding.UTF8.GetString(b);
     }
@@ -133,8 +133,17 @@ internal sealed partial class DesCipher
         des.Padding = PaddingMode.Zeros;
         ICryptoTransform desdecrypt = des.CreateDecryptor();
 
-        byte[] b = desdecrypt.TransformFinalBlock(src, 0, src.Length);
+        byte[] b = StripPadding(desdecrypt.TransformFinalBlock(src, 0, src.Length));
 
+        return b;
+    }
+
+    // Zero padding fills the last block with up to seven zero bytes; they are not part of the data.
+    internal static byte[] StripPadding(byte[] b)
+    {
+        int length = b.Length;
+        while (length > 0 && b.Length - length < 7 && b[length - 1] == 0) length--;
+        Array.Resize(ref b, length);
         return b;
     }
     #endregion Base64

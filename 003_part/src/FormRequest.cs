@@ -75,6 +75,8 @@ internal sealed class FormRequest {
   #endregion
 
   private void ReadyData() {
+    // Each send builds the body anew, so a retry with the same request sends the same body.
+    this._sendBuffer = new byte[0];
     foreach (FormField value in this._valueList) {
       if (value.PostType == FieldKind.Value) {
         this.AddStandardPostValue(value.Key, value.Value);

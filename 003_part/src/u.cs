@@ -17,38 +17,44 @@ internal sealed class SettingsFile
             throw new Exception(KeyProvider.GetString(15512734));
         }
         StreamReader reader = new StreamReader(path);
-        while (reader.Peek() >= 0)
+        try
         {
-            string line = reader.ReadLine().Trim();
-            if (line.Length == 0)
-                continue;
-            if (line.Substring(0, 1) == KeyProvider.GetString(15502541))
-                continue;
-            if (line.IndexOf(KeyProvider.GetString(15512397)) >= 0)
+            while (reader.Peek() >= 0)
             {
-                int separator = line.IndexOf(KeyProvider.GetString(15512397));
-                if (separator >= 0)
+                string line = reader.ReadLine().Trim();
+                if (line.Length == 0)
+                    continue;
+                if (line.Substring(0, 1) == KeyProvider.GetString(15502541))
+                    continue;
+                if (line.IndexOf(KeyProvider.GetString(15512397)) >= 0)
                 {
-                    string key = line.Substring(0, separator).Trim();
-                    string value = line.Substring(separator + 1).Trim();
-                    if (key.Equals(KeyProvider.GetString(15512405)))
-                        AppConfig.DbServer = value;
-                    else if (key.Equals(KeyProvider.GetString(15512358)))
-                        AppConfig.DbName = value;
-                    else if (key.Equals(KeyProvider.GetString(15512361)))
-                        AppConfig.DbUser = value;
-                    else if (key.Equals(KeyProvider.GetString(15512380)))
-                        AppConfig.DbPort = value;
-                    else if (key.Equals(KeyProvider.GetString(15512335)))
-                        AppConfig.DbPassword = CipherHelper.DecryptString(value);
-                    else if (key.Equals(KeyProvider.GetString(15512350)))
-                        AppConfig.DataPath = value;
-                    else if (key.Equals(KeyProvider.GetString(15512557)))
-                        AppConfig.ClientVersion = value;
+                    int separator = line.IndexOf(KeyProvider.GetString(15512397));
+                    if (separator >= 0)
+                    {
+                        string key = line.Substring(0, separator).Trim();
+                        string value = line.Substring(separator + 1).Trim();
+                        if (key.Equals(KeyProvider.GetString(15512405)))
+                            AppConfig.DbServer = value;
+                        else if (key.Equals(KeyProvider.GetString(15512358)))
+                            AppConfig.DbName = value;
+                        else if (key.Equals(KeyProvider.GetString(15512361)))
+                            AppConfig.DbUser = value;
+                        else if (key.Equals(KeyProvider.GetString(15512380)))
+                            AppConfig.DbPort = value;
+                        else if (key.Equals(KeyProvider.GetString(15512335)))
+                            AppConfig.DbPassword = CipherHelper.DecryptString(value);
+                        else if (key.Equals(KeyProvider.GetString(15512350)))
+                            AppConfig.DataPath = value;
+                        else if (key.Equals(KeyProvider.GetString(15512557)))
+                            AppConfig.ClientVersion = value;
+                    }
                 }
             }
         }
-        reader.Close();
+        finally
+        {
+            reader.Close();
+        }
     }
 
     public static void SaveSettings()
@@ -161,16 +167,23 @@ internal sealed class CipherHelper
         Rijndael algorithm = Rijndael.Create();
         algorithm.Key = derive.GetBytes(32);
         algorithm.IV = derive.GetBytes(16);
-        CryptoStream crypto = new CryptoStream(output, algorithm.CreateDecryptor(), CryptoStreamMode.Write);
-        int bufferSize = 4096;
-        byte[] buffer = new byte[bufferSize];
-        int read;
-        do
+        try
         {
-            read = input.Read(buffer, 0, bufferSize);
-            crypto.Write(buffer, 0, read);
-        } while (read != 0);
-        crypto.Close();
-        input.Close();
+            CryptoStream crypto = new CryptoStream(output, algorithm.CreateDecryptor(), CryptoStreamMode.Write);
+            int bufferSize = 4096;
+            byte[] buffer = new byte[bufferSize];
+            int read;
+            do
+            {
+                read = input.Read(buffer, 0, bufferSize);
+                crypto.Write(buffer, 0, read);
+            } while (read != 0);
+            crypto.Close();
+        }
+        finally
+        {
+            input.Close();
+            output.Close();
+        }
     }
 }
