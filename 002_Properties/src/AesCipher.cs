@@ -160,24 +160,32 @@ internal sealed class AesCipher
         algorithm.Key = pdb.GetBytes(32); //256 bit key
         algorithm.IV = pdb.GetBytes(16); //128 bit iv
 
-        //setup decryption stream
-        CryptoStream encryptedStream =
-           new CryptoStream(output, algorithm.CreateDecryptor(), CryptoStreamMode.Write);
-
-        //pump the data through the decryption stream
-        int bufferLen = 4096;
-        byte[] buffer = new byte[bufferLen];
-        int bytesRead;
-
-        do
+        try
         {
-            bytesRead = input.Read(buffer, 0, bufferLen);
-            encryptedStream.Write(buffer, 0, bytesRead);
-        } while (bytesRead != 0);
+            //setup decryption stream
+            CryptoStream encryptedStream =
+               new CryptoStream(output, algorithm.CreateDecryptor(), CryptoStreamMode.Write);
 
-        //close up
-        encryptedStream.Close();
-        input.Close();
+            //pump the data through the decryption stream
+            int bufferLen = 4096;
+            byte[] buffer = new byte[bufferLen];
+            int bytesRead;
+
+            do
+            {
+                bytesRead = input.Read(buffer, 0, bufferLen);
+                encryptedStream.Write(buffer, 0, bytesRead);
+            } while (bytesRead != 0);
+
+            //close up
+            encryptedStream.Close();
+        }
+        finally
+        {
+            // a corrupt or wrongly keyed file throws on close: both files are released all the same
+            input.Close();
+            output.Close();
+        }
     }
     #endregion AES DECRYPT STANDARD
 }
