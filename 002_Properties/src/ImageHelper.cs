@@ -209,28 +209,28 @@ sourceHeight),
             // The fills come after the image is drawn so they overwrite it; the text is drawn last
             // so it sits on top of the strip.
             grPhoto.FillRectangle(
-                    new SolidBrush(Color.White),
+                    Brushes.White,
                     new Rectangle(0,0,5,Image.Height)
                 );
             
             grPhoto.FillRectangle(
-                    new SolidBrush(Color.White),
+                    Brushes.White,
                     new Rectangle(0,0,Image.Width,5)
                 );
             
             grPhoto.FillRectangle(
-                    new SolidBrush(Color.White),
+                    Brushes.White,
                     new Rectangle(Image.Width-5,0,5,Image.Height)
                 );
                 
             grPhoto.FillRectangle(
-                    new SolidBrush(Color.White),
+                    Brushes.White,
                     new Rectangle(0, Image.Height - 25, Image.Width,25)
                 );
                 
             grPhoto.DrawRectangle(
-                    new Pen(Color.Black),
-                    0,0,Image.Width,Image.Height
+                    Pens.Black,
+                    0,0,Image.Width-1,Image.Height-1
                 );
                 
              SizeF sizef = grPhoto.MeasureString(text,drawFont);
@@ -242,7 +242,7 @@ sourceHeight),
             
             grPhoto.DrawString(text, 
                drawFont ,
-               new SolidBrush(Color.Black) ,
+               Brushes.Black ,
                xA,yA);
             
             

@@ -176,11 +176,11 @@ internal sealed partial class ImageHelper
             g.DrawImage(img, new Rectangle(0, 0, width, height), new Rectangle(0, 0, width, height),
                 GraphicsUnit.Pixel);
 
-            g.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, 5, height));
-            g.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, 0, width, 5));
-            g.FillRectangle(new SolidBrush(Color.White), new Rectangle(width - 5, 0, 5, height));
-            g.FillRectangle(new SolidBrush(Color.White), new Rectangle(0, height - 25, width, 25));
-            g.DrawRectangle(new Pen(Color.Black), 0, 0, width, height);
+            g.FillRectangle(Brushes.White, new Rectangle(0, 0, 5, height));
+            g.FillRectangle(Brushes.White, new Rectangle(0, 0, width, 5));
+            g.FillRectangle(Brushes.White, new Rectangle(width - 5, 0, 5, height));
+            g.FillRectangle(Brushes.White, new Rectangle(0, height - 25, width, 25));
+            g.DrawRectangle(Pens.Black, 0, 0, width - 1, height - 1);
 
             SizeF stringSize = new SizeF();
             stringSize = g.MeasureString(footer, font);
@@ -188,7 +188,7 @@ internal sealed partial class ImageHelper
             float x = (width - stringSize.Width) / 2;
             float y = (height - 25) + (25 - stringSize.Height) / 2;
 
-            g.DrawString(footer, font, new SolidBrush(Color.Black), x, y);
+            g.DrawString(footer, font, Brushes.Black, x, y);
 
             return bmp;
         }
