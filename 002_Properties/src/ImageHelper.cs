@@ -435,7 +435,7 @@ sourceHeight),
     /// </summary>
     public static ImageCodecInfo FindEncoder(ImageFormat fmt)
     {
-        var encoders = ImageCodecInfo.GetImageDecoders();
+        var encoders = ImageCodecInfo.GetImageEncoders();
         foreach (var codec in encoders)
         {
             if (codec.FormatID == fmt.Guid)
