@@ -11,48 +11,50 @@ internal sealed class ConfigFile {
             throw new Exception(StringResources.bin(206011576));
 
         StreamReader reader = new StreamReader(fileName);
-        while (reader.Peek() >= 0) {
-            string line = reader.ReadLine().Trim();
+        try {
+            while (reader.Peek() >= 0) {
+                string line = reader.ReadLine().Trim();
 
-            if (line.Length == 0) continue;
-            if (line.Substring(0, 1) == StringResources.bin(206011468)) continue;
+                if (line.Length == 0) continue;
+                if (line.Substring(0, 1) == StringResources.bin(206011468)) continue;
 
-            if (line.IndexOf(StringResources.bin(206011627)) >= 0) {
-                int separator = line.IndexOf(StringResources.bin(206011627));
-                if (separator >= 0) {
-                    string name = line.Substring(0, separator).Trim();
-                    string value = line.Substring(separator+1).Trim();
+                if (line.IndexOf(StringResources.bin(206011627)) >= 0) {
+                    int separator = line.IndexOf(StringResources.bin(206011627));
+                    if (separator >= 0) {
+                        string name = line.Substring(0, separator).Trim();
+                        string value = line.Substring(separator+1).Trim();
 
-                    if (name.Equals(StringResources.bin(206011635))) {
-                        AppConstants.DbSettings.connectionPart1 = value;
-                    } else if (name.Equals(StringResources.bin(206011136))) {
-                        AppConstants.DbSettings.connectionPart2 = value;
-                    } else if (name.Equals(StringResources.bin(206011151))) {
-                        AppConstants.DbSettings.connectionPart3 = value;
-                    } else if (name.Equals(StringResources.bin(206011162))) {
-                        AppConstants.DbSettings.connectionPart4 = value.Length != 0 ? AesCipher.DecryptText(value) : string.Empty;
-                    } else if (name.Equals(StringResources.bin(206011181))) {
-                        ScannerConfig.defaultScanId = value;
-                    } else if (name.Equals(StringResources.bin(206011192))) {
-                        ScannerConfig.defaultScanName = value;
-                    } else if (name.Equals(StringResources.bin(206011211))) {
-                        ScannerConfig.Resolution = Convert.ToInt16(value);
-                    } else if (name.Equals(StringResources.bin(206011228))) {
-                        ScannerConfig.ColorDepth = value.Length != 0 ? Convert.ToByte(value) : (byte) 0;
-                    } else if (name.Equals(StringResources.bin(206011246))) {
-                        ScannerConfig.MaxFileSize = value.Length != 0 ? Convert.ToInt64(value) : 0;
-                    } else if (name.Equals(StringResources.bin(206011266))) {
-                        ScannerConfig.PageWidth = value.Length != 0 ? Convert.ToInt32(value) : 0;
-                        ScannerConfig.PageWidthPixels = ImageHelper.MillimetersToPixels(ScannerConfig.Resolution, ScannerConfig.PageWidth);
-                    } else if (name.Equals(StringResources.bin(206011287))) {
-                        ScannerConfig.PageHeight = value.Length != 0 ? Convert.ToInt32(value) : 0;
-                        ScannerConfig.PageHeightPixels = ImageHelper.MillimetersToPixels(ScannerConfig.Resolution, ScannerConfig.PageHeight);
+                        if (name.Equals(StringResources.bin(206011635))) {
+                            AppConstants.DbSettings.connectionPart1 = value;
+                        } else if (name.Equals(StringResources.bin(206011136))) {
+                            AppConstants.DbSettings.connectionPart2 = value;
+                        } else if (name.Equals(StringResources.bin(206011151))) {
+                            AppConstants.DbSettings.connectionPart3 = value;
+                        } else if (name.Equals(StringResources.bin(206011162))) {
+                            AppConstants.DbSettings.connectionPart4 = value.Length != 0 ? AesCipher.DecryptText(value) : string.Empty;
+                        } else if (name.Equals(StringResources.bin(206011181))) {
+                            ScannerConfig.defaultScanId = value;
+                        } else if (name.Equals(StringResources.bin(206011192))) {
+                            ScannerConfig.defaultScanName = value;
+                        } else if (name.Equals(StringResources.bin(206011211))) {
+                            ScannerConfig.Resolution = value.Length != 0 ? Convert.ToInt16(value) : (short) 0;
+                        } else if (name.Equals(StringResources.bin(206011228))) {
+                            ScannerConfig.ColorDepth = value.Length != 0 ? Convert.ToByte(value) : (byte) 0;
+                        } else if (name.Equals(StringResources.bin(206011246))) {
+                            ScannerConfig.MaxFileSize = value.Length != 0 ? Convert.ToInt64(value) : 0;
+                        } else if (name.Equals(StringResources.bin(206011266))) {
+                            ScannerConfig.PageWidth = value.Length != 0 ? Convert.ToInt32(value) : 0;
+                            ScannerConfig.PageWidthPixels = ImageHelper.MillimetersToPixels(ScannerConfig.Resolution, ScannerConfig.PageWidth);
+                        } else if (name.Equals(StringResources.bin(206011287))) {
+                            ScannerConfig.PageHeight = value.Length != 0 ? Convert.ToInt32(value) : 0;
+                            ScannerConfig.PageHeightPixels = ImageHelper.MillimetersToPixels(ScannerConfig.Resolution, ScannerConfig.PageHeight);
+                        }
                     }
                 }
             }
+        } finally {
+            reader.Close();
         }
-
-        reader.Close();
     }
 
     public static void SaveConfig() {
