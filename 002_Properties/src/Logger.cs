@@ -68,16 +68,21 @@ public sealed class Logger
             string datas = StringResources.bin(206000469);
             datas = string.Format(datas, fileName, GetTimestamp(), strText);
             StreamWriter dasd = new StreamWriter(logFilePath, true);
-            dasd.WriteLine(datas);
-            if (ex != null)
+            try
             {
-                dasd.WriteLine(ex.Message);
-                dasd.WriteLine(ex.StackTrace);
+                dasd.WriteLine(datas);
+                if (ex != null)
+                {
+                    dasd.WriteLine(ex.Message);
+                    dasd.WriteLine(ex.StackTrace);
+                }
+
+                dasd.WriteLine();
             }
-
-            dasd.WriteLine();
-
-            dasd.Close();
+            finally
+            {
+                dasd.Close();
+            }
         }
         catch (IOException ioexp)
         {
