@@ -25,8 +25,8 @@ sealed class HoverToolTipListBox : CheckedListBox
 		mouseMoved = false;
 		tooltipSet = false;
 
-		mouseHoverTimer = new Timer();
-		tooltip = new ToolTip();
+		mouseHoverTimer = new Timer(components);
+		tooltip = new ToolTip(components);
 
 		// Using the system hover time keeps the delay the same as other controls' tooltips.
 		mouseHoverTimer.Interval = SystemInformation.MouseHoverTime;
