@@ -704,7 +704,9 @@ public sealed class MainForm : RibbonForm
         {
             if (this.loginMenuItem.Text.Equals(StringResources.GetString(205985061)))
             {
-                new LoginDialog(this).ShowDialog();
+                LoginDialog loginDialog = new LoginDialog(this);
+                loginDialog.ShowDialog();
+                loginDialog.Dispose();
             }
             else if (MessageDialogs.ShowConfirm(StringResources.GetString(206005107)) != DialogResult.Cancel)
             {

@@ -223,6 +223,7 @@ public sealed class RecordBrowserForm : Form
         // list.
         var detail = new EditRecordForm(_user, this, _addressNumber);
         detail.ShowDialog();
+        detail.Dispose();
     }
 
     private void on_pack_delete(int row, DataGridViewRow dgvr)
@@ -409,6 +410,7 @@ public sealed class RecordBrowserForm : Form
         // 0 tells the editor that no existing list is selected.
         var newPack = new EditRecordForm(_user, this, 0);
         newPack.ShowDialog();
+        newPack.Dispose();
     }
 
     private void what_sel_index_change()
@@ -646,6 +648,7 @@ public sealed class RecordBrowserForm : Form
 
         send.SearchNow();
         send.ShowDialog();
+        send.Dispose();
     }
 
     private void what_sel_index_change(object sender, EventArgs e)

@@ -118,6 +118,7 @@ public sealed partial class ReportForm : Form
 		ImageGalleryForm galleryForm = new ImageGalleryForm();
 		galleryForm.SetSelectedRecord(letterId);
 		galleryForm.ShowDialog();
+		galleryForm.Dispose();
 	}
 
 	private void RefreshGrid()
