@@ -65,7 +65,8 @@ public sealed class PersonEditor : Form
 		}
 		catch (Exception ex)
 		{
-			ErrorReporter.LogError("av:RetrieveCategory", ex.Message, ex);
+			ErrorReporter.LogErrorAndReport("av:RetrieveCategory", ex.Message, ex);
+			Close();
 		}
 		finally
 		{
@@ -142,13 +143,13 @@ public sealed class PersonEditor : Form
 			cmd.ExecuteNonQuery();
 
 			// This is reached only after the write succeeds. On any exception the error is logged
-			// and the form stays open.
+			// and shown, and the form stays open.
 			_act(txtCategory.Text.Trim().Replace('\'', '`'));
 			Close();
 		}
 		catch (Exception ex)
 		{
-			ErrorReporter.LogError("av:Save", ex.Message, ex);
+			ErrorReporter.LogErrorAndReport("av:Save", ex.Message, ex);
 		}
 		finally
 		{
