@@ -52,7 +52,7 @@ sealed partial class AppConstants
             /// <summary>
             /// Page size in millimetres at Dpi; ScannerConfig converts these to pixels.
             /// </summary>
-            public static readonly int PageHeightMm = 296;
+            public static readonly int PageHeightMm = 297;
             public static readonly short Dpi = 96;
             public static readonly byte Depth = 1;
         }

@@ -10,8 +10,8 @@ sealed class ScannerConfig
     public static int PageWidth = AppConstants.PageLayout.PageDimensions.PageWidthMm;
     public static int PageHeight = AppConstants.PageLayout.PageDimensions.PageHeightMm;
     /// <summary>
-    /// At 96 dpi, 210 mm gives 96*210/25.4 = 793.7, rounded to 794 pixels; 296 mm gives 1118.7,
-    /// rounded to 1119.
+    /// At 96 dpi, 210 mm gives 96*210/25.4 = 793.7, rounded to 794 pixels; 297 mm gives 1122.5,
+    /// rounded to 1123.
     /// </summary>
     public static int PageWidthPixels = average(AppConstants.PageLayout.PageDimensions.Dpi, AppConstants.PageLayout.PageDimensions.PageWidthMm);
     public static int PageHeightPixels = average(AppConstants.PageLayout.PageDimensions.Dpi, AppConstants.PageLayout.PageDimensions.PageHeightMm);
