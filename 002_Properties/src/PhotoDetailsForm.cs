@@ -373,7 +373,10 @@ public sealed class PhotoDetailsForm : Form
             _buttonSettings.Enabled = true;
             _buttonScan.Enabled = true;
 
+            Image previous = _pictureBoxPreview.Image;
             _pictureBoxPreview.Image = scanned;
+            if (previous != null)
+                previous.Dispose();
 
             loadingForm.Close();
 
