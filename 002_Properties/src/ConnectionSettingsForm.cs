@@ -57,10 +57,10 @@ public sealed class ConnectionSettingsForm : Form
         }
         AppConstants.ApplicationInfo.isOptionOne = true;
         AppConstants.ApplicationInfo.isOptionTwo = true;
-        AppConstants.DbSettings.connectionPart1 = this.UserTextBox.Text;
-        AppConstants.DbSettings.connectionPart2 = this.PortTextBox.Text;
-        AppConstants.DbSettings.connectionPart3 = this.HostTextBox.Text;
-        AppConstants.DbSettings.connectionPart4 = this.PasswordTextBox.Text;
+        AppConstants.DbSettings.connectionPart1 = this.UserTextBox.Text.Trim();
+        AppConstants.DbSettings.connectionPart2 = this.PortTextBox.Text.Trim();
+        AppConstants.DbSettings.connectionPart3 = this.HostTextBox.Text.Trim();
+        AppConstants.DbSettings.connectionPart4 = this.PasswordTextBox.Text.Trim();
         ConfigFile.SaveConfig();
         this.LoadSettings();
         this.mainForm.ResetSession();
