@@ -85,9 +85,19 @@ public sealed class UiInvoker
 
             if (isRunning == false) return;
 
+            // A worker that Stop and a new Start have replaced leaves the queue to the new one,
+            // passing on the wake-up it took.
+            if (workerThread != Thread.CurrentThread)
+            {
+                signal.Set();
+                return;
+            }
+
             while (HasPendingCalls())
             {
                 PendingCall call = DequeueCall();
+                // A form closed while its call waited has nothing left to answer.
+                if (call.TargetForm.IsDisposed) continue;
                 if (call.TargetForm.InvokeRequired) call.TargetForm.Invoke(call.Callback, HasFlaggedDisks);
                 else call.Callback(HasFlaggedDisks);
             }
