@@ -308,7 +308,8 @@ public sealed class PhotoDetailsForm : Form
         if (ScannerConfig.defaultScanName.Length == 0)
             return;
 
-        // The name box shows the scanner id, not the name that was tested above.
+        // The name box shows the scanner's display name, which DetailsDialog keeps in
+        // defaultScanId; defaultScanName, tested above, holds the device id.
         _textBoxScannerName.Text = ScannerConfig.defaultScanId;
         _textBoxResolution.Text = ScannerConfig.Resolution.ToString();
         _textBoxPageSize.Text = string.Concat(ScannerConfig.PageWidth, StringResources.Get(206021528), ScannerConfig.PageHeight);
