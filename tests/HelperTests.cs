@@ -1,3 +1,7 @@
+using System;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
 using System.IO;
 using Xunit;
 
@@ -30,5 +34,27 @@ public class HelperTests
         string secret = AesCipher.EncryptText("p@ss word");
         Assert.NotEqual("p@ss word", secret);
         Assert.Equal("p@ss word", AesCipher.DecryptText(secret));
+    }
+
+    [Fact]
+    public void ImageFieldsReadBackWholeAndANullFieldAsNull()
+    {
+        // A 100x100 bitmap file is 30054 bytes: 117 chunks of 256 and 102 bytes over.
+        Bitmap page = new Bitmap(100, 100);
+        page.SetPixel(99, 0, Color.Red);
+        MemoryStream file = new MemoryStream();
+        page.Save(file, ImageFormat.Bmp);
+        DataTable table = new DataTable();
+        table.Columns.Add("picture", typeof(byte[]));
+        table.Rows.Add(file.ToArray());
+        table.Rows.Add(DBNull.Value);
+
+        using (DataTableReader reader = table.CreateDataReader())
+        {
+            reader.Read();
+            Bitmap read = new Bitmap(ImageHelper.ReadImageInChunks(reader, 0));
+            Assert.Equal(Color.Red.ToArgb(), read.GetPixel(99, 0).ToArgb());
+        }
+        Assert.Null(ImageHelper.ReadImageFromRow(table.Rows[1], 0));
     }
 }

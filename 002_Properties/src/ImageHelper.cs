@@ -330,12 +330,12 @@ sourceHeight),
                 // size.
                 bytes_read = ((fieldOffset >= size) ? 0L : rd.GetBytes(colIndex, fieldOffset, allBytes, 0, 256));
             }
-            if ((int)bytes_read > 1)
+            if ((int)bytes_read > 0)
             {
-                bw.Write(allBytes, 0, (int)bytes_read - 1);
+                bw.Write(allBytes, 0, (int)bytes_read);
                 bw.Flush();
             }
-            return Image.FromStream(ms);
+            return Image.FromStream(new MemoryStream(ms.ToArray()));
         }
         catch (Exception ex) {
 
@@ -352,7 +352,7 @@ sourceHeight),
 }
     public static Image ReadImageFromRow(DataRow d, int columnIndex)
     {
-        if (d[columnIndex] == null)
+        if (Convert.IsDBNull(d[columnIndex]))
             return null;
 
         // The value must be a byte array; an empty array yields null rather than an exception.
@@ -360,13 +360,12 @@ sourceHeight),
         if (data.Length == 0)
             return null;
 
-        using (MemoryStream ms = new MemoryStream(data))
-        {
-            ms.Write(data, 0, data.Length);
-            ms.Position = 0;
+        // GDI+ needs the stream for the life of the image, so it is not disposed here.
+        MemoryStream ms = new MemoryStream(data);
+        ms.Write(data, 0, data.Length);
+        ms.Position = 0;
 
-            return Image.FromStream(ms);
-        }
+        return Image.FromStream(ms);
 
     }
 
