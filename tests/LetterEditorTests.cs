@@ -193,4 +193,42 @@ public class LetterEditorTests : IDisposable
         Assert.Contains(modals.Messages, m => m.StartsWith("Sistem gagal mencari data instansi") && m.Contains("SQL syntax"));
         Assert.Equal(new[] { "205993240", "", "Umum", "17", "Bagian Umum", "2", "umum" }, picks.Single());
     }
+
+    [Fact]
+    public void DeletingAPageKeepsEachOtherThumbnailAndDeleteOnAnEmptyListDoesNothing()
+    {
+        // The editor stops in its construction (above): its Delete handler runs on an editor object
+        // that skipped it, over a thumbnail list and pages as the editor's add-page button leaves them.
+        RecordEditorForm editor = (RecordEditorForm)System.Runtime.Serialization.FormatterServices.GetUninitializedObject(typeof(RecordEditorForm));
+        Type entry = typeof(RecordEditorForm).GetNestedType("PhotoEntry", BindingFlags.NonPublic);
+        System.Collections.IList entries = (System.Collections.IList)Activator.CreateInstance(typeof(List<>).MakeGenericType(entry));
+        ImageList thumbnails = new ImageList();
+        ListView list = new ListView { LargeImageList = thumbnails };
+        foreach (Color color in new[] { Color.Red, Color.Green, Color.Blue })
+        {
+            Bitmap page = new Bitmap(16, 16);
+            page.SetPixel(0, 0, color);
+            thumbnails.Images.Add(page);
+            entries.Add(Activator.CreateInstance(entry, true));
+            list.Items.Add(new ListViewItem(color.Name, thumbnails.Images.Count - 1) { Tag = entries.Count - 1 });
+        }
+        typeof(RecordEditorForm).GetField("imageListBarcodeImage", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, thumbnails);
+        typeof(RecordEditorForm).GetField("LetterImages", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(editor, entries);
+        Form host = new Form();
+        host.Controls.Add(list);
+        host.Show();
+        list.Focus();
+        list.FocusedItem = list.Items[0];
+
+        Call(editor, "OnKeyUpImageViewer", list, new KeyEventArgs(Keys.Delete));
+        Assert.Equal(new[] { Color.Green.ToArgb(), Color.Blue.ToArgb() },
+            list.Items.Cast<ListViewItem>().Select(i => ((Bitmap)thumbnails.Images[i.ImageIndex]).GetPixel(0, 0).ToArgb()));
+
+        // Back in the list after its message box, with no page left to focus.
+        list.Items.Clear();
+        list.Focus();
+        Call(editor, "OnKeyUpImageViewer", list, new KeyEventArgs(Keys.Delete));
+        Assert.Single(modals.Messages);
+        host.Close();
+    }
 }

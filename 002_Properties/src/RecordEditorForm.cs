@@ -2062,7 +2062,7 @@ public sealed class RecordEditorForm : Form
     private void OnKeyUpImageViewer(object sender, KeyEventArgs e)
     {
         var lv = (ListView)sender;
-        if (!lv.Focused) return;
+        if (!lv.Focused || lv.FocusedItem == null) return;
         if (e.KeyCode != Keys.Delete) return;
 
         var result = MessageDialogs.ShowConfirm(StringResources.Get(206035027));
