@@ -579,6 +579,11 @@ public sealed partial class ImageGalleryForm : Form
         //if something to be seen shows it
         if (ilImsList.Images.Count > 0)
             ShowImageRow(0);
+        else
+        {
+            ViewImage(null);
+            lbDescription.Visible = false;
+        }
     }
 
     private void GetEvnedorInfo(ref MySqlCommand command)
