@@ -207,12 +207,37 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
     public void ScheduleWordsGiveTheClassAbsences()
     {
         SchoolRows();
+        Sql("INSERT INTO siswa (id,nis,nama_lengkap,fid_kelas,nomor_hp1) VALUES (3,'2021.003','Tono',2,'081200000004')");
+        Sql("INSERT INTO absen VALUES (3,NOW(),'4',NOW())");
         RecordRepository console = StartConsole();
         try
         {
-            // Both students of the class have a phone number: the itemised list, code 2 as "A".
+            // Every student of the class has a phone number: the itemised list, code 2 as "A" and
+            // 4 as "D", each with the student number as written.
             string reply = Receive(console, "cek#nis#1001#jadwal");
-            Assert.EndsWith("TIDAK HADIR :\r\n\r\n. A1002", reply);
+            Assert.EndsWith("TIDAK HADIR :\r\n\r\n. A1002\r\n. D2021.003", reply);
+            // Totals mode: the same letters, counted for the student's class.
+            AppSettings.RuntimeSettings.Mode = 1;
+            Assert.EndsWith("TIDAK HADIR :\r\n\r\n. A1\r\n. D1", Receive(console, "cek#nis#1001#jadwal"));
+        }
+        finally
+        {
+            AppSettings.RuntimeSettings.Mode = 0;
+            Exit(console);
+        }
+    }
+
+    [Fact]
+    public void MessageOfSeparatorsOnlyGetsNoReplyAndNoFailure()
+    {
+        SchoolRows();
+        RecordRepository console = StartConsole();
+        try
+        {
+            int before = Log(console).Length;
+            modem.Control("SMS +6281200000001 ####");
+            Assert.NotNull(Receive(console, "cek#nis#1001#jumlah-siswa"));
+            Assert.DoesNotContain(Log(console).Skip(before), e => e.Type == StringTable.Get(-1893348359));
         }
         finally
         {

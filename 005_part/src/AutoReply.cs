@@ -33,8 +33,10 @@ internal sealed class CommandProcessor
         if (message.IndexOf("#") < 0)
             return string.Empty;
         // RemoveEmptyEntries collapses repeated separators, so "cek##x#y" yields three fields and
-        // is then rejected for not having four.
+        // is then rejected for not having four, and "####" yields none and gets no reply.
         string[] parts = message.Split(new string[] { "#" }, StringSplitOptions.RemoveEmptyEntries);
+        if (parts.Length == 0)
+            return string.Empty;
         switch (parts[0])
         {
             case "cek":
@@ -194,7 +196,8 @@ internal sealed class CommandProcessor
             afternoonNote = Convert.ToInt32(schedule["keterangan_siang"]);
         }
         string report = string.Empty;
-        int count, status, value;
+        int count, status;
+        string value;
         DataRow totals;
         int sick, absent, leave, dispensation, permitted;
         // With a class of 12 students with phones and 3 without, 12 > 3 selects the itemised list;
@@ -212,7 +215,7 @@ internal sealed class CommandProcessor
             {
                 count++;
                 status = Convert.ToInt32(absence[1]);
-                value = Convert.ToInt32(absence[0]);
+                value = Convert.ToString(absence[0]);
                 // Status codes other than 0 to 4 add nothing to the text but still count as rows,
                 // so the "-" fallback is not used.
                 switch (status)
@@ -250,10 +253,11 @@ internal sealed class CommandProcessor
                 // SUM over zero matching rows returns NULL rather than 0, so every total is
                 // checked for DBNull before conversion.
                 sick = Convert.IsDBNull(totals[0]) ? 0 : Convert.ToInt32(totals[0]);
-                absent = Convert.IsDBNull(totals[1]) ? 0 : Convert.ToInt32(totals[1]);
-                leave = Convert.IsDBNull(totals[2]) ? 0 : Convert.ToInt32(totals[2]);
-                dispensation = Convert.IsDBNull(totals[3]) ? 0 : Convert.ToInt32(totals[3]);
-                permitted = Convert.IsDBNull(totals[4]) ? 0 : Convert.ToInt32(totals[4]);
+                // Code 1 is I, 2 A, 3 C and 4 D, as in the itemised list.
+                absent = Convert.IsDBNull(totals[2]) ? 0 : Convert.ToInt32(totals[2]);
+                leave = Convert.IsDBNull(totals[1]) ? 0 : Convert.ToInt32(totals[1]);
+                dispensation = Convert.IsDBNull(totals[4]) ? 0 : Convert.ToInt32(totals[4]);
+                permitted = Convert.IsDBNull(totals[3]) ? 0 : Convert.ToInt32(totals[3]);
                 // All five totals at 0 means no absence was recorded today, so the congratulation
                 // text replaces the recap.
                 if (sick + absent + leave + dispensation + permitted == 0)
