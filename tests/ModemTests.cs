@@ -219,7 +219,7 @@ public class ModemTests : IClassFixture<ModemStandIn>
     [InlineData("00", RecordStatus.Ok, "Message received OK")]
     [InlineData("21", RecordStatus.TempError, "Status Updated")]
     [InlineData("40", RecordStatus.Undelivered, "Not Delivered")]
-    [InlineData("60", RecordStatus.TempError, "Cancelled")]
+    [InlineData("60", RecordStatus.Undelivered, "Cancelled")]
     public void StatusReportReadsEachGsmStatusRange(string status, RecordStatus expected, string text)
     {
         EncodedRecord record = new EncodedRecord("0691261801000006050A9126183254766221312103508262213121035082" + status, 0, null);

@@ -66,7 +66,8 @@ public sealed class EncodedRecord : RecordBase
             Int16.Parse(temp3.Substring(10, 2)));
         len += 14;
         // Status ranges (GSM 03.40): 0x00-0x1F delivered, 0x20-0x3F temporary error with the SC
-        // still trying, 0x40-0x5F permanent error, 0x60-0x7F temporary error with the SC stopped.
+        // still trying, 0x40-0x5F permanent error, 0x60-0x7F temporary error with the SC stopped
+        // (no further attempt, so not delivered either).
         int poid = Int16.Parse(Data.Substring(len, 2), NumberStyles.HexNumber);
         if ((poid & 96) == 0)
         {
@@ -85,7 +86,7 @@ public sealed class EncodedRecord : RecordBase
         }
         if ((poid & 96) == 96)
         {
-            Status = RecordStatus.TempError;
+            Status = RecordStatus.Undelivered;
             uv = "Cancelled";
         }
         uu = temp;
