@@ -522,15 +522,15 @@ internal sealed class DateTimeHelper {
 		hour = hour - se;
 	}
 	/// <summary>
-	/// Carries only when a part exceeds 60. For example, (0, 90, 125) gives "01:32:05". A part of
-	/// exactly 60 is left as is.
+	/// Carries when a part reaches 60. For example, (0, 90, 125) gives "01:32:05" and (0, 60, 0)
+	/// gives "01:00:00".
 	/// </summary>
 	public static string FormatDuration(int hour, int min, int sec) {
-		if (sec > 60) {
+		if (sec >= 60) {
 			min += sec/60;
 			sec %= 60;
 		}
-		if (min > 60) {
+		if (min >= 60) {
 			hour += min/60;
 			min %= 60;
 		}
@@ -549,11 +549,11 @@ internal sealed class DateTimeHelper {
 			hour2 = 0; min2 = 0; sec2 = 0;
 			return;
 		}
-		if (sec > 60) {
+		if (sec >= 60) {
 			min += sec/60;
 			sec %= 60;
 		}
-		if (min > 60) {
+		if (min >= 60) {
 			hour += min/60;
 			min %= 60;
 		}
@@ -566,7 +566,7 @@ internal sealed class DateTimeHelper {
 	/// </summary>
 	public static string FormatMinutesSeconds(int min) {
 		int hour = 0;
-		if (min > 60) {
+		if (min >= 60) {
 			hour = (int) min/60;
 			min %= 60;
 		}
