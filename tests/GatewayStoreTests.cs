@@ -134,6 +134,23 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
         }
     }
 
+    // Exit while messages still go out: the workers' results keep reaching the window while the
+    // shutdown waits for their threads.
+    [Fact]
+    public void ExitWhileMessagesGoOutShutsDown()
+    {
+        SchoolRows();
+        RecordRepository console = StartConsole();
+        MessageDispatcher dispatcher = (MessageDispatcher)typeof(RecordRepository).GetField("dispatcher", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(console);
+        for (int i = 0; i < 5; i++)
+        {
+            dispatcher.RouteMessage("08120000000" + i, new string('x', 400));
+        }
+        Pump(300);
+        Exit(console);
+        Assert.True(console.IsDisposed);
+    }
+
     private static string Month()
     {
         return new[] { "Januari", "Februari", "Maret", "April", "Mei", "Juni", "Juli", "Agustus", "September", "Oktober", "Nopember", "Desember" }[DateTime.Today.Month - 1];

@@ -26,9 +26,16 @@ public sealed class ChannelRun
         stopRequested = true;
     }
 
+    /// <summary>
+    /// Called on the window's thread, which the worker's results reach through a blocking Invoke:
+    /// the window's messages are handled while waiting, so a result on its way cannot hang the wait.
+    /// </summary>
     public void Join()
     {
-        thread.Join();
+        while (!thread.Join(50))
+        {
+            System.Windows.Forms.Application.DoEvents();
+        }
     }
 
     private void Loop()
