@@ -282,7 +282,7 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
     public void BulkSendRoutesEachNumberSelectedOrTyped()
     {
         SchoolRows();
-        Sql("INSERT INTO clients (client_name,cellular_phone1) VALUES ('Bu Siti','081200000003')");
+        Sql("INSERT INTO clients (client_name,cellular_phone1) VALUES ('Bu Siti 7B','081200000003')");
         RecordRepository console = StartConsole();
         try
         {
@@ -290,7 +290,7 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
             BulkEntryForm bulk = console.MdiChildren.OfType<BulkEntryForm>().Single();
             Button send = bulk.SendButton;
 
-            // Select: the clients are listed and the ticked one is appended.
+            // Select: the clients are listed and the ticked ones are appended.
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             string[] listed = null;
             timer.Tick += delegate
@@ -299,22 +299,23 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
                 if (dialog == null) return;
                 timer.Stop();
                 listed = dialog.ContactList.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text).ToArray();
-                dialog.ContactList.Items[1].Checked = true;
+                dialog.ContactList.Items[0].Checked = dialog.ContactList.Items[1].Checked = true;
                 dialog.SelectButton.PerformClick();
             };
             timer.Start();
             bulk.BrowseButton.PerformClick();
-            Assert.Equal(new[] { "Bu Siti|081200000003", "Pak Budi|081200000001" }, listed);
+            Assert.Equal(new[] { "Bu Siti 7B|081200000003", "Pak Budi|081200000001" }, listed);
 
             TextBox numbers = (TextBox)bulk.Controls["txtNoTelepon"];
             numbers.Text += "; 081200000002";
-            Assert.Equal("Pak Budi <081200000001>; 081200000002", numbers.Text);
+            Assert.Equal("Bu Siti 7B <081200000003>; Pak Budi <081200000001>; 081200000002", numbers.Text);
             bulk.Controls["txtIsi"].Text = "Rapat wali murid";
             send.PerformClick();
             Assert.False(send.Enabled);
-            // Each number goes out through the modem.
+            // Each number goes out through the modem, a digit in a name left out.
             Assert.True(PumpUntil(() => modem.SentLog().Contains("\t081200000002\tRapat wali murid\n")));
             Assert.Contains("\t081200000001\tRapat wali murid\n", modem.SentLog());
+            Assert.Contains("\t081200000003\tRapat wali murid\n", modem.SentLog());
 
             bulk.StopButton.PerformClick();
             Assert.True(send.Enabled);

@@ -2,6 +2,7 @@ using System;
 using System.ComponentModel;
 using System.Windows.Forms;
 using System.Resources;
+using System.Text.RegularExpressions;
 
 public sealed class BulkEntryForm : Form
 {
@@ -39,10 +40,11 @@ public sealed class BulkEntryForm : Form
     /// </summary>
     private string getNoTelepon()
     {
-        // Every character other than digits, spaces, '+' and the ';' separator is dropped,
-        // including the names and angle brackets that AppendEntry writes.
+        // An entry that AppendEntry writes ("Name <number>") gives only its number, so digits in a
+        // name stay out. Then every character other than digits, spaces, '+' and the ';' separator
+        // is dropped.
         string Result = string.Empty;
-        string Input = txtNoTelepon.Text.Trim();
+        string Input = Regex.Replace(txtNoTelepon.Text, "[^;<>]*<([^<>]*)>", "$1").Trim();
         for (int i = 0; i < Input.Length; i++)
         {
             char c = Input[i];
@@ -148,6 +150,7 @@ public sealed class BulkEntryForm : Form
     {
         ViewerDialog dlg = new ViewerDialog(this);
         dlg.ShowDialog();
+        dlg.Dispose();
     }
     #endregion
 
