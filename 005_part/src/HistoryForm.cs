@@ -100,12 +100,19 @@ LIMIT 1";
             for (int i = 0; i < Numbers.Count; i++)
                 myC.Parameters.AddWithValue("@no" + i, Numbers[i]);
             myReader = myC.ExecuteReader();
-            if (myReader.Read())
+            try
             {
-                // Kolom client_name yang selanjutnya dijadikan return value
-                ClientName = Convert.ToString(myReader[0]);
+                if (myReader.Read())
+                {
+                    // Kolom client_name yang selanjutnya dijadikan return value
+                    ClientName = Convert.ToString(myReader[0]);
+                }
             }
-            myReader.Close();
+            finally
+            {
+                // A reader left open would block every later lookup on the shared connection.
+                myReader.Close();
+            }
 
             return ClientName;
         }
@@ -138,6 +145,10 @@ LIMIT 1";
         if (disposing && (components != null))
         {
             components.Dispose();
+        }
+        if (disposing && (MyConnection != null))
+        {
+            MyConnection.Dispose();
         }
         base.Dispose(disposing);
     }
@@ -302,20 +313,20 @@ LIMIT 1";
             if (saveFileDialog1.ShowDialog() == DialogResult.Cancel)
                 return;
 
-            // An existing file is overwritten, not appended to.
-            StreamWriter sw = new StreamWriter(saveFileDialog1.FileName, false);
-
-            for (int i = 0; i < ResultsList.Items.Count; i++)
+            // An existing file is overwritten, not appended to; it is closed even when a write fails.
+            using (StreamWriter sw = new StreamWriter(saveFileDialog1.FileName, false))
             {
-                // SubItems[0] is the item's own text, so the loop starts at 1: "1|date|number|name|content".
-                string s = ResultsList.Items[i].Text;
-                for (int j = 1; j < ResultsList.Items[i].SubItems.Count; j++)
+                for (int i = 0; i < ResultsList.Items.Count; i++)
                 {
-                    s += "|" + ResultsList.Items[i].SubItems[j].Text;
+                    // SubItems[0] is the item's own text, so the loop starts at 1: "1|date|number|name|content".
+                    string s = ResultsList.Items[i].Text;
+                    for (int j = 1; j < ResultsList.Items[i].SubItems.Count; j++)
+                    {
+                        s += "|" + ResultsList.Items[i].SubItems[j].Text;
+                    }
+                    sw.WriteLine(s);
                 }
-                sw.WriteLine(s);
             }
-            sw.Close();
         }
         catch (Exception E)
         {
