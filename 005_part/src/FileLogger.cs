@@ -63,19 +63,19 @@ public sealed class FileLogger
                           "[{0} at {1}]\r\n{2}" ;
 
             entry = String.Format(entry, source, Timestamp(), message);
-            // Appends, creating the file if it vanished after preparation.
-            StreamWriter writer = new StreamWriter(logPath, true);
-
-            writer.WriteLine(entry);
-
-            if (error != null)
+            // Appends, creating the file if it vanished after preparation; closed even when a write fails.
+            using (StreamWriter writer = new StreamWriter(logPath, true))
             {
-                writer.WriteLine(error.Message);
-                writer.WriteLine(error.StackTrace);
-            }
+                writer.WriteLine(entry);
 
-            writer.WriteLine();
-            writer.Close();
+                if (error != null)
+                {
+                    writer.WriteLine(error.Message);
+                    writer.WriteLine(error.StackTrace);
+                }
+
+                writer.WriteLine();
+            }
         }
         catch (IOException)
         {
