@@ -296,8 +296,9 @@ public sealed class MainForm2 : System.Windows.Forms.Form
         {
             worker.Start();
         }
-        catch (System.Exception)
+        catch (System.Exception ex)
         {
+            ErrorReporter.LogErrorAndReport("btnStart_Click", ex.Message, ex);
         }
     }
     private void btnStop_Click(object sender, System.EventArgs e)
@@ -306,8 +307,9 @@ public sealed class MainForm2 : System.Windows.Forms.Form
         {
             worker.Stop();
         }
-        catch (System.Exception)
+        catch (System.Exception ex)
         {
+            ErrorReporter.LogErrorAndReport("btnStop_Click", ex.Message, ex);
         }
     }
     private void btnCheckWa_Click(object sender, System.EventArgs e)
@@ -319,8 +321,9 @@ public sealed class MainForm2 : System.Windows.Forms.Form
         {
             worker.Fail();
         }
-        catch (System.Exception)
+        catch (System.Exception ex)
         {
+            ErrorReporter.LogErrorAndReport("btnReset_Click", ex.Message, ex);
         }
     }
     private void MainForm2_FormClosing(object sender, System.Windows.Forms.FormClosingEventArgs e)
