@@ -87,13 +87,21 @@ internal sealed class CryptoHelper
         int bufferSize = 4096;
         byte[] buffer = new byte[bufferSize];
         int bytesRead;
-        do
+        try
         {
-            bytesRead = input.Read(buffer, 0, bufferSize);
-            cryptoStream.Write(buffer, 0, bytesRead);
+            do
+            {
+                bytesRead = input.Read(buffer, 0, bufferSize);
+                cryptoStream.Write(buffer, 0, bytesRead);
+            }
+            while (bytesRead != 0);
+            cryptoStream.Close();
         }
-        while (bytesRead != 0);
-        cryptoStream.Close();
-        input.Close();
+        finally
+        {
+            // A wrong key or a corrupt file makes the close above throw; both files are let go.
+            input.Close();
+            output.Close();
+        }
     }
 }
