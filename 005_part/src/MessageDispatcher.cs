@@ -159,8 +159,9 @@ public sealed class MessageDispatcher
 			AppSettings.FeatureFlags.IsTraceEnabled = false;
 			AppSettings.FeatureFlags.IsDebugMode = false;
 		}
-		catch (Exception)
+		catch (Exception ex)
 		{
+			ErrorReporter.LogError("ShutdownWorkers", ex.Message, ex);
 		}
 	}
 	
