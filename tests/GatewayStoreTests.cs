@@ -134,6 +134,23 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
         }
     }
 
+    // Exit while messages still go out: the workers' results keep reaching the window while the
+    // shutdown waits for their threads.
+    [Fact]
+    public void ExitWhileMessagesGoOutShutsDown()
+    {
+        SchoolRows();
+        RecordRepository console = StartConsole();
+        MessageDispatcher dispatcher = (MessageDispatcher)typeof(RecordRepository).GetField("dispatcher", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(console);
+        for (int i = 0; i < 5; i++)
+        {
+            dispatcher.RouteMessage("08120000000" + i, new string('x', 400));
+        }
+        Pump(300);
+        Exit(console);
+        Assert.True(console.IsDisposed);
+    }
+
     private static string Month()
     {
         return new[] { "Januari", "Februari", "Maret", "April", "Mei", "Juni", "Juli", "Agustus", "September", "Oktober", "Nopember", "Desember" }[DateTime.Today.Month - 1];
@@ -207,12 +224,37 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
     public void ScheduleWordsGiveTheClassAbsences()
     {
         SchoolRows();
+        Sql("INSERT INTO siswa (id,nis,nama_lengkap,fid_kelas,nomor_hp1) VALUES (3,'2021.003','Tono',2,'081200000004')");
+        Sql("INSERT INTO absen VALUES (3,NOW(),'4',NOW())");
         RecordRepository console = StartConsole();
         try
         {
-            // Both students of the class have a phone number: the itemised list, code 2 as "A".
+            // Every student of the class has a phone number: the itemised list, code 2 as "A" and
+            // 4 as "D", each with the student number as written.
             string reply = Receive(console, "cek#nis#1001#jadwal");
-            Assert.EndsWith("TIDAK HADIR :\r\n\r\n. A1002", reply);
+            Assert.EndsWith("TIDAK HADIR :\r\n\r\n. A1002\r\n. D2021.003", reply);
+            // Totals mode: the same letters, counted for the student's class.
+            AppSettings.RuntimeSettings.Mode = 1;
+            Assert.EndsWith("TIDAK HADIR :\r\n\r\n. A1\r\n. D1", Receive(console, "cek#nis#1001#jadwal"));
+        }
+        finally
+        {
+            AppSettings.RuntimeSettings.Mode = 0;
+            Exit(console);
+        }
+    }
+
+    [Fact]
+    public void MessageOfSeparatorsOnlyGetsNoReplyAndNoFailure()
+    {
+        SchoolRows();
+        RecordRepository console = StartConsole();
+        try
+        {
+            int before = Log(console).Length;
+            modem.Control("SMS +6281200000001 ####");
+            Assert.NotNull(Receive(console, "cek#nis#1001#jumlah-siswa"));
+            Assert.DoesNotContain(Log(console).Skip(before), e => e.Type == StringTable.Get(-1893348359));
         }
         finally
         {
@@ -240,7 +282,7 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
     public void BulkSendRoutesEachNumberSelectedOrTyped()
     {
         SchoolRows();
-        Sql("INSERT INTO clients (client_name,cellular_phone1) VALUES ('Bu Siti','081200000003')");
+        Sql("INSERT INTO clients (client_name,cellular_phone1) VALUES ('Bu Siti 7B','081200000003')");
         RecordRepository console = StartConsole();
         try
         {
@@ -248,7 +290,7 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
             BulkEntryForm bulk = console.MdiChildren.OfType<BulkEntryForm>().Single();
             Button send = bulk.SendButton;
 
-            // Select: the clients are listed and the ticked one is appended.
+            // Select: the clients are listed and the ticked ones are appended.
             System.Windows.Forms.Timer timer = new System.Windows.Forms.Timer { Interval = 100 };
             string[] listed = null;
             timer.Tick += delegate
@@ -257,22 +299,23 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
                 if (dialog == null) return;
                 timer.Stop();
                 listed = dialog.ContactList.Items.Cast<ListViewItem>().Select(i => i.Text + "|" + i.SubItems[1].Text).ToArray();
-                dialog.ContactList.Items[1].Checked = true;
+                dialog.ContactList.Items[0].Checked = dialog.ContactList.Items[1].Checked = true;
                 dialog.SelectButton.PerformClick();
             };
             timer.Start();
             bulk.BrowseButton.PerformClick();
-            Assert.Equal(new[] { "Bu Siti|081200000003", "Pak Budi|081200000001" }, listed);
+            Assert.Equal(new[] { "Bu Siti 7B|081200000003", "Pak Budi|081200000001" }, listed);
 
             TextBox numbers = (TextBox)bulk.Controls["txtNoTelepon"];
             numbers.Text += "; 081200000002";
-            Assert.Equal("Pak Budi <081200000001>; 081200000002", numbers.Text);
+            Assert.Equal("Bu Siti 7B <081200000003>; Pak Budi <081200000001>; 081200000002", numbers.Text);
             bulk.Controls["txtIsi"].Text = "Rapat wali murid";
             send.PerformClick();
             Assert.False(send.Enabled);
-            // Each number goes out through the modem.
+            // Each number goes out through the modem, a digit in a name left out.
             Assert.True(PumpUntil(() => modem.SentLog().Contains("\t081200000002\tRapat wali murid\n")));
             Assert.Contains("\t081200000001\tRapat wali murid\n", modem.SentLog());
+            Assert.Contains("\t081200000003\tRapat wali murid\n", modem.SentLog());
 
             bulk.StopButton.PerformClick();
             Assert.True(send.Enabled);
