@@ -7,10 +7,10 @@ if ! mysqladmin ping >/dev/null 2>&1; then
   (mysqld_safe --user=mysql >/dev/null 2>&1 &)
   for i in $(seq 1 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
 fi
-# LetterStore's plain table (002_Properties/letterstore.sql) in its database, whose name is a hidden default
+# LetterStore's plain table (src/letterstore.sql) in its database, whose name is a hidden default
 # (DbSettings.connectionPart5): the hidden-string stand-in gives it as its id's digits.
 mysql -uroot -e 'CREATE DATABASE IF NOT EXISTS `206007364`'
-mysql -uroot 206007364 < "$(dirname "$0")/../002_Properties/letterstore.sql"
+mysql -uroot 206007364 < "$(dirname "$0")/../src/letterstore.sql"
 mysql -uroot <<'SQL'
 CREATE DATABASE IF NOT EXISTS gateway;
 CREATE USER IF NOT EXISTS 'tester'@'localhost' IDENTIFIED BY 'tester';

@@ -1,6 +1,6 @@
 /// <summary>
 /// Type of AppConstants.Paths.scanHandler, a field nothing reads or sets.
 /// </summary>
-internal sealed class cb
+internal sealed class ScanHandler
 {
 }

@@ -85,7 +85,7 @@ sealed partial class AppConstants
         public static readonly string applicationFolder = System.AppDomain.CurrentDomain.BaseDirectory;
         public static readonly string dataFilePath = System.IO.Path.Combine(applicationFolder, "appset.xml");
 
-        public static cb scanHandler;
+        public static ScanHandler scanHandler;
         public static string selectedFilePath;
 
         /// <summary>
