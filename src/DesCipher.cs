@@ -3,7 +3,11 @@ using System.Text;
 using System.Security.Cryptography;
 using System.IO;
 
-internal sealed partial class DesCipher
+/// <summary>
+/// Objek fungsi untuk enkripsi (Encrypting) dan dekripsi (Decrypting) string
+/// dan seluruh jenis file menggunakan algoritma DES. 
+/// </summary>
+internal sealed class DesCipher
 {
     #region Standard
 
