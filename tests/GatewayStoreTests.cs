@@ -11,7 +11,7 @@ using static Ui;
 
 /// <summary>
 /// Gateway jobs G2 (database half), G3 (outbox), G4 (inbox and auto-reply), G5 (bulk send) and
-/// G6 (History), through RecordRepository on the test MariaDB with 005_part/gateway.sql loaded,
+/// G6 (History), through RecordRepository on the test MariaDB with src/gateway.sql loaded,
 /// its one modem channel on the GSM modem stand-in (ModemStandIn, ModemTests.cs).
 /// </summary>
 public class GatewayStoreTests : IClassFixture<ModemStandIn>

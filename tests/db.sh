@@ -20,4 +20,4 @@ GRANT ALL ON *.* TO 'tester'@'127.0.0.1';
 FLUSH PRIVILEGES;
 SQL
 # The gateway's tables (the Gateway creates nextsmsstatus itself).
-mysql -uroot gateway < "$(dirname "$0")/../005_part/gateway.sql"
+mysql -uroot gateway < "$(dirname "$0")/../src/gateway.sql"
