@@ -1,8 +1,8 @@
 using System;
 
 /// <summary>
-/// The updater's settings (003): the servers it asks, and the values SettingsFile reads and writes.
-/// No server is named in the source, so the list starts empty.
+/// The updater's settings: the servers it asks, and the values SettingsFile reads and writes.
+/// No server is built in, so the list starts empty.
 /// </summary>
 public sealed partial class AppConfig
 {
