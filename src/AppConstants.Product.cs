@@ -26,17 +26,17 @@ internal sealed partial class AppConstants
 
     public sealed class FileNames
     {
-        public static String SettingsFileName = "/elevated";
-        public static String LogFileName = "/silent";
+        public static String ElevatedSwitch = "/elevated";
+        public static String SilentSwitch = "/silent";
     }
 
     public sealed class ServerSettings
     {
-        public static String ServerHost = "machine.key";
-        public static String ServerUrl = "appsetting.cfg";
-        public static String ApiPath = "connstring.crypt";
-        public static String ApiKey = "pwccheck.crypt";
-        public static String TimeoutText = "selected_theme.id";
+        public static String MachineKeyFile = "machine.key";
+        public static String AppSettingFile = "appsetting.cfg";
+        public static String ConnectionStringFile = "connstring.crypt";
+        public static String PasswordCheckFile = "pwccheck.crypt";
+        public static String SelectedThemeFile = "selected_theme.id";
     }
 
     public sealed class AppPaths
