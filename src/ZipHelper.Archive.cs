@@ -91,7 +91,7 @@ internal sealed partial class ZipHelper
             fs = File.OpenRead(fileName);
             zipStream = new ZipInputStream(fs);
             ZipEntry entry = zipStream.GetNextEntry();
-            return (entry != null) ? true : false;
+            return entry != null;
         }
         catch (Exception) { return false; }
         finally
