@@ -7,21 +7,21 @@ internal sealed class FileSystemHelper
     {
         if (Directory.Exists(dirName) == false) return;
 
-        DirectoryInfo DClass = new DirectoryInfo(dirName);
-        FileInfo[] FClass = DClass.GetFiles();
+        DirectoryInfo directory = new DirectoryInfo(dirName);
+        FileInfo[] files = directory.GetFiles();
 
-        foreach (FileInfo F in FClass)
+        foreach (FileInfo file in files)
         {
-            F.Delete();
+            file.Delete();
         }
 
-        DirectoryInfo[] DiList = DClass.GetDirectories();
+        DirectoryInfo[] DiList = directory.GetDirectories();
         foreach (DirectoryInfo Sub in DiList)
         {
             DeleteDirectoryTree(Sub.FullName);
         }
 
-        DClass.Delete();
+        directory.Delete();
     }
 
     public static string NormalizeSeparators(string Path)
