@@ -1,13 +1,13 @@
 internal static class ByteStreamCipher
 {
-    public static byte[] ApplyKeystream(byte[] info, byte[] key)
+    public static byte[] ApplyKeystream(byte[] key, byte[] data)
     {
-        byte temp = info[1];
-        int length = key.Length;
-        byte start = (byte)((temp + 7) ^ (length + 11));
+        byte mask = key[1];
+        int length = data.Length;
+        byte feedback = (byte)((mask + 7) ^ (length + 11));
 
-        uint codeKey = (uint)info[0] | ((uint)info[2] << 8);
-        codeKey = (codeKey + ((uint)start << 3));
+        uint codeKey = (uint)key[0] | ((uint)key[2] << 8);
+        codeKey = (codeKey + ((uint)feedback << 3));
 
         ushort low = 0;
         for (int i = 0; i < length; i++)
@@ -20,15 +20,15 @@ internal static class ByteStreamCipher
                 low = (ushort)(codeKey >> 16);
             }
 
-            byte xor1 = (byte)low;
+            byte keyByte = (byte)low;
             low >>= 8;
 
-            byte xor2 = key[i];
+            byte input = data[i];
 
-            key[i] = (byte)(xor2 ^ ((start + 3) ^ temp) ^ xor1);
+            data[i] = (byte)(input ^ ((feedback + 3) ^ mask) ^ keyByte);
 
-            start = xor2;
+            feedback = input;
         }
-        return key;
+        return data;
     }
 }
