@@ -122,7 +122,7 @@ internal sealed class Coordinator
             try
             {
                 RaiseStatus(SessionEvent.Information, KeyProvider.GetString(15509561));
-                response = request.Get(connectedPath);
+                response = request.Post(connectedPath);
                 RaiseStatus(SessionEvent.ReceiveUpdateInfo, response);
             }
             catch (Exception ex)
@@ -149,7 +149,7 @@ internal sealed class Coordinator
             {
                 FormRequest request = new FormRequest();
                 request.AddField(KeyProvider.GetString(15509440), KeyProvider.GetString(15513550));
-                request.Get(url);
+                request.Post(url);
                 connected = true;
                 connectedServer = AppConfig.ServerList[index];
                 connectedPath = url;

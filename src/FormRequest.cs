@@ -140,10 +140,10 @@ internal sealed class FormRequest {
     this.AddNormalStringtoBytes(buffer.ToString());
   }
 
-  public string Get(string url) {
+  public string Post(string url) {
     return Posting(url, RequestMethod.Post);
   }
-  public string Post(string url) {
+  public string Put(string url) {
     return Posting(url, RequestMethod.Put);
   }
 

@@ -29,7 +29,7 @@ internal sealed class ServerConnector
             {
                 FormRequest request = new FormRequest();
                 request.AddField(KeyProvider.GetString(15509440), KeyProvider.GetString(15513550));
-                request.Get(url);
+                request.Post(url);
                 serverFound = true;
                 serverUrl = url;
             }
@@ -58,7 +58,7 @@ internal sealed class ServerConnector
                 request.AddField(KeyProvider.GetString(15509440), KeyProvider.GetString(15513304));
                 request.AddField(KeyProvider.GetString(15513260), query);
                 request.AddField(KeyProvider.GetString(15511465), AppConfig.ClientVersion);
-                response = request.Get(GetServerUrl());
+                response = request.Post(GetServerUrl());
             }
             catch (Exception ex)
             {

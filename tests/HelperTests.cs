@@ -79,8 +79,8 @@ public class HelperTests
         });
         FormRequest request = new FormRequest();
         request.AddField("command", "update");
-        Assert.Throws<WebException>(() => request.Get(url));
-        request.Get(url);
+        Assert.Throws<WebException>(() => request.Post(url));
+        request.Post(url);
         serving.Wait(10000);
         server.Stop();
         Assert.Contains("name=\"command\"", bodies[0]);
