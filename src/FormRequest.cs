@@ -28,10 +28,7 @@ internal sealed class FormRequest {
   public FormRequest() {
     _valueList = new List<FormField>();
     _encoding = new ASCIIEncoding();
-    _sendBuffer = (byte[])Array.CreateInstance(
-          Type.GetType("System.Byte"), 
-          0
-        );
+    _sendBuffer = new byte[0];
   }
 
   #endregion
