@@ -99,8 +99,7 @@ internal sealed class CipherHelper
         CryptoStream crypto = new CryptoStream(output, algorithm.CreateEncryptor(), CryptoStreamMode.Write);
         crypto.Write(data, 0, data.Length);
         crypto.Close();
-        byte[] result = output.ToArray();
-        return result;
+        return output.ToArray();
     }
 
     public static string EncryptString(string text)
@@ -141,8 +140,7 @@ internal sealed class CipherHelper
         CryptoStream crypto = new CryptoStream(output, algorithm.CreateDecryptor(), CryptoStreamMode.Write);
         crypto.Write(data, 0, data.Length);
         crypto.Close();
-        byte[] result = output.ToArray();
-        return result;
+        return output.ToArray();
     }
 
     public static string DecryptString(string text)
