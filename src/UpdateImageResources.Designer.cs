@@ -40,7 +40,7 @@ internal sealed class UpdateImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetImage1() {
+    internal static System.Drawing.Bitmap GetAjaxLoader() {
         object obj = ResourceManager().GetObject("Ajax-Loader", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -48,7 +48,7 @@ internal sealed class UpdateImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetImage2() {
+    internal static System.Drawing.Bitmap GetDownArrow() {
         object obj = ResourceManager().GetObject("downarrow", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -56,7 +56,7 @@ internal sealed class UpdateImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetImage3() {
+    internal static System.Drawing.Bitmap GetDownArrowActive() {
         object obj = ResourceManager().GetObject("downarrow_aktif", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -64,7 +64,7 @@ internal sealed class UpdateImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetImage4() {
+    internal static System.Drawing.Bitmap GetInfo() {
         object obj = ResourceManager().GetObject("info", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -72,7 +72,7 @@ internal sealed class UpdateImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetImage5() {
+    internal static System.Drawing.Bitmap GetEvnedor() {
         object obj = ResourceManager().GetObject("EVNEDOR", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -80,7 +80,7 @@ internal sealed class UpdateImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetImage6() {
+    internal static System.Drawing.Bitmap GetStart() {
         object obj = ResourceManager().GetObject("start", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -88,7 +88,7 @@ internal sealed class UpdateImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetImage7() {
+    internal static System.Drawing.Bitmap GetStop() {
         object obj = ResourceManager().GetObject("stop", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -96,7 +96,7 @@ internal sealed class UpdateImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetImage8() {
+    internal static System.Drawing.Bitmap GetUpArrow() {
         object obj = ResourceManager().GetObject("uparrow", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
