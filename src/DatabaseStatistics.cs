@@ -2,52 +2,53 @@ using System;
 
 
 /// <summary>
-/// Holds archive counts as static fields; every value stays 0 until LoadStatistics reads a row, and
-/// keeps its old value if a later load fails.
+/// Holds the current date and the start of the search period (plus four values nothing reads) as
+/// static fields; every value stays 0 until LoadStatistics reads a row, and keeps its old value if
+/// a later load fails.
 /// </summary>
 sealed class DatabaseStatistics
 {
-    static int _statistic3 ;
+    static int _currentYear ;
     static int _statistic4 ;
     static int _statistic5 ;
     static int _statistic6 ;
     static int _statistic7 ;
-    static int _statistic8 ;
+    static int _startMonth ;
 
-    static int _statistic1 ;
-    static int _statistic2 ;
+    static int _currentDay ;
+    static int _currentMonth ;
 
-    static int _statistic9 ;
+    static int _startYear ;
 
-    public static int GetStatistic3() { return DatabaseStatistics._statistic3; }
-    private static void GetStatistic3(int value) { DatabaseStatistics._statistic3 = value; }
+    public static int GetCurrentYear() { return _currentYear; }
+    private static void SetCurrentYear(int value) { _currentYear = value; }
 
     public static int GetStatistic4() { return DatabaseStatistics._statistic4; }
-    private static void GetStatistic4(int value) { DatabaseStatistics._statistic4 = value; }
+    private static void SetStatistic4(int value) { DatabaseStatistics._statistic4 = value; }
 
     public static int GetStatistic5() { return DatabaseStatistics._statistic5; }
-    private static void GetStatistic5(int value) { DatabaseStatistics._statistic5 = value; }
+    private static void SetStatistic5(int value) { DatabaseStatistics._statistic5 = value; }
 
     public static int GetStatistic6() { return DatabaseStatistics._statistic6; }
-    private static void GetStatistic6(int value) { DatabaseStatistics._statistic6 = value; }
+    private static void SetStatistic6(int value) { DatabaseStatistics._statistic6 = value; }
 
     public static int GetStatistic7() { return DatabaseStatistics._statistic7; }
-    private static void GetStatistic7(int value) { DatabaseStatistics._statistic7 = value; }
+    private static void SetStatistic7(int value) { DatabaseStatistics._statistic7 = value; }
 
-    public static int GetStatistic8() { return DatabaseStatistics._statistic8; }
-    private static void GetStatistic8(int value) { DatabaseStatistics._statistic8 = value; }
+    public static int GetStartMonth() { return _startMonth; }
+    private static void SetStartMonth(int value) { _startMonth = value; }
 
-    public static int GetStatistic1() { return DatabaseStatistics._statistic1; }
-    private static void GetStatistic1(int value) { DatabaseStatistics._statistic1 = value; }
+    public static int GetCurrentDay() { return _currentDay; }
+    private static void SetCurrentDay(int value) { _currentDay = value; }
 
-    public static int GetStatistic2() { return DatabaseStatistics._statistic2; }
-    private static void GetStatistic2(int value) { DatabaseStatistics._statistic2 = value; }
+    public static int GetCurrentMonth() { return _currentMonth; }
+    private static void SetCurrentMonth(int value) { _currentMonth = value; }
 
-    public static int GetStatistic9() { return _statistic9; }
-    private static void GetStatistic9(int value) { _statistic9 = value; }
+    public static int GetStartYear() { return _startYear; }
+    private static void SetStartYear(int value) { _startYear = value; }
 
     /// <summary>
-    /// Fills all nine counts from the first row of a single query, in column order 0..8. If the
+    /// Fills all nine values from the first row of a single query, in column order 0..8. If the
     /// query returns no row, nothing changes; any failure is reported and swallowed, so callers
     /// never see an exception.
     /// </summary>
@@ -73,17 +74,17 @@ sealed class DatabaseStatistics
             {
                 // Convert.ToInt32 throws on DBNull or on values beyond int range, which lands in
                 // the catch with earlier fields in this block already assigned.
-                _statistic1 = Convert.ToInt32(rdr[0]);
-                _statistic2 = Convert.ToInt32(rdr[1]);
+                _currentDay = Convert.ToInt32(rdr[0]);
+                _currentMonth = Convert.ToInt32(rdr[1]);
 
-                _statistic3 = Convert.ToInt32(rdr[2]);
+                _currentYear = Convert.ToInt32(rdr[2]);
                 _statistic4 = Convert.ToInt32(rdr[3]);
                 _statistic5 = Convert.ToInt32(rdr[4]);
                 _statistic6 = Convert.ToInt32(rdr[5]);
                 _statistic7 = Convert.ToInt32(rdr[6]);
-                _statistic8 = Convert.ToInt32(rdr[7]);
+                _startMonth = Convert.ToInt32(rdr[7]);
 
-                _statistic9 = Convert.ToInt32(rdr[8]);
+                _startYear = Convert.ToInt32(rdr[8]);
             }
 
             // The reader is closed only on success; on failure, closing the connection in finally

@@ -1633,7 +1633,7 @@ public sealed class RecordEditorForm : Form
         this.mIsLoading = true;
         this.InitializeRelationCodes();
         this.InitializeLetterTypes();
-        this.InitializeDate(DatabaseStatistics.GetStatistic3(), DatabaseStatistics.GetStatistic2(), 0);
+        this.InitializeDate(DatabaseStatistics.GetCurrentYear(), DatabaseStatistics.GetCurrentMonth(), 0);
         this.InitializeArchivesPersonName();
         this.InitializeLetterDocumentTypes();
         this.cbViewImageMode.SelectedIndex = 0;
@@ -1674,7 +1674,7 @@ public sealed class RecordEditorForm : Form
     {
         this.cbDateYear.Items.Clear();
 
-        for (var y = AppConstants.ApplicationInfo.BaseYear; y <= DatabaseStatistics.GetStatistic3(); y++)
+        for (var y = AppConstants.ApplicationInfo.BaseYear; y <= DatabaseStatistics.GetCurrentYear(); y++)
         {
             this.cbDateYear.Items.Add(y);
         }
@@ -1709,10 +1709,10 @@ public sealed class RecordEditorForm : Form
             return;
         }
 
-        if (Convert.ToInt32(this.cbDateYear.Text) == DatabaseStatistics.GetStatistic3() &&
-            this.cbDateMonth.SelectedIndex + 1 == DatabaseStatistics.GetStatistic2())
+        if (Convert.ToInt32(this.cbDateYear.Text) == DatabaseStatistics.GetCurrentYear() &&
+            this.cbDateMonth.SelectedIndex + 1 == DatabaseStatistics.GetCurrentMonth())
         {
-            this.cbDateDay.SelectedIndex = DatabaseStatistics.GetStatistic1() - 1;
+            this.cbDateDay.SelectedIndex = DatabaseStatistics.GetCurrentDay() - 1;
             return;
         }
 

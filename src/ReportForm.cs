@@ -305,32 +305,32 @@ public sealed partial class ReportForm : Form
 	private void CboPeriod1_Generate()
 	{
 		CboPeriod1.Items.Clear();
-		for(int icnt = AppConstants.ApplicationInfo.BaseYear; icnt <= DatabaseStatistics.GetStatistic9(); icnt++)
+		for(int icnt = AppConstants.ApplicationInfo.BaseYear; icnt <= DatabaseStatistics.GetStartYear(); icnt++)
 		{
 			CboPeriod1.Items.Add(icnt);
 		}
-		CboPeriod1.Text = DatabaseStatistics.GetStatistic9().ToString();
+		CboPeriod1.Text = DatabaseStatistics.GetStartYear().ToString();
 
 		CboFrom.Items.Clear();
 		for(int icnt = 1; icnt <= 12; icnt++)
 		{
 			CboFrom.Items.Add(DateTimeHelper.MonthName(icnt));
 		}
-		CboFrom.SelectedIndex = DatabaseStatistics.GetStatistic8() - 1;
+		CboFrom.SelectedIndex = DatabaseStatistics.GetStartMonth() - 1;
 
 		CboPeriod2.Items.Clear();
-		for(int icnt = AppConstants.ApplicationInfo.BaseYear; icnt <= DatabaseStatistics.GetStatistic3(); icnt++)
+		for(int icnt = AppConstants.ApplicationInfo.BaseYear; icnt <= DatabaseStatistics.GetCurrentYear(); icnt++)
 		{
 			CboPeriod2.Items.Add(icnt);
 		}
-		CboPeriod2.Text = DatabaseStatistics.GetStatistic3().ToString();
+		CboPeriod2.Text = DatabaseStatistics.GetCurrentYear().ToString();
 
 		CboTo.Items.Clear();
 		for(int icnt = 1; icnt <= 12; icnt++)
 		{
 			CboTo.Items.Add(DateTimeHelper.MonthName(icnt));
 		}
-		CboTo.SelectedIndex = DatabaseStatistics.GetStatistic2() - 1;
+		CboTo.SelectedIndex = DatabaseStatistics.GetCurrentMonth() - 1;
 	}
 
 	/// <summary>

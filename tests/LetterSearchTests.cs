@@ -96,7 +96,7 @@ public class LetterSearchTests : IDisposable
     private ReportForm OpenSearch(int level)
     {
         UseThisMachine();
-        foreach (var s in new[] { Tuple.Create("_statistic9", 2023), Tuple.Create("_statistic8", 1), Tuple.Create("_statistic3", 2024), Tuple.Create("_statistic2", 12) })
+        foreach (var s in new[] { Tuple.Create("_startYear", 2023), Tuple.Create("_startMonth", 1), Tuple.Create("_currentYear", 2024), Tuple.Create("_currentMonth", 12) })
             typeof(DatabaseStatistics).GetField(s.Item1, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, s.Item2);
         main = new MainForm();
         main.Show();
