@@ -454,7 +454,7 @@ public sealed class RecordEditorForm : Form
         // 
         // picRefreshArchivesPerson
         // 
-        this.picRefreshArchivesPerson.Image = ((Image)(ImageResources.GetBitmap22()));
+        this.picRefreshArchivesPerson.Image = ImageResources.GetBitmap22();
         this.picRefreshArchivesPerson.Location = new Point(246, 175);
         this.picRefreshArchivesPerson.Name = StringResources.Get(206028392);
         this.picRefreshArchivesPerson.Size = new Size(14, 14);
@@ -507,7 +507,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnNewFileLetterCategory
         // 
-        this.btnNewFileLetterCategory.Image = ((Image)(ImageResources.GetBitmap21()));
+        this.btnNewFileLetterCategory.Image = ImageResources.GetBitmap21();
         this.btnNewFileLetterCategory.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnNewFileLetterCategory.Location = new Point(4, 6);
         this.btnNewFileLetterCategory.Name = StringResources.Get(206029803);
@@ -585,7 +585,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnAddNewSubjectTemp
         // 
-        this.btnAddNewSubjectTemp.Image = ((Image)(ImageResources.GetBitmap30()));
+        this.btnAddNewSubjectTemp.Image = ImageResources.GetBitmap30();
         this.btnAddNewSubjectTemp.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnAddNewSubjectTemp.Location = new Point(3, 6);
         this.btnAddNewSubjectTemp.Name = StringResources.Get(206029454);
@@ -704,7 +704,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnNewSenderOut
         // 
-        this.btnNewSenderOut.Image = ((Image)(ImageResources.GetBitmap30()));
+        this.btnNewSenderOut.Image = ImageResources.GetBitmap30();
         this.btnNewSenderOut.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnNewSenderOut.Location = new Point(4, 6);
         this.btnNewSenderOut.Name = StringResources.Get(206029094);
@@ -751,7 +751,7 @@ public sealed class RecordEditorForm : Form
         // 
         // picRefreshPersonName
         // 
-        this.picRefreshPersonName.Image = ((Image)(ImageResources.GetBitmap22()));
+        this.picRefreshPersonName.Image = ImageResources.GetBitmap22();
         this.picRefreshPersonName.Location = new Point(221, 30);
         this.picRefreshPersonName.Name = StringResources.Get(206029158);
         this.picRefreshPersonName.Size = new Size(14, 14);
@@ -847,7 +847,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnNewSender
         // 
-        this.btnNewSender.Image = ((Image)(ImageResources.GetBitmap30()));
+        this.btnNewSender.Image = ImageResources.GetBitmap30();
         this.btnNewSender.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnNewSender.Location = new Point(4, 6);
         this.btnNewSender.Name = StringResources.Get(206029239);
@@ -1262,7 +1262,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnAddImageToList
         // 
-        this.btnAddImageToList.Image = ((Image)(ImageResources.GetBitmap10()));
+        this.btnAddImageToList.Image = ImageResources.GetBitmap10();
         this.btnAddImageToList.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnAddImageToList.Location = new Point(16, 81);
         this.btnAddImageToList.Name = StringResources.Get(206036813);
@@ -1317,7 +1317,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnOpenEditor
         // 
-        this.btnOpenEditor.Image = ((Image)(ImageResources.GetBitmap05()));
+        this.btnOpenEditor.Image = ImageResources.GetBitmap05();
         this.btnOpenEditor.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnOpenEditor.Location = new Point(27, 135);
         this.btnOpenEditor.Name = StringResources.Get(206029888);
@@ -1330,7 +1330,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnBrowserImage
         // 
-        this.btnBrowserImage.Image = ((Image)(ImageResources.GetBitmap16()));
+        this.btnBrowserImage.Image = ImageResources.GetBitmap16();
         this.btnBrowserImage.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnBrowserImage.Location = new Point(27, 78);
         this.btnBrowserImage.Name = StringResources.Get(206036906);
@@ -1343,7 +1343,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnCameraImage
         // 
-        this.btnCameraImage.Image = ((Image)(ImageResources.GetBitmap29()));
+        this.btnCameraImage.Image = ImageResources.GetBitmap29();
         this.btnCameraImage.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnCameraImage.Location = new Point(27, 19);
         this.btnCameraImage.Name = StringResources.Get(206036924);
@@ -2395,7 +2395,7 @@ public sealed class RecordEditorForm : Form
         myCmd.Parameters.Add(StringResources.Get(206033829), MySqlDbType.VarString);
 
         var year = Convert.ToInt32(this.cbDateYear.Text);
-        var month = Convert.ToInt32(this.cbDateMonth.SelectedIndex + 1);
+        var month = this.cbDateMonth.SelectedIndex + 1;
         var day = Convert.ToInt32(this.cbDateDay.Text);
 
         myCmd.Parameters[StringResources.Get(206033689)].Value = this.cbLetterType.Text;
