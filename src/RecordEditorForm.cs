@@ -144,7 +144,7 @@ public sealed class RecordEditorForm : Form
     private bool mIsBusy;
     private readonly UiInvoker mInvoker;
     private readonly RefreshCallback EditLetterCompletedEvent;
-    private string strImageType = string.Empty;
+    private string strImageSource = string.Empty;
     private readonly List<PhotoEntry> LetterImages = new List<PhotoEntry>();
 
     #endregion
@@ -2169,7 +2169,7 @@ public sealed class RecordEditorForm : Form
         if (this.mIsLoading)
             return;
 
-        this.GetImageFromBrowser(this.pbLetterImage.Image);
+        this.ShowLetterImage(this.pbLetterImage.Image);
     }
 
     #endregion
@@ -3202,9 +3202,9 @@ public sealed class RecordEditorForm : Form
 
     #endregion
 
-    #region Get Image From Browser
+    #region Show Letter Image
 
-    private void GetImageFromBrowser(Image img)
+    private void ShowLetterImage(Image img)
     {
         if (img == null)
         {
@@ -3301,9 +3301,9 @@ public sealed class RecordEditorForm : Form
 
             img = ImageHelper.SaveWithQuality(img, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
 
-            this.GetImageFromBrowser(img);
+            this.ShowLetterImage(img);
 
-            this.strImageType = StringResources.Get(205991392);
+            this.strImageSource = StringResources.Get(205991392);
             this.grpImageRemarks.Enabled = true;
             this.txtImageRemarks.Text = string.Empty;
             this.txtImageRemarks.Focus();
@@ -3370,8 +3370,8 @@ public sealed class RecordEditorForm : Form
 
             img = ImageHelper.SaveWithQuality(img, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
 
-            this.GetImageFromBrowser(img);
-            this.strImageType = StringResources.Get(205990929);
+            this.ShowLetterImage(img);
+            this.strImageSource = StringResources.Get(205990929);
             this.grpImageRemarks.Enabled = true;
             this.txtImageRemarks.Text = string.Empty;
             this.txtImageRemarks.Focus();
@@ -3419,8 +3419,8 @@ public sealed class RecordEditorForm : Form
     {
         if (img != null)
         {
-            this.GetImageFromBrowser(img);
-            this.strImageType = StringResources.Get(205988600);
+            this.ShowLetterImage(img);
+            this.strImageSource = StringResources.Get(205988600);
             this.grpImageRemarks.Enabled = true;
             this.txtImageRemarks.Text = string.Empty;
             this.txtImageRemarks.Focus();
@@ -3451,7 +3451,7 @@ public sealed class RecordEditorForm : Form
                 DatabaseId = 0,
                 IsActive = true,
                 Picture = this.pbLetterImage.Image,
-                Source = this.strImageType,
+                Source = this.strImageSource,
                 Caption = this.txtImageRemarks.Text.Trim(),
                 Label = barcodeID
             });
@@ -3472,7 +3472,7 @@ public sealed class RecordEditorForm : Form
             this.pnlLetterImageNotFound.Visible = true;
             this.OnLocationImageViewer();
 
-            this.strImageType = string.Empty;
+            this.strImageSource = string.Empty;
             this.txtImageRemarks.Text = string.Empty;
             this.grpImageRemarks.Enabled = false;
         }
@@ -3524,10 +3524,10 @@ public sealed class RecordEditorForm : Form
             var objIndexList = Convert.ToInt32(lv.Items[objIndex].Tag);
 
             var objLetterBarcodeImage = this.LetterImages[objIndexList].Picture;
-            var objLetterText = this.LetterImages[objIndexList].Caption;
+            var objCaption = this.LetterImages[objIndexList].Caption;
 
             var frmSnd = new ImagePickerForm(objIndexList, objIndex, objLetterBarcodeImage,
-                objLetterText, this.lbFormTitle.Text, new PhotoSavedHandler(this.OnUpdateImageToBarcodeList), this.mMainForm);
+                objCaption, this.lbFormTitle.Text, new PhotoSavedHandler(this.OnUpdateImageToBarcodeList), this.mMainForm);
 
             frmSnd.MdiParent = this.mMainForm;
             frmSnd.Show();
