@@ -13,12 +13,12 @@ using System.Windows.Forms;
 public sealed class ImagePickerForm : Form
 {
     private readonly EditorDialog _editorDialog;
-    private readonly int _letterId;
-    private readonly int _pictureId;
+    private readonly int _photoIndex;
+    private readonly int _viewIndex;
     private readonly Image _sourcePicture;
     private readonly string _sourceCaption;
-    private readonly string _sourceNoReg;
-    private readonly PhotoSavedHandler _pictureFormClosedHandler;
+    private readonly string _sourceTitle;
+    private readonly PhotoSavedHandler _pictureSavedHandler;
     private bool _formFirstLoaded;
     private bool _pictureSourceChanged;
     private string _pictureSource;
@@ -30,9 +30,9 @@ public sealed class ImagePickerForm : Form
     private PictureBox _pictureBoxRaster;
     private GroupBox _groupBoxEdit;
     private Button _buttonBrowse;
-    private Button _buttonSave;
+    private Button _buttonCapture;
     private GroupBox _groupBoxCaption;
-    private Button _buttonShareInfo;
+    private Button _buttonUse;
     private TextBox _textBoxCaption;
     private OpenFileDialog _openFileDialog;
     private Button _buttonCancel;
@@ -43,20 +43,20 @@ public sealed class ImagePickerForm : Form
     private PictureBox _pictureBoxLoading;
     private Label _labelInfoDhpNo;
     private Label _labelInfoNumber;
-    private Button _labelInfoTitle;
+    private Button _buttonEditor;
     private Label _labelInfoCaption;
 
-    public ImagePickerForm(int letterId, int pictureId, Image sourcePicture, string sourceCaption,
-        string sourceNoReg, 
-        PhotoSavedHandler pictureFormClosedHandler, MainForm mainForm)
+    public ImagePickerForm(int photoIndex, int viewIndex, Image sourcePicture, string sourceCaption,
+        string sourceTitle, 
+        PhotoSavedHandler pictureSavedHandler, MainForm mainForm)
     {
         InitializeComponent();
-        _letterId = letterId;
-        _pictureId = pictureId;
+        _photoIndex = photoIndex;
+        _viewIndex = viewIndex;
         _sourcePicture = sourcePicture;
         _sourceCaption = sourceCaption;
-        _sourceNoReg = sourceNoReg;
-        _pictureFormClosedHandler = pictureFormClosedHandler;
+        _sourceTitle = sourceTitle;
+        _pictureSavedHandler = pictureSavedHandler;
         _editorDialog = new EditorDialog(mainForm, new EditorDialog.LockHandler(ShowWithImage));
     }
 
@@ -67,7 +67,7 @@ public sealed class ImagePickerForm : Form
         _updatingScale = true;
         _comboBoxScale.SelectedIndex = 0;
         _updatingScale = false;
-        _labelInfoCaption.Text = _sourceNoReg + " : ";
+        _labelInfoCaption.Text = _sourceTitle + " : ";
         _textBoxCaption.Text = _sourceCaption;
         // Tells the first Activated event to draw the source picture, once the panel has its final
         // size.
@@ -167,17 +167,17 @@ public sealed class ImagePickerForm : Form
 
     private void _enableControls()
     {
-        _buttonSave.Enabled = true;
+        _buttonCapture.Enabled = true;
         _buttonBrowse.Enabled = true;
-        _buttonShareInfo.Enabled = true;
+        _buttonUse.Enabled = true;
         _buttonCancel.Enabled = true;
     }
 
     private void _disableControls()
     {
-        _buttonSave.Enabled = false;
+        _buttonCapture.Enabled = false;
         _buttonBrowse.Enabled = false;
-        _buttonShareInfo.Enabled = false;
+        _buttonUse.Enabled = false;
         _buttonCancel.Enabled = false;
     }
 
@@ -272,7 +272,7 @@ public sealed class ImagePickerForm : Form
     {
         // Passes the image that is currently displayed. If nothing was captured or loaded, this is
         // the source picture or null.
-        _pictureFormClosedHandler(_letterId, _pictureId, _pictureBoxRaster.Image, _textBoxCaption.Text, _pictureSource, _pictureSourceChanged);
+        _pictureSavedHandler(_photoIndex, _viewIndex, _pictureBoxRaster.Image, _textBoxCaption.Text, _pictureSource, _pictureSourceChanged);
         Close();
     }
 
@@ -352,16 +352,16 @@ public sealed class ImagePickerForm : Form
     {
         ComponentResourceManager resources = new ComponentResourceManager(typeof(ImagePickerForm));
         this._panel1 = new System.Windows.Forms.Panel();
-        this._buttonShareInfo = new System.Windows.Forms.Button();
+        this._buttonUse = new System.Windows.Forms.Button();
         this._buttonCancel = new System.Windows.Forms.Button();
         this._groupBoxCaption = new System.Windows.Forms.GroupBox();
         this._textBoxCaption = new System.Windows.Forms.TextBox();
         this._groupBoxEdit = new System.Windows.Forms.GroupBox();
         this._labelInfoDhpNo = new System.Windows.Forms.Label();
         this._labelInfoNumber = new System.Windows.Forms.Label();
-        this._labelInfoTitle = new System.Windows.Forms.Button();
+        this._buttonEditor = new System.Windows.Forms.Button();
         this._buttonBrowse = new System.Windows.Forms.Button();
-        this._buttonSave = new System.Windows.Forms.Button();
+        this._buttonCapture = new System.Windows.Forms.Button();
         this._panelMain = new System.Windows.Forms.Panel();
         this._comboBoxScale = new System.Windows.Forms.ComboBox();
         this._labelScale = new System.Windows.Forms.Label();
@@ -384,7 +384,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _panel1
         // 
-        this._panel1.Controls.Add(this._buttonShareInfo);
+        this._panel1.Controls.Add(this._buttonUse);
         this._panel1.Controls.Add(this._buttonCancel);
         this._panel1.Controls.Add(this._groupBoxCaption);
         this._panel1.Controls.Add(this._groupBoxEdit);
@@ -394,18 +394,18 @@ public sealed class ImagePickerForm : Form
         this._panel1.Size = new System.Drawing.Size(161, 559);
         this._panel1.TabIndex = 0;
         // 
-        // _buttonShareInfo
+        // _buttonUse
         // 
-        this._buttonShareInfo.Image = ImageResources.GetBitmap02();
-        this._buttonShareInfo.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-        this._buttonShareInfo.Location = new System.Drawing.Point(15, 342);
-        this._buttonShareInfo.Name = "_buttonShareInfo";
-        this._buttonShareInfo.Size = new System.Drawing.Size(130, 51);
-        this._buttonShareInfo.TabIndex = 2;
-        this._buttonShareInfo.Text = "Sesuaikan";
-        this._buttonShareInfo.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-        this._buttonShareInfo.UseVisualStyleBackColor = true;
-        this._buttonShareInfo.Click += new System.EventHandler(this._buttonGunakan_Click);
+        this._buttonUse.Image = ImageResources.GetBitmap02();
+        this._buttonUse.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this._buttonUse.Location = new System.Drawing.Point(15, 342);
+        this._buttonUse.Name = "_buttonUse";
+        this._buttonUse.Size = new System.Drawing.Size(130, 51);
+        this._buttonUse.TabIndex = 2;
+        this._buttonUse.Text = "Sesuaikan";
+        this._buttonUse.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+        this._buttonUse.UseVisualStyleBackColor = true;
+        this._buttonUse.Click += new System.EventHandler(this._buttonGunakan_Click);
         // 
         // _buttonCancel
         // 
@@ -442,9 +442,9 @@ public sealed class ImagePickerForm : Form
         // 
         this._groupBoxEdit.Controls.Add(this._labelInfoDhpNo);
         this._groupBoxEdit.Controls.Add(this._labelInfoNumber);
-        this._groupBoxEdit.Controls.Add(this._labelInfoTitle);
+        this._groupBoxEdit.Controls.Add(this._buttonEditor);
         this._groupBoxEdit.Controls.Add(this._buttonBrowse);
-        this._groupBoxEdit.Controls.Add(this._buttonSave);
+        this._groupBoxEdit.Controls.Add(this._buttonCapture);
         this._groupBoxEdit.Location = new System.Drawing.Point(3, 20);
         this._groupBoxEdit.Name = "_groupBoxEdit";
         this._groupBoxEdit.Size = new System.Drawing.Size(153, 225);
@@ -472,18 +472,18 @@ public sealed class ImagePickerForm : Form
         this._labelInfoNumber.TabIndex = 48;
         this._labelInfoNumber.Text = "No. Keanggotaan : ";
         // 
-        // _labelInfoTitle
+        // _buttonEditor
         // 
-        this._labelInfoTitle.Image = ImageResources.GetBitmap05();
-        this._labelInfoTitle.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-        this._labelInfoTitle.Location = new System.Drawing.Point(12, 133);
-        this._labelInfoTitle.Name = "_labelInfoTitle";
-        this._labelInfoTitle.Size = new System.Drawing.Size(130, 51);
-        this._labelInfoTitle.TabIndex = 47;
-        this._labelInfoTitle.Text = "Info. Person";
-        this._labelInfoTitle.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-        this._labelInfoTitle.UseVisualStyleBackColor = true;
-        this._labelInfoTitle.Click += new System.EventHandler(this._buttonInfoDHP_Click);
+        this._buttonEditor.Image = ImageResources.GetBitmap05();
+        this._buttonEditor.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this._buttonEditor.Location = new System.Drawing.Point(12, 133);
+        this._buttonEditor.Name = "_buttonEditor";
+        this._buttonEditor.Size = new System.Drawing.Size(130, 51);
+        this._buttonEditor.TabIndex = 47;
+        this._buttonEditor.Text = "Info. Person";
+        this._buttonEditor.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+        this._buttonEditor.UseVisualStyleBackColor = true;
+        this._buttonEditor.Click += new System.EventHandler(this._buttonInfoDHP_Click);
         // 
         // _buttonBrowse
         // 
@@ -498,18 +498,18 @@ public sealed class ImagePickerForm : Form
         this._buttonBrowse.UseVisualStyleBackColor = true;
         this._buttonBrowse.Click += new System.EventHandler(this._buttonBrowse_Click);
         // 
-        // _buttonSave
+        // _buttonCapture
         // 
-        this._buttonSave.Image = ImageResources.GetBitmap29();
-        this._buttonSave.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
-        this._buttonSave.Location = new System.Drawing.Point(12, 19);
-        this._buttonSave.Name = "_buttonSave";
-        this._buttonSave.Size = new System.Drawing.Size(130, 51);
-        this._buttonSave.TabIndex = 0;
-        this._buttonSave.Text = "Capture &Foto";
-        this._buttonSave.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
-        this._buttonSave.UseVisualStyleBackColor = true;
-        this._buttonSave.Click += new System.EventHandler(this._buttonCapture_Click);
+        this._buttonCapture.Image = ImageResources.GetBitmap29();
+        this._buttonCapture.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
+        this._buttonCapture.Location = new System.Drawing.Point(12, 19);
+        this._buttonCapture.Name = "_buttonCapture";
+        this._buttonCapture.Size = new System.Drawing.Size(130, 51);
+        this._buttonCapture.TabIndex = 0;
+        this._buttonCapture.Text = "Capture &Foto";
+        this._buttonCapture.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
+        this._buttonCapture.UseVisualStyleBackColor = true;
+        this._buttonCapture.Click += new System.EventHandler(this._buttonCapture_Click);
         // 
         // _panelMain
         // 

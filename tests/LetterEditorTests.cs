@@ -103,7 +103,7 @@ public class LetterEditorTests : IDisposable
         Assert.Equal(new Size(400, 300), loaded.Size);
 
         Get<TextBox>(picker, "_textBoxCaption").Text = "page two";
-        Get<Button>(picker, "_buttonShareInfo").PerformClick();
+        Get<Button>(picker, "_buttonUse").PerformClick();
         Assert.True(picker.IsDisposed);
         Assert.Equal(new object[] { 3, 0, loaded, "page two", "205990929", true }, saved.Single());
     }
@@ -124,14 +124,14 @@ public class LetterEditorTests : IDisposable
         Pump(300);
         Assert.Equal(new Size(100, 400), Get<PictureBox>(picker, "_pictureBoxRaster").Image.Size);
         Assert.Equal("205988600", Get<string>(picker, "_pictureSource"));
-        Assert.True(Get<Button>(picker, "_buttonShareInfo").Enabled);
+        Assert.True(Get<Button>(picker, "_buttonUse").Enabled);
 
         // Closed without an image: the picture stays, the buttons come back.
         modals.Handlers[typeof(EditorDialog)] = f => ((EditorDialog)f).closeButton.PerformClick();
         Call(picker, "_buttonInfoDHP_Click", null, EventArgs.Empty);
         Pump(300);
         Assert.Equal(new Size(100, 400), Get<PictureBox>(picker, "_pictureBoxRaster").Image.Size);
-        Assert.True(Get<Button>(picker, "_buttonShareInfo").Enabled);
+        Assert.True(Get<Button>(picker, "_buttonUse").Enabled);
         picker.Close();
     }
 
