@@ -10,8 +10,8 @@ using MySql.Data.MySqlClient;
 public sealed class PersonEditor : Form
 {
 	private readonly int _categoryId;
-	private readonly string _category;
-	private readonly PersonSavedHandler _act;
+	private readonly string _parentName;
+	private readonly PersonSavedHandler _savedHandler;
 
 	private System.ComponentModel.IContainer components;
 	private Button btnClose;
@@ -23,18 +23,18 @@ public sealed class PersonEditor : Form
 	private TextBox txtParent;
 	private Label lblParent;
 
-	public PersonEditor(int id, string category, PersonSavedHandler act)
+	public PersonEditor(int id, string parentName, PersonSavedHandler savedHandler)
 	{
 		InitializeComponent();
 
 		_categoryId = id;
-		_category = category;
-		_act = act;
+		_parentName = parentName;
+		_savedHandler = savedHandler;
 	}
 
 	private void PersonEditor_Load(object sender, EventArgs e)
 	{
-		txtParent.Text = _category;
+		txtParent.Text = _parentName;
 
 		if (_categoryId != 0)
 			RetrieveCategory();
@@ -144,7 +144,7 @@ public sealed class PersonEditor : Form
 
 			// This is reached only after the write succeeds. On any exception the error is logged
 			// and shown, and the form stays open.
-			_act(txtCategory.Text.Trim().Replace('\'', '`'));
+			_savedHandler(txtCategory.Text.Trim().Replace('\'', '`'));
 			Close();
 		}
 		catch (Exception ex)
