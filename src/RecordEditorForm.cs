@@ -144,7 +144,7 @@ public sealed class RecordEditorForm : Form
     private bool mIsBusy;
     private readonly UiInvoker mInvoker;
     private readonly RefreshCallback EditLetterCompletedEvent;
-    private string strImageType = string.Empty;
+    private string strImageSource = string.Empty;
     private readonly List<PhotoEntry> LetterImages = new List<PhotoEntry>();
 
     #endregion
@@ -454,7 +454,7 @@ public sealed class RecordEditorForm : Form
         // 
         // picRefreshArchivesPerson
         // 
-        this.picRefreshArchivesPerson.Image = ((Image)(ImageResources.GetBitmap22()));
+        this.picRefreshArchivesPerson.Image = ImageResources.GetBitmap22();
         this.picRefreshArchivesPerson.Location = new Point(246, 175);
         this.picRefreshArchivesPerson.Name = StringResources.Get(206028392);
         this.picRefreshArchivesPerson.Size = new Size(14, 14);
@@ -507,7 +507,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnNewFileLetterCategory
         // 
-        this.btnNewFileLetterCategory.Image = ((Image)(ImageResources.GetBitmap21()));
+        this.btnNewFileLetterCategory.Image = ImageResources.GetBitmap21();
         this.btnNewFileLetterCategory.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnNewFileLetterCategory.Location = new Point(4, 6);
         this.btnNewFileLetterCategory.Name = StringResources.Get(206029803);
@@ -585,7 +585,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnAddNewSubjectTemp
         // 
-        this.btnAddNewSubjectTemp.Image = ((Image)(ImageResources.GetBitmap30()));
+        this.btnAddNewSubjectTemp.Image = ImageResources.GetBitmap30();
         this.btnAddNewSubjectTemp.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnAddNewSubjectTemp.Location = new Point(3, 6);
         this.btnAddNewSubjectTemp.Name = StringResources.Get(206029454);
@@ -704,7 +704,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnNewSenderOut
         // 
-        this.btnNewSenderOut.Image = ((Image)(ImageResources.GetBitmap30()));
+        this.btnNewSenderOut.Image = ImageResources.GetBitmap30();
         this.btnNewSenderOut.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnNewSenderOut.Location = new Point(4, 6);
         this.btnNewSenderOut.Name = StringResources.Get(206029094);
@@ -751,7 +751,7 @@ public sealed class RecordEditorForm : Form
         // 
         // picRefreshPersonName
         // 
-        this.picRefreshPersonName.Image = ((Image)(ImageResources.GetBitmap22()));
+        this.picRefreshPersonName.Image = ImageResources.GetBitmap22();
         this.picRefreshPersonName.Location = new Point(221, 30);
         this.picRefreshPersonName.Name = StringResources.Get(206029158);
         this.picRefreshPersonName.Size = new Size(14, 14);
@@ -847,7 +847,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnNewSender
         // 
-        this.btnNewSender.Image = ((Image)(ImageResources.GetBitmap30()));
+        this.btnNewSender.Image = ImageResources.GetBitmap30();
         this.btnNewSender.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnNewSender.Location = new Point(4, 6);
         this.btnNewSender.Name = StringResources.Get(206029239);
@@ -1262,7 +1262,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnAddImageToList
         // 
-        this.btnAddImageToList.Image = ((Image)(ImageResources.GetBitmap10()));
+        this.btnAddImageToList.Image = ImageResources.GetBitmap10();
         this.btnAddImageToList.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnAddImageToList.Location = new Point(16, 81);
         this.btnAddImageToList.Name = StringResources.Get(206036813);
@@ -1317,7 +1317,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnOpenEditor
         // 
-        this.btnOpenEditor.Image = ((Image)(ImageResources.GetBitmap05()));
+        this.btnOpenEditor.Image = ImageResources.GetBitmap05();
         this.btnOpenEditor.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnOpenEditor.Location = new Point(27, 135);
         this.btnOpenEditor.Name = StringResources.Get(206029888);
@@ -1330,7 +1330,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnBrowserImage
         // 
-        this.btnBrowserImage.Image = ((Image)(ImageResources.GetBitmap16()));
+        this.btnBrowserImage.Image = ImageResources.GetBitmap16();
         this.btnBrowserImage.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnBrowserImage.Location = new Point(27, 78);
         this.btnBrowserImage.Name = StringResources.Get(206036906);
@@ -1343,7 +1343,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnCameraImage
         // 
-        this.btnCameraImage.Image = ((Image)(ImageResources.GetBitmap29()));
+        this.btnCameraImage.Image = ImageResources.GetBitmap29();
         this.btnCameraImage.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnCameraImage.Location = new Point(27, 19);
         this.btnCameraImage.Name = StringResources.Get(206036924);
@@ -1633,7 +1633,7 @@ public sealed class RecordEditorForm : Form
         this.mIsLoading = true;
         this.InitializeRelationCodes();
         this.InitializeLetterTypes();
-        this.InitializeDate(DatabaseStatistics.GetStatistic3(), DatabaseStatistics.GetStatistic2(), 0);
+        this.InitializeDate(DatabaseStatistics.GetCurrentYear(), DatabaseStatistics.GetCurrentMonth(), 0);
         this.InitializeArchivesPersonName();
         this.InitializeLetterDocumentTypes();
         this.cbViewImageMode.SelectedIndex = 0;
@@ -1674,7 +1674,7 @@ public sealed class RecordEditorForm : Form
     {
         this.cbDateYear.Items.Clear();
 
-        for (var y = AppConstants.ApplicationInfo.BaseYear; y <= DatabaseStatistics.GetStatistic3(); y++)
+        for (var y = AppConstants.ApplicationInfo.BaseYear; y <= DatabaseStatistics.GetCurrentYear(); y++)
         {
             this.cbDateYear.Items.Add(y);
         }
@@ -1709,10 +1709,10 @@ public sealed class RecordEditorForm : Form
             return;
         }
 
-        if (Convert.ToInt32(this.cbDateYear.Text) == DatabaseStatistics.GetStatistic3() &&
-            this.cbDateMonth.SelectedIndex + 1 == DatabaseStatistics.GetStatistic2())
+        if (Convert.ToInt32(this.cbDateYear.Text) == DatabaseStatistics.GetCurrentYear() &&
+            this.cbDateMonth.SelectedIndex + 1 == DatabaseStatistics.GetCurrentMonth())
         {
-            this.cbDateDay.SelectedIndex = DatabaseStatistics.GetStatistic1() - 1;
+            this.cbDateDay.SelectedIndex = DatabaseStatistics.GetCurrentDay() - 1;
             return;
         }
 
@@ -2169,7 +2169,7 @@ public sealed class RecordEditorForm : Form
         if (this.mIsLoading)
             return;
 
-        this.GetImageFromBrowser(this.pbLetterImage.Image);
+        this.ShowLetterImage(this.pbLetterImage.Image);
     }
 
     #endregion
@@ -2395,7 +2395,7 @@ public sealed class RecordEditorForm : Form
         myCmd.Parameters.Add(StringResources.Get(206033829), MySqlDbType.VarString);
 
         var year = Convert.ToInt32(this.cbDateYear.Text);
-        var month = Convert.ToInt32(this.cbDateMonth.SelectedIndex + 1);
+        var month = this.cbDateMonth.SelectedIndex + 1;
         var day = Convert.ToInt32(this.cbDateDay.Text);
 
         myCmd.Parameters[StringResources.Get(206033689)].Value = this.cbLetterType.Text;
@@ -3202,9 +3202,9 @@ public sealed class RecordEditorForm : Form
 
     #endregion
 
-    #region Get Image From Browser
+    #region Show Letter Image
 
-    private void GetImageFromBrowser(Image img)
+    private void ShowLetterImage(Image img)
     {
         if (img == null)
         {
@@ -3301,9 +3301,9 @@ public sealed class RecordEditorForm : Form
 
             img = ImageHelper.SaveWithQuality(img, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
 
-            this.GetImageFromBrowser(img);
+            this.ShowLetterImage(img);
 
-            this.strImageType = StringResources.Get(205991392);
+            this.strImageSource = StringResources.Get(205991392);
             this.grpImageRemarks.Enabled = true;
             this.txtImageRemarks.Text = string.Empty;
             this.txtImageRemarks.Focus();
@@ -3370,8 +3370,8 @@ public sealed class RecordEditorForm : Form
 
             img = ImageHelper.SaveWithQuality(img, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
 
-            this.GetImageFromBrowser(img);
-            this.strImageType = StringResources.Get(205990929);
+            this.ShowLetterImage(img);
+            this.strImageSource = StringResources.Get(205990929);
             this.grpImageRemarks.Enabled = true;
             this.txtImageRemarks.Text = string.Empty;
             this.txtImageRemarks.Focus();
@@ -3419,8 +3419,8 @@ public sealed class RecordEditorForm : Form
     {
         if (img != null)
         {
-            this.GetImageFromBrowser(img);
-            this.strImageType = StringResources.Get(205988600);
+            this.ShowLetterImage(img);
+            this.strImageSource = StringResources.Get(205988600);
             this.grpImageRemarks.Enabled = true;
             this.txtImageRemarks.Text = string.Empty;
             this.txtImageRemarks.Focus();
@@ -3451,7 +3451,7 @@ public sealed class RecordEditorForm : Form
                 DatabaseId = 0,
                 IsActive = true,
                 Picture = this.pbLetterImage.Image,
-                Source = this.strImageType,
+                Source = this.strImageSource,
                 Caption = this.txtImageRemarks.Text.Trim(),
                 Label = barcodeID
             });
@@ -3472,7 +3472,7 @@ public sealed class RecordEditorForm : Form
             this.pnlLetterImageNotFound.Visible = true;
             this.OnLocationImageViewer();
 
-            this.strImageType = string.Empty;
+            this.strImageSource = string.Empty;
             this.txtImageRemarks.Text = string.Empty;
             this.grpImageRemarks.Enabled = false;
         }
@@ -3524,10 +3524,10 @@ public sealed class RecordEditorForm : Form
             var objIndexList = Convert.ToInt32(lv.Items[objIndex].Tag);
 
             var objLetterBarcodeImage = this.LetterImages[objIndexList].Picture;
-            var objLetterText = this.LetterImages[objIndexList].Caption;
+            var objCaption = this.LetterImages[objIndexList].Caption;
 
             var frmSnd = new ImagePickerForm(objIndexList, objIndex, objLetterBarcodeImage,
-                objLetterText, this.lbFormTitle.Text, new PhotoSavedHandler(this.OnUpdateImageToBarcodeList), this.mMainForm);
+                objCaption, this.lbFormTitle.Text, new PhotoSavedHandler(this.OnUpdateImageToBarcodeList), this.mMainForm);
 
             frmSnd.MdiParent = this.mMainForm;
             frmSnd.Show();
