@@ -128,12 +128,7 @@ public sealed class RecordRepository : RibbonForm
 		historyButton.SmallImage = ((Image)(resources.GetObject(StringTable.Get(-1893367174))));
 		historyButton.Text = StringTable.Get(-1893346974);
 		historyButton.Click += HistoryButtonClick;
-		ToolStripItemCollection statusItems = statusStrip.Items;
-		ToolStripItem[] labels = new ToolStripItem[3];
-		labels[0] = connectionLabel;
-		labels[1] = separatorLabel;
-		labels[2] = versionLabel;
-		statusItems.AddRange(labels);
+		statusStrip.Items.AddRange(new ToolStripItem[] { connectionLabel, separatorLabel, versionLabel });
 		statusStrip.Location = new Point(0, 579);
 		statusStrip.Name = StringTable.Get(-1893367265);
 		statusStrip.Size = new Size(984, 22);
@@ -312,30 +307,27 @@ public sealed class RecordRepository : RibbonForm
 	{
 		if (((historyForm == null) || (historyForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			HistoryForm history = new HistoryForm(this, dispatcher);
 			history.MdiParent = this;
-			self.historyForm = history;
+			historyForm = history;
 		}
 		historyForm.Show();
 		historyForm.Activate();
 		
 		if (((reportForm == null) || (reportForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			GatewayReportForm report = new GatewayReportForm(this, dispatcher);
 			report.MdiParent = this;
-			self.reportForm = report;
+			reportForm = report;
 		}
 		reportForm.Show();
 		reportForm.Activate();
 		
 		if (((mainForm == null) || (mainForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			GatewayForm main = new GatewayForm(this, dispatcher);
 			main.MdiParent = this;
-			self.mainForm = main;
+			mainForm = main;
 		}
 		mainForm.Show();
 		mainForm.BringToFront();
@@ -389,10 +381,9 @@ public sealed class RecordRepository : RibbonForm
 	{
 		if (((dataForm == null) || (dataForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			DataForm form = new DataForm(this, dispatcher);
 			form.MdiParent = this;
-			self.dataForm = form;
+			dataForm = form;
 		}
 		dataForm.Show();
 		dataForm.Activate();
@@ -402,10 +393,9 @@ public sealed class RecordRepository : RibbonForm
 	{
 		if (((scheduleForm == null) || (scheduleForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			ScheduleForm form = new ScheduleForm(this, dispatcher);
 			form.MdiParent = this;
-			self.scheduleForm = form;
+			scheduleForm = form;
 		}
 		scheduleForm.Show();
 		scheduleForm.Activate();
@@ -415,10 +405,9 @@ public sealed class RecordRepository : RibbonForm
 	{
 		if (((mainForm == null) || (mainForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			GatewayForm form = new GatewayForm(this, dispatcher);
 			form.MdiParent = this;
-			self.mainForm = form;
+			mainForm = form;
 		}
 		mainForm.Show();
 		mainForm.Activate();
@@ -428,10 +417,9 @@ public sealed class RecordRepository : RibbonForm
 	{
 		if (((bulkEntryForm == null) || (bulkEntryForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			BulkEntryForm form = new BulkEntryForm(this, dispatcher);
 			form.MdiParent = this;
-			self.bulkEntryForm = form;
+			bulkEntryForm = form;
 		}
 		bulkEntryForm.Show();
 		bulkEntryForm.Activate();
@@ -510,10 +498,9 @@ public sealed class RecordRepository : RibbonForm
 	{
 		if (((historyForm == null) || (historyForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			HistoryForm form = new HistoryForm(this, dispatcher);
 			form.MdiParent = this;
-			self.historyForm = form;
+			historyForm = form;
 		}
 		historyForm.Show();
 		historyForm.Activate();
@@ -523,10 +510,9 @@ public sealed class RecordRepository : RibbonForm
 	{
 		if (((reportForm == null) || (reportForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			GatewayReportForm form = new GatewayReportForm(this, dispatcher);
 			form.MdiParent = this;
-			self.reportForm = form;
+			reportForm = form;
 		}
 		reportForm.Show();
 		reportForm.Activate();
@@ -545,10 +531,9 @@ public sealed class RecordRepository : RibbonForm
 	{
 		if (((helpForm == null) || (helpForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			HelpForm2 form = new HelpForm2();
 			form.MdiParent = this;
-			self.helpForm = form;
+			helpForm = form;
 		}
 		helpForm.Show();
 		helpForm.Activate();
@@ -558,10 +543,9 @@ public sealed class RecordRepository : RibbonForm
 	{
 		if (((aboutForm == null) || (aboutForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			AboutForm form = new AboutForm();
 			form.MdiParent = this;
-			self.aboutForm = form;
+			aboutForm = form;
 		}
 		aboutForm.Show();
 		aboutForm.Activate();
@@ -571,10 +555,9 @@ public sealed class RecordRepository : RibbonForm
 	{
 		if (((optionsForm == null) || (optionsForm.IsDisposed)))
 		{
-			RecordRepository self = this;
 			OptionsForm form = new OptionsForm();
 			form.MdiParent = this;
-			self.optionsForm = form;
+			optionsForm = form;
 		}
 		optionsForm.Show();
 		optionsForm.Activate();
