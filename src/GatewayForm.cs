@@ -212,7 +212,7 @@ public sealed class GatewayForm : Form
         // btnPrepare
         // 
         this.btnPrepare.Enabled = false;
-        this.btnPrepare.Image = (System.Drawing.Image)IconResources.Prepare19x19();
+        this.btnPrepare.Image = IconResources.Prepare19x19();
         this.btnPrepare.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this.btnPrepare.Location = new System.Drawing.Point(24, 244);
         this.btnPrepare.Name = "btnPrepare";
@@ -226,7 +226,7 @@ public sealed class GatewayForm : Form
         // btnConnect
         // 
         this.btnConnect.Enabled = false;
-        this.btnConnect.Image = (System.Drawing.Image)IconResources.Connect19x19();
+        this.btnConnect.Image = IconResources.Connect19x19();
         this.btnConnect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this.btnConnect.Location = new System.Drawing.Point(24, 192);
         this.btnConnect.Name = "btnConnect";
@@ -240,7 +240,7 @@ public sealed class GatewayForm : Form
         // btnStartSmsOut
         // 
         this.btnStartSmsOut.Enabled = false;
-        this.btnStartSmsOut.Image = (System.Drawing.Image)IconResources.SendOut19x19();
+        this.btnStartSmsOut.Image = IconResources.SendOut19x19();
         this.btnStartSmsOut.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this.btnStartSmsOut.Location = new System.Drawing.Point(24, 119);
         this.btnStartSmsOut.Name = "btnStartSmsOut";
@@ -254,7 +254,7 @@ public sealed class GatewayForm : Form
         // btnSend
         // 
         this.btnSend.Enabled = false;
-        this.btnSend.Image = (System.Drawing.Image)IconResources.Send19x19();
+        this.btnSend.Image = IconResources.Send19x19();
         this.btnSend.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this.btnSend.Location = new System.Drawing.Point(24, 69);
         this.btnSend.Name = "btnSend";
@@ -487,8 +487,7 @@ public sealed class GatewayForm : Form
     private void HandleSendEvent(JobResult args)
     {
         if (toolCount > 0) toolCount--;
-        int mesIndx = args.MessageIndex;
-        int ix = mesIndx + 1;
+        int ix = args.MessageIndex + 1;
         if (args.Result == 1)
         {
             AppSettings.FeatureFlags.IsDebugMode = false;
