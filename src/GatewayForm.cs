@@ -45,12 +45,12 @@ public sealed class GatewayForm : Form
     /// ResetRecorder/RefreshWorkers call and decremented by each connect handler; SEND stays
     /// disabled until it returns to zero.
     /// </summary>
-    private int btnConCount;
+    private int pendingStarts;
     /// <summary>
     /// Number of stop requests still waiting for a disconnect result; START is re-enabled only when
     /// it reaches zero. Both counters are floored at zero by the handlers.
     /// </summary>
-    private int toolCount;
+    private int pendingStops;
 
 
     #endregion
@@ -423,7 +423,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     public void BeginSync()
     {
-        btnConCount = 2;
+        pendingStarts = 2;
         UpdateButtonStates(StringTable.Get(-1893345390), StringTable.Get(-1893345371));
     }
 
@@ -486,7 +486,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleSendEvent(JobResult args)
     {
-        if (toolCount > 0) toolCount--;
+        if (pendingStops > 0) pendingStops--;
         int ix = args.MessageIndex + 1;
         if (args.Result == 1)
         {
@@ -537,7 +537,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleConnectEvent(JobResult args)
     {
-        if (btnConCount > 0) btnConCount--;
+        if (pendingStarts > 0) pendingStarts--;
         // Set before UpdateButtonStates below, which reads this flag.
         AppSettings.FeatureFlags.IsDebugMode = args.Result == 1;
         int slot = args.MessageIndex;
@@ -649,13 +649,13 @@ public sealed class GatewayForm : Form
             btnSend.Enabled = false;
             if (!AppSettings.FeatureFlags.IsTraceEnabled)
             {
-                btnConCount++;
+                pendingStarts++;
                 dispatcher.ResetRecorder();
             }
 
             if (!AppSettings.FeatureFlags.IsDebugMode)
             {
-                btnConCount++;
+                pendingStarts++;
                 dispatcher.RefreshWorkers();
             }
         }
@@ -748,7 +748,7 @@ public sealed class GatewayForm : Form
 
     private void HandleInboundDisconnectEvent(FailureInfo args)
     {
-        if (toolCount > 0) toolCount--;
+        if (pendingStops > 0) pendingStops--;
         if (args.Index == 1)
         {
             AppSettings.FeatureFlags.IsTraceEnabled = false;
@@ -763,7 +763,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleInboundConnectEvent(FailureInfo args)
     {
-        if (btnConCount > 0) btnConCount--;
+        if (pendingStarts > 0) pendingStarts--;
         AppSettings.FeatureFlags.IsTraceEnabled = args.Index == 1;
         if (args.Index == 1)
         {
@@ -808,7 +808,7 @@ public sealed class GatewayForm : Form
             }
             else
             {
-                btnSend.Enabled = (btnConCount == 0);
+                btnSend.Enabled = (pendingStarts == 0);
                 btnStartSmsOut.Enabled = false;
                 btnConnect.Enabled = false;
             }
@@ -829,7 +829,7 @@ public sealed class GatewayForm : Form
             }
 
             btnSend.Enabled = false;
-            btnStartSmsOut.Enabled = (toolCount == 0);
+            btnStartSmsOut.Enabled = (pendingStops == 0);
             btnConnect.Enabled = false;
         }
     }
@@ -875,13 +875,13 @@ public sealed class GatewayForm : Form
         btnStartSmsOut.Enabled = false;
         if (AppSettings.FeatureFlags.IsDebugMode)
         {
-            toolCount++;
+            pendingStops++;
             dispatcher.StopWorkers();
         }
 
         if (AppSettings.FeatureFlags.IsTraceEnabled)
         {
-            toolCount++;
+            pendingStops++;
             dispatcher.StopReceiving();
         }
     }
