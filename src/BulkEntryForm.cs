@@ -63,7 +63,7 @@ public sealed class BulkEntryForm : Form
     {
         try
         {
-            // Nothing is sent unless both boxes pass InputValidator.afs.
+            // Nothing is sent unless both boxes pass InputValidator.ValidateTextBoxLength.
             if (!isValidEntries())
                 return;
 
@@ -74,8 +74,7 @@ public sealed class BulkEntryForm : Form
             SendButton.Enabled = false;
             StopButton.Enabled = true;
 
-            string ListNoTelepon = NoTelepon;
-            string[] ArrListNoTelephone = ListNoTelepon.Split(new string[] { ";" },
+            string[] ArrListNoTelephone = NoTelepon.Split(new string[] { ";" },
                 StringSplitOptions.RemoveEmptyEntries);
             string Content = txtIsi.Text.Trim();
             string Check = string.Empty;
