@@ -670,7 +670,7 @@ public sealed class GatewayForm : Form
     }
 
     /// <summary>
-    /// Both buttons stay disabled until HandleQueryEvent arrives; if QueryStatus throws, they stay
+    /// Both buttons stay disabled until HandleQueryEvent arrives; if CheckWorkers throws, they stay
     /// disabled.
     /// </summary>
     private void btnConnectClick(object sender, System.EventArgs e)
