@@ -165,7 +165,7 @@ LIMIT 1";
         this.ResultsList = new System.Windows.Forms.ListView();
         this.ColumnNumber = new System.Windows.Forms.ColumnHeader();
         this.ColumnDate = new System.Windows.Forms.ColumnHeader();
-        this.ColumnCode = new System.Windows.Forms.ColumnHeader();
+        this.ColumnPhone = new System.Windows.Forms.ColumnHeader();
         this.ColumnName = new System.Windows.Forms.ColumnHeader();
         this.ColumnDetails = new System.Windows.Forms.ColumnHeader();
         this.ExportButton = new System.Windows.Forms.Button();
@@ -192,7 +192,7 @@ LIMIT 1";
         this.ResultsList.Columns.AddRange(new System.Windows.Forms.ColumnHeader[] {
             this.ColumnNumber,
             this.ColumnDate,
-            this.ColumnCode,
+            this.ColumnPhone,
             this.ColumnName,
             this.ColumnDetails});
         this.ResultsList.FullRowSelect = true;
@@ -214,10 +214,10 @@ LIMIT 1";
         this.ColumnDate.Text = "Tanggal/Waktu";
         this.ColumnDate.Width = 120;
         // 
-        // ColumnCode
+        // ColumnPhone
         // 
-        this.ColumnCode.Text = "Nomor Telepon";
-        this.ColumnCode.Width = 100;
+        this.ColumnPhone.Text = "Nomor Telepon";
+        this.ColumnPhone.Width = 100;
         // 
         // ColumnName
         // 
@@ -277,7 +277,7 @@ LIMIT 1";
     internal ListView ResultsList;
     internal ColumnHeader ColumnNumber;
     internal ColumnHeader ColumnDate;
-    internal ColumnHeader ColumnCode;
+    internal ColumnHeader ColumnPhone;
     internal ColumnHeader ColumnDetails;
     internal ColumnHeader ColumnName;
     internal Button ExportButton;
