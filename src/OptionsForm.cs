@@ -16,9 +16,9 @@ public sealed class OptionsForm : Form
     internal TextBox txtWord;
     private GroupBox portsGroup;
     internal readonly List<TextBox[]> portBoxes = new List<TextBox[]>();
-    private readonly List<CheckBox> portActive = new List<CheckBox>();
+    private readonly List<CheckBox> activeBoxes = new List<CheckBox>();
     internal Button SaveButton;
-    internal Button CancelButton2;
+    internal Button DiscardButton;
 
     public OptionsForm()
     {
@@ -68,7 +68,7 @@ public sealed class OptionsForm : Form
             // Port 1 has no ACTIVE key in gateway.conf: it is always active.
             active.Enabled = i > 0;
             portsGroup.Controls.Add(active);
-            portActive.Add(active);
+            activeBoxes.Add(active);
             portBoxes.Add(new TextBox[] {
                 AddField(portsGroup, "Port", y + 24, port.portNumber),
                 AddField(portsGroup, "Baud rate", y + 51, port.portBaudRate),
@@ -83,15 +83,15 @@ public sealed class OptionsForm : Form
         SaveButton.Text = "Save";
         SaveButton.Location = new Point(226, portsGroup.Bottom + 10);
         SaveButton.Click += SaveButtonClick;
-        CancelButton2 = new Button();
-        CancelButton2.Text = "Cancel";
-        CancelButton2.Location = new Point(307, portsGroup.Bottom + 10);
-        CancelButton2.Click += delegate { Close(); };
+        DiscardButton = new Button();
+        DiscardButton.Text = "Cancel";
+        DiscardButton.Location = new Point(307, portsGroup.Bottom + 10);
+        DiscardButton.Click += delegate { Close(); };
 
         this.Controls.Add(target);
         this.Controls.Add(portsGroup);
         this.Controls.Add(SaveButton);
-        this.Controls.Add(CancelButton2);
+        this.Controls.Add(DiscardButton);
         this.ClientSize = new Size(394, SaveButton.Bottom + 12);
         this.AutoScroll = true;
         this.Text = "Options";
@@ -122,7 +122,7 @@ public sealed class OptionsForm : Form
                 port.validate();
                 port.portSmsc = port.portTempSmsc;
                 port.portSmscReply = port.portTempSmscReply;
-                port.portActive = portActive[i].Checked;
+                port.portActive = activeBoxes[i].Checked;
             }
             GatewayConfigFile.SaveConfig();
             Close();
