@@ -45,12 +45,12 @@ public sealed class GatewayForm : Form
     /// ResetRecorder/RefreshWorkers call and decremented by each connect handler; SEND stays
     /// disabled until it returns to zero.
     /// </summary>
-    private int btnConCount;
+    private int pendingStarts;
     /// <summary>
     /// Number of stop requests still waiting for a disconnect result; START is re-enabled only when
     /// it reaches zero. Both counters are floored at zero by the handlers.
     /// </summary>
-    private int toolCount;
+    private int pendingStops;
 
 
     #endregion
@@ -212,7 +212,7 @@ public sealed class GatewayForm : Form
         // btnPrepare
         // 
         this.btnPrepare.Enabled = false;
-        this.btnPrepare.Image = (System.Drawing.Image)IconResources.Prepare19x19();
+        this.btnPrepare.Image = IconResources.Prepare19x19();
         this.btnPrepare.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this.btnPrepare.Location = new System.Drawing.Point(24, 244);
         this.btnPrepare.Name = "btnPrepare";
@@ -226,7 +226,7 @@ public sealed class GatewayForm : Form
         // btnConnect
         // 
         this.btnConnect.Enabled = false;
-        this.btnConnect.Image = (System.Drawing.Image)IconResources.Connect19x19();
+        this.btnConnect.Image = IconResources.Connect19x19();
         this.btnConnect.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this.btnConnect.Location = new System.Drawing.Point(24, 192);
         this.btnConnect.Name = "btnConnect";
@@ -240,7 +240,7 @@ public sealed class GatewayForm : Form
         // btnStartSmsOut
         // 
         this.btnStartSmsOut.Enabled = false;
-        this.btnStartSmsOut.Image = (System.Drawing.Image)IconResources.SendOut19x19();
+        this.btnStartSmsOut.Image = IconResources.SendOut19x19();
         this.btnStartSmsOut.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this.btnStartSmsOut.Location = new System.Drawing.Point(24, 119);
         this.btnStartSmsOut.Name = "btnStartSmsOut";
@@ -254,7 +254,7 @@ public sealed class GatewayForm : Form
         // btnSend
         // 
         this.btnSend.Enabled = false;
-        this.btnSend.Image = (System.Drawing.Image)IconResources.Send19x19();
+        this.btnSend.Image = IconResources.Send19x19();
         this.btnSend.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this.btnSend.Location = new System.Drawing.Point(24, 69);
         this.btnSend.Name = "btnSend";
@@ -423,7 +423,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     public void BeginSync()
     {
-        btnConCount = 2;
+        pendingStarts = 2;
         UpdateButtonStates(StringTable.Get(-1893345390), StringTable.Get(-1893345371));
     }
 
@@ -486,9 +486,8 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleSendEvent(JobResult args)
     {
-        if (toolCount > 0) toolCount--;
-        int mesIndx = args.MessageIndex;
-        int ix = mesIndx + 1;
+        if (pendingStops > 0) pendingStops--;
+        int ix = args.MessageIndex + 1;
         if (args.Result == 1)
         {
             AppSettings.FeatureFlags.IsDebugMode = false;
@@ -538,7 +537,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleConnectEvent(JobResult args)
     {
-        if (btnConCount > 0) btnConCount--;
+        if (pendingStarts > 0) pendingStarts--;
         // Set before UpdateButtonStates below, which reads this flag.
         AppSettings.FeatureFlags.IsDebugMode = args.Result == 1;
         int slot = args.MessageIndex;
@@ -650,13 +649,13 @@ public sealed class GatewayForm : Form
             btnSend.Enabled = false;
             if (!AppSettings.FeatureFlags.IsTraceEnabled)
             {
-                btnConCount++;
+                pendingStarts++;
                 dispatcher.ResetRecorder();
             }
 
             if (!AppSettings.FeatureFlags.IsDebugMode)
             {
-                btnConCount++;
+                pendingStarts++;
                 dispatcher.RefreshWorkers();
             }
         }
@@ -671,7 +670,7 @@ public sealed class GatewayForm : Form
     }
 
     /// <summary>
-    /// Both buttons stay disabled until HandleQueryEvent arrives; if QueryStatus throws, they stay
+    /// Both buttons stay disabled until HandleQueryEvent arrives; if CheckWorkers throws, they stay
     /// disabled.
     /// </summary>
     private void btnConnectClick(object sender, System.EventArgs e)
@@ -749,7 +748,7 @@ public sealed class GatewayForm : Form
 
     private void HandleInboundDisconnectEvent(FailureInfo args)
     {
-        if (toolCount > 0) toolCount--;
+        if (pendingStops > 0) pendingStops--;
         if (args.Index == 1)
         {
             AppSettings.FeatureFlags.IsTraceEnabled = false;
@@ -764,7 +763,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleInboundConnectEvent(FailureInfo args)
     {
-        if (btnConCount > 0) btnConCount--;
+        if (pendingStarts > 0) pendingStarts--;
         AppSettings.FeatureFlags.IsTraceEnabled = args.Index == 1;
         if (args.Index == 1)
         {
@@ -809,7 +808,7 @@ public sealed class GatewayForm : Form
             }
             else
             {
-                btnSend.Enabled = (btnConCount == 0);
+                btnSend.Enabled = (pendingStarts == 0);
                 btnStartSmsOut.Enabled = false;
                 btnConnect.Enabled = false;
             }
@@ -830,7 +829,7 @@ public sealed class GatewayForm : Form
             }
 
             btnSend.Enabled = false;
-            btnStartSmsOut.Enabled = (toolCount == 0);
+            btnStartSmsOut.Enabled = (pendingStops == 0);
             btnConnect.Enabled = false;
         }
     }
@@ -876,13 +875,13 @@ public sealed class GatewayForm : Form
         btnStartSmsOut.Enabled = false;
         if (AppSettings.FeatureFlags.IsDebugMode)
         {
-            toolCount++;
+            pendingStops++;
             dispatcher.StopWorkers();
         }
 
         if (AppSettings.FeatureFlags.IsTraceEnabled)
         {
-            toolCount++;
+            pendingStops++;
             dispatcher.StopReceiving();
         }
     }
