@@ -95,8 +95,8 @@ public sealed class ItemPicker : Form
         if (item == null)
             return;
 
-        string code = item.GenId.Length != 0 ? item.GenId : item.fy;
-        this.selectedHandler(item.fx, item.fy, item.fw, code, item.fv, Convert.ToString(item.Identity), item.fu, this.searchTextBox.Text);
+        string code = item.GenId.Length != 0 ? item.GenId : item.SubText;
+        this.selectedHandler(item.KindLabel, item.SubText, item.Name, code, item.UserName, Convert.ToString(item.Identity), item.Photo, this.searchTextBox.Text);
 
         if (this.closeOnSelect)
             this.Close();

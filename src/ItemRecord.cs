@@ -1,30 +1,30 @@
 using System.Drawing;
 
 /// <summary>
-/// One search result: four texts and a photo, as ItemLoader reads them, and the row's ids.
-/// SearchForm hands fv as the name, fw as the address, fy as the phone, fx as the group and fu
-/// as the picture to its callback. The lists browser puts the name and fw into its detail grid's
-/// value and name columns, so fw is the record's name (ItemLoader's third text) and fx the kind
-/// label (the second, the word the browser compares its type labels with).
+/// One search result, as ItemLoader reads it: the user name, the kind label (the word the lists
+/// browser compares its type labels with), the record's name, a sub text and a photo, and the
+/// row's ids. SearchForm hands UserName, Name, SubText, Photo and KindLabel to its callback as name,
+/// address, phone, picture and group; the lists browser puts the first two into its detail grid's
+/// value and name columns.
 /// </summary>
 public sealed class ItemRecord
 {
-    public Image fu;
-    public string fv;
-    public string fw;
-    public string fx;
-    public string fy;
+    public Image Photo;
+    public string UserName;
+    public string Name;
+    public string KindLabel;
+    public string SubText;
     public string GenId;
     public int PersonIdNumber;
     public int Identity;
 
     public ItemRecord(string userName, string kindLabel, string name, string subText, Image photo, string genId, int personIdNumber, int identity)
     {
-        this.fv = userName;
-        this.fx = kindLabel;
-        this.fw = name;
-        this.fy = subText;
-        this.fu = photo;
+        this.UserName = userName;
+        this.KindLabel = kindLabel;
+        this.Name = name;
+        this.SubText = subText;
+        this.Photo = photo;
         this.GenId = genId;
         this.PersonIdNumber = personIdNumber;
         this.Identity = identity;
@@ -32,6 +32,6 @@ public sealed class ItemRecord
 
     public override string ToString()
     {
-        return this.fv;
+        return this.UserName;
     }
 }

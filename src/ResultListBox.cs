@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Owner-drawn list of ItemRecord rows: the photo, then the user name (fv) over the name (fw).
+/// Owner-drawn list of ItemRecord rows: the photo, then the user name over the name.
 /// </summary>
 public sealed class ResultListBox : ListBox
 {
@@ -18,14 +18,14 @@ public sealed class ResultListBox : ListBox
         ItemRecord record = e.Index >= 0 && e.Index < this.Items.Count ? this.Items[e.Index] as ItemRecord : null;
         if (record != null)
         {
-            if (record.fu != null)
+            if (record.Photo != null)
             {
-                e.Graphics.DrawImage(record.fu, e.Bounds.Left + 2, e.Bounds.Top + 2);
+                e.Graphics.DrawImage(record.Photo, e.Bounds.Left + 2, e.Bounds.Top + 2);
             }
             using (Brush brush = new SolidBrush(e.ForeColor))
             {
-                e.Graphics.DrawString(record.fv, e.Font, brush, e.Bounds.Left + 48, e.Bounds.Top + 4);
-                e.Graphics.DrawString(record.fw, e.Font, brush, e.Bounds.Left + 48, e.Bounds.Top + 22);
+                e.Graphics.DrawString(record.UserName, e.Font, brush, e.Bounds.Left + 48, e.Bounds.Top + 4);
+                e.Graphics.DrawString(record.Name, e.Font, brush, e.Bounds.Left + 48, e.Bounds.Top + 22);
             }
         }
         e.DrawFocusRectangle();

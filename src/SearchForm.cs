@@ -203,12 +203,12 @@ public sealed class SearchForm : System.Windows.Forms.Form
         if (index < 0)
             return;
 
-        string name = listDatas[index].fv;
-        string address = listDatas[index].fw;
-        string phone = listDatas[index].fy;
+        string name = listDatas[index].UserName;
+        string address = listDatas[index].Name;
+        string phone = listDatas[index].SubText;
 
-        Image picture = listDatas[index].fu;
-        string group = listDatas[index].fx;
+        Image picture = listDatas[index].Photo;
+        string group = listDatas[index].KindLabel;
 
         selectionCallback.Invoke(
             cmbSearchFor.SelectedIndex, 
