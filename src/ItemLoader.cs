@@ -37,7 +37,7 @@ internal sealed class ItemLoader
         string strUserName="";
         string strCurName ="";
         string strEmpId = "";
-        Image imgRec1=null;
+        Image photo=null;
         string strGenId;
         int rdIdentify = -1;
         int rdPersonIdNumber=-1;
@@ -49,25 +49,25 @@ internal sealed class ItemLoader
                 strEmpId =Convert.ToString(row[2]);
                 strGenId=Convert.ToString(row[4]);
                
-                imgRec1 = null;
+                photo = null;
                 // A photo that fails to decode is logged and left null, so one bad image does not
                 // drop the whole row or the list.
                 if (!Convert.IsDBNull(row[3]))
                 {
                     try
                     {
-                        imgRec1 = ImageHelper.ReadImageFromRow(row, 3);
+                        photo = ImageHelper.ReadImageFromRow(row, 3);
                         
-                        if (imgRec1 != null)
+                        if (photo != null)
                         {
                             // Photos are shrunk to at most 42x42; smaller photos keep their size.
-                            imgRec1 = ImageHelper.ScaleToFit(imgRec1, 42f, 42f);
+                            photo = ImageHelper.ScaleToFit(photo, 42f, 42f);
                         }
                     }
-                    catch (Exception gdf)
+                    catch (Exception ex)
                     {                        
-                        Logger.WriteLogWithException(StringResources.bin(205958906), gdf.Message, gdf);
-                        imgRec1 = null;
+                        Logger.WriteLogWithException(StringResources.bin(205958906), ex.Message, ex);
+                        photo = null;
                     }
                 }
                 
@@ -79,7 +79,7 @@ internal sealed class ItemLoader
                       , StringResources.bin(205958437)
                       , strCurName
                       , StringResources.bin(205958448) + letterId
-                      , imgRec1
+                      , photo
                       ,strGenId
                       ,rdPersonIdNumber
                       ,rdIdentify
@@ -90,7 +90,7 @@ internal sealed class ItemLoader
 
     }
 
-    public static List<ItemRecord> LoadItemsByFilter(string whereTxt, string ResType, string otherVar)  {
+    public static List<ItemRecord> LoadItemsByFilter(string whereTxt, string ResType, string filter)  {
     
         List<ItemRecord> gets = new List<ItemRecord>();
         string sqlText = String.Empty;
@@ -105,7 +105,7 @@ internal sealed class ItemLoader
         else
         {
             sqlText = StringResources.bin(206000244);
-            sqlText = String.Format(sqlText, EscapeSql(otherVar), EscapeSql(ResType), EscapeSql(whereTxt));
+            sqlText = String.Format(sqlText, EscapeSql(filter), EscapeSql(ResType), EscapeSql(whereTxt));
         }
         
         DataTable dt = MySqlHelper.QueryTable(sqlText);
@@ -113,7 +113,7 @@ internal sealed class ItemLoader
         string strUserName = String.Empty;
         string strCurName = String.Empty;
         string strEmpId = String.Empty;
-        Image imgRec1 = null;
+        Image photo = null;
         
         string strGenId = String.Empty;
         
@@ -127,23 +127,23 @@ internal sealed class ItemLoader
             strCurName = Convert.ToString(row[1]);
             strEmpId = Convert.ToString(row[2]);
 
-            imgRec1 = null;
+            photo = null;
             
             if (!Convert.IsDBNull(row[3]))
             {
                 try
                 {
                     
-                    imgRec1 = ImageHelper.ReadImageFromRow(row, 3);
+                    photo = ImageHelper.ReadImageFromRow(row, 3);
                     
-                    if (imgRec1 != null) {
-                        imgRec1 = ImageHelper.ScaleToFit(imgRec1, 42f, 42f);
+                    if (photo != null) {
+                        photo = ImageHelper.ScaleToFit(photo, 42f, 42f);
                     }
                 }
                 catch (Exception exp)
                 {
                     Logger.WriteLogWithException(StringResources.bin(205959049),exp.Message,exp);
-                    imgRec1 = null;
+                    photo = null;
                 }
             }
 
@@ -154,7 +154,7 @@ internal sealed class ItemLoader
                 (new ItemRecord
                     (
                         strUserName, StringResources.bin(205993240), strCurName, strEmpId, 
-                        imgRec1, strGenId, rdPersonIdNumber, rdIdentify
+                        photo, strGenId, rdPersonIdNumber, rdIdentify
                     ));
         }
         return gets;
@@ -194,7 +194,7 @@ internal sealed class ItemLoader
         String strUserName = "";
         String strCurName = "";
         String strReceiveAt;
-        Image imgRec1 = null;
+        Image photo = null;
     
         foreach (DataRow row in dt.Rows)
         {
@@ -202,22 +202,22 @@ internal sealed class ItemLoader
             strCurName=Convert.ToString(row[1]);
             strReceiveAt = Convert.ToString(row[2]);
 
-                imgRec1 = null;
+                photo = null;
                 if (!Convert.IsDBNull(row[3]))
                 {
                     try
                     {
-                        imgRec1 = ImageHelper.ReadImageFromRow(row, 3);
+                        photo = ImageHelper.ReadImageFromRow(row, 3);
 
-                        if (imgRec1 != null)
+                        if (photo != null)
                         {
-                            imgRec1 = ImageHelper.ScaleToFit(imgRec1, 42f, 42f);
+                            photo = ImageHelper.ScaleToFit(photo, 42f, 42f);
                         }
                     }
-                    catch (Exception nulljir)
+                    catch (Exception ex)
                     {
-                        Logger.WriteLogWithException(StringResources.bin(205957932),nulljir.Message,nulljir);
-                        imgRec1 = null;
+                        Logger.WriteLogWithException(StringResources.bin(205957932),ex.Message,ex);
+                        photo = null;
                     }
                 }
 
@@ -227,7 +227,7 @@ internal sealed class ItemLoader
                       , StringResources.bin(205993262)
                       , strCurName
                       , strReceiveAt
-                      , imgRec1
+                      , photo
                     , string.Empty
                     , -1
                     , -1
