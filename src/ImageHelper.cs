@@ -57,21 +57,19 @@ sourceHeight),
 
         try
         {
-            // Here sourceWidth holds the image height and sourceHeight holds the width. The source
-            // rectangle below therefore passes them back as width and height.
-            int sourceWidth = imgPhoto.Height;
-            int sourceHeight = imgPhoto.Width;
-            float prop = Height / sourceWidth;
-            int i = Convert.ToInt32(sourceHeight * prop);
-            int j = Convert.ToInt32(Height);
+            int sourceHeight = imgPhoto.Height;
+            int sourceWidth = imgPhoto.Width;
+            float prop = Height / sourceHeight;
+            int destWidth = Convert.ToInt32(sourceWidth * prop);
+            int destHeight = Convert.ToInt32(Height);
 
-            Bitmap bmPhoto = new Bitmap(i, j);
+            Bitmap bmPhoto = new Bitmap(destWidth, destHeight);
             grPhoto = Graphics.FromImage(bmPhoto);
             grPhoto.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
             grPhoto.DrawImage(imgPhoto,
-                new System.Drawing.Rectangle(0, 0, i, j),
-                new System.Drawing.Rectangle(0, 0, sourceHeight, sourceWidth),
+                new System.Drawing.Rectangle(0, 0, destWidth, destHeight),
+                new System.Drawing.Rectangle(0, 0, sourceWidth, sourceHeight),
                 System.Drawing.GraphicsUnit.Pixel);
 
             return bmPhoto;
@@ -84,30 +82,28 @@ sourceHeight),
     }
 
     /// <summary>
-    /// The parameter named Height is the target width, and the height follows proportionally. For
-    /// example, a 600x300 image with 150 gives prop 0.25 and a 150x75 result.
+    /// Scales the image so that its width equals Width and its height follows the same ratio. For
+    /// example, a 600x300 image with Width 150 gives prop 0.25 and a 150x75 result.
     /// </summary>
-    public static Image ScaleToWidth(System.Drawing.Image imgPhoto, float Height)
+    public static Image ScaleToWidth(System.Drawing.Image imgPhoto, float Width)
     {
         Graphics grPhoto = null;
 
         try
         {
-            // As above, sourceWidth holds the image height and sourceHeight holds the width.
-            int sourceWidth = imgPhoto.Height;
-            int sourceHeight = imgPhoto.Width;
-            float prop = Height / sourceHeight;
-            int i = Convert.ToInt32(sourceWidth * prop);
-            int j = Convert.ToInt32(Height);
+            int sourceHeight = imgPhoto.Height;
+            int sourceWidth = imgPhoto.Width;
+            float prop = Width / sourceWidth;
+            int destHeight = Convert.ToInt32(sourceHeight * prop);
+            int destWidth = Convert.ToInt32(Width);
 
-            // Bitmap(j, i) puts the target value in the width position.
-            Bitmap bmPhoto = new Bitmap(j, i);
+            Bitmap bmPhoto = new Bitmap(destWidth, destHeight);
             grPhoto = Graphics.FromImage(bmPhoto);
             grPhoto.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
             grPhoto.DrawImage(imgPhoto,
-                new System.Drawing.Rectangle(0, 0, j, i),
-                new System.Drawing.Rectangle(0, 0, sourceHeight, sourceWidth),
+                new System.Drawing.Rectangle(0, 0, destWidth, destHeight),
+                new System.Drawing.Rectangle(0, 0, sourceWidth, sourceHeight),
                 System.Drawing.GraphicsUnit.Pixel);
 
             return bmPhoto;
@@ -131,15 +127,15 @@ sourceHeight),
         {
             int sourceWidth = imgPhoto.Width;
             int sourceHeight = imgPhoto.Height;
-            int i = Convert.ToInt32(Width);
-            int j = Convert.ToInt32(Height);
+            int destWidth = Convert.ToInt32(Width);
+            int destHeight = Convert.ToInt32(Height);
 
-            Bitmap bmPhoto = new Bitmap(i, j);
+            Bitmap bmPhoto = new Bitmap(destWidth, destHeight);
             grPhoto = Graphics.FromImage(bmPhoto);
             grPhoto.InterpolationMode = System.Drawing.Drawing2D.InterpolationMode.HighQualityBicubic;
 
             grPhoto.DrawImage(imgPhoto,
-                new System.Drawing.Rectangle(0, 0, i, j),
+                new System.Drawing.Rectangle(0, 0, destWidth, destHeight),
                 new System.Drawing.Rectangle(0, 0, sourceWidth, sourceHeight),
                 System.Drawing.GraphicsUnit.Pixel);
 
