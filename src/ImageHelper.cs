@@ -189,7 +189,7 @@ sourceHeight),
         Graphics grPhoto = null;
         try
         {
-            Bitmap bmPhoto = new Bitmap((int)Image.Width, (int)Image.Height, PixelFormat.Format24bppRgb);
+            Bitmap bmPhoto = new Bitmap(Image.Width, Image.Height, PixelFormat.Format24bppRgb);
             bmPhoto.SetResolution(96, 96);
             grPhoto = Graphics.FromImage(bmPhoto);
 
@@ -257,8 +257,8 @@ sourceHeight),
     /// </summary>
     public static byte[] ImageToBytes(Image image)
     {
-        ImageConverter test = new ImageConverter();
-        return (byte[])test.ConvertTo(image, typeof(byte[]));
+        ImageConverter converter = new ImageConverter();
+        return (byte[])converter.ConvertTo(image, typeof(byte[]));
         } 
     
     
@@ -269,8 +269,8 @@ sourceHeight),
     /// </summary>
     public static Image BytesToImage(byte[] inputByte)
     {
-        MemoryStream test = new MemoryStream(inputByte);
-        return Image.FromStream(test);
+        MemoryStream stream = new MemoryStream(inputByte);
+        return Image.FromStream(stream);
         }
     
     
@@ -326,7 +326,7 @@ sourceHeight),
                 // size.
                 bytes_read = ((fieldOffset >= size) ? 0L : rd.GetBytes(colIndex, fieldOffset, allBytes, 0, 256));
             }
-            if ((int)bytes_read > 0)
+            if (bytes_read > 0)
             {
                 bw.Write(allBytes, 0, (int)bytes_read);
                 bw.Flush();
@@ -474,10 +474,10 @@ sourceHeight),
     /// <summary>
     ///  convert millimetres into pixels at the given resolution
     /// </summary>
-    public static int MillimetersToPixels(short inch, int FR)
+    public static int MillimetersToPixels(short resolution, int millimeters)
     {
         // pixel/inch * inch
-        return Convert.ToInt32(FR * inch / 25.4);
+        return Convert.ToInt32(millimeters * resolution / 25.4);
     }
 
     /// <summary>
