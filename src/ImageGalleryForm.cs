@@ -749,12 +749,12 @@ public sealed partial class ImageGalleryForm : Form
 
         DataTable table = new DataTable();
         adapter.Fill(table);
-        foreach (DataRow img in table.Rows)
+        foreach (DataRow row in table.Rows)
         {
-            Image image = ImageHelper.ReadImageFromRow(img, 0);
-            string descr = Convert.ToString(img[1]);
-            string name = Convert.ToString(img[2]);
-            int letterImageId = Convert.ToInt32(img[3]);
+            Image image = ImageHelper.ReadImageFromRow(row, 0);
+            string source = Convert.ToString(row[1]);
+            string caption = Convert.ToString(row[2]);
+            int letterImageId = Convert.ToInt32(row[3]);
 
             counter++;
             String label = "Image-" + counter.ToString();
@@ -765,11 +765,11 @@ public sealed partial class ImageGalleryForm : Form
 
             //buffering for storage & display
             ImageItem item = new ImageItem();
-            item.SortOrder = letterImageId;
+            item.ImageId = letterImageId;
             item.IsLoaded = true;
             item.Picture = picture;
-            item.Caption = name;
-            item.Title = descr;
+            item.Caption = caption;
+            item.Source = source;
             item.DisplayName = label;
             _images.Add(item);
 
@@ -808,8 +808,7 @@ public sealed partial class ImageGalleryForm : Form
             picImage.Top = 7;
             AdjustImagePosition();
 
-            // A blank caption hides the label. Note that Caption holds column 2 (name), not the
-            // description column.
+            // A blank caption hides the label.
             if (description.Trim().Length == 0)
             {
                 lbDescription.Visible = false;
@@ -981,15 +980,15 @@ public sealed partial class ImageGalleryForm : Form
     #endregion
 
     /// <summary>
-    /// Holds one page buffered for display and saving. SortOrder carries the letter image id.
+    /// Holds one page buffered for display and saving.
     /// </summary>
     private sealed class ImageItem
     {
-        public int SortOrder;
+        public int ImageId;
         public Image Picture;
         public bool IsLoaded;
         public string Caption;
-        public string Title;
+        public string Source;
         public string DisplayName;
     }
 }
