@@ -112,7 +112,7 @@ public sealed partial class ReportForm : Form
 		dtbl.Columns.Add(StringResources.Get(206026123), Type.GetType(StringResources.Get(206023359)));
 	}
 
-	private static void ShowImages(int column, DataGridViewRow row)
+	private static void ShowImages(int rowIndex, DataGridViewRow row)
 	{
 		int letterId = Convert.ToInt32(row.Cells[0].Value);
 		ImageGalleryForm galleryForm = new ImageGalleryForm();
@@ -126,7 +126,7 @@ public sealed partial class ReportForm : Form
 		this.DgView_Generate(false);
 	}
 
-	private void EditRecord(int column, DataGridViewRow row)
+	private void EditRecord(int rowIndex, DataGridViewRow row)
 	{
 		int letterId = Convert.ToInt32(row.Cells[0].Value);
 		RecordEditorForm editorForm = new RecordEditorForm(mainForm, recordSet, uiInvoker, letterId, "PENCARIAN SURAT", new RefreshCallback(RefreshGrid));
@@ -136,7 +136,7 @@ public sealed partial class ReportForm : Form
 		editorForm.RefreshLayout();
 	}
 
-	private void DeleteRecord(int column, DataGridViewRow row)
+	private void DeleteRecord(int rowIndex, DataGridViewRow row)
 	{
 		// Users whose rank is 2 may not delete and get an error message instead of a prompt.
 		if (recordSet.GetRank() == 2)
