@@ -41,13 +41,13 @@ public sealed class PickerForm : Form
 	private System.Windows.Forms.TabPage tabPage4;
 	private System.Windows.Forms.ListBox listBox4;
 
-	public PickerForm(ReportForm parent, int t, string search, int unitid, int monthfrom, int yearfrom, int monththru, int yearthru)
+	public PickerForm(ReportForm parent, int kind, string search, int unitid, int monthfrom, int yearfrom, int monththru, int yearthru)
 	{
 		InitializeComponent();
 
 		this.parent = parent;
 
-		this.pmtype = t;
+		this.pmtype = kind;
 		this.searchtext = search;
 		this.unitid = unitid;
 		this.monthfrom = monthfrom;
@@ -459,10 +459,9 @@ public sealed class PickerForm : Form
 		string value = Convert.ToString(((ComboItem)listBox2.SelectedItem).GetText());
 		string[] parts;
 
-		string source = key;
 		// Empty parts are dropped, so a key needs a non-empty part on each side of the separator,
 		// or parts[1] throws.
-		parts = source.Split(new string[1] { StringResources.Get(206016794) }, StringSplitOptions.RemoveEmptyEntries);
+		parts = key.Split(new string[1] { StringResources.Get(206016794) }, StringSplitOptions.RemoveEmptyEntries);
 
 		// The key part comes from the stored value, so one list can hold rows of two kinds.
 		parent.SelectTarget(pmtype, parts[0], parts[1], value);
