@@ -110,13 +110,13 @@ public sealed class RecordBrowserForm : Form
         _dbtLetter.AddButtonColumn(StringResources.bin(206023159), 50);
         _dbtLetter.AddButtonColumn(StringResources.bin(206023159), 60);
 
-        // Service indices follow column positions. Column 0 comes from ini_col(), columns 1 to 3
+        // Service indices follow column positions. Column 0 comes from Initialize(), columns 1 to 3
         // are the text columns, column 4 is the checkbox, and columns 5 to 7 are the three
         // buttons.
         _dbtLetter.SetColumnHandler(4, on_prog_edit);
         _dbtLetter.SetColumnHandler(5, on_add_detail);
         _dbtLetter.SetColumnHandler(6, on_pack_delete);
-        _dbtLetter.SetColumnHandler(7, on_copy_delete);
+        _dbtLetter.SetColumnHandler(7, on_show_detail);
 
 #endregion
 #region letter detail table
@@ -134,8 +134,8 @@ public sealed class RecordBrowserForm : Form
 
         // Same layout as the letter grid: column 4 is the checkbox and column 5 is the single
         // button.
-        _dbtLetterDetail.SetColumnHandler(4, on_selectedindex_change);
-        _dbtLetterDetail.SetColumnHandler(5, on_change);
+        _dbtLetterDetail.SetColumnHandler(4, on_detail_edit);
+        _dbtLetterDetail.SetColumnHandler(5, on_detail_delete);
 
 #endregion
 
@@ -156,7 +156,7 @@ public sealed class RecordBrowserForm : Form
     private void on_prog_edit(int row, DataGridViewRow dgvr)
     {
         // Rank 2 users are refused every change. The same check guards each action below except
-        // on_copy_delete.
+        // on_show_detail.
         if (_user.GetRank() == 2)
         { MessageDialogs.ShowError(StringResources.bin(206022921)); return; }
 
@@ -294,7 +294,7 @@ public sealed class RecordBrowserForm : Form
     /// <summary>
     /// Only selects the list and shows its detail. No database change and no rank check.
     /// </summary>
-    private void on_copy_delete(int row, DataGridViewRow dgvr)
+    private void on_show_detail(int row, DataGridViewRow dgvr)
     {
         _addressNumber = Convert.ToInt32(dgvr.Cells[0].Value);
         _addressName = Convert.ToString(dgvr.Cells[1].Value);
@@ -304,7 +304,7 @@ public sealed class RecordBrowserForm : Form
         view_detail_update();
     }
 
-    private void on_change(int row, DataGridViewRow dgvr)
+    private void on_detail_delete(int row, DataGridViewRow dgvr)
     {
         if (_user.GetRank() == 2)
         { MessageDialogs.ShowError(StringResources.bin(206022921)); return; }
@@ -312,10 +312,10 @@ public sealed class RecordBrowserForm : Form
         if (MessageDialogs.ShowConfirm(StringResources.bin(205993541)) == DialogResult.Cancel) return;
 
         // Column 1 is escaped before it is placed into the statement text.
-        var listtype = MySqlHelper.EscapeString(Convert.ToString(dgvr.Cells[1].Value));
-        // The list name is lower-cased so the comparisons below ignore case. Anything unmatched
+        var safeEmail = MySqlHelper.EscapeString(Convert.ToString(dgvr.Cells[1].Value));
+        // The type label is lower-cased so the comparisons below ignore case. Anything unmatched
         // uses the third table name.
-        var listname = Convert.ToString(dgvr.Cells[3].Value).ToLower();
+        var typeLabel = Convert.ToString(dgvr.Cells[3].Value).ToLower();
 
         MySqlConnection mycon = null;
 
@@ -326,11 +326,11 @@ public sealed class RecordBrowserForm : Form
 
             var mycmd = StringResources.bin(205993614);
 
-            // The table name chosen by the list name fills the second placeholder. The list number
+            // The table name chosen by the type label fills the second placeholder. The list number
             // fills the first and the escaped value the third.
-            if (listname == StringResources.bin(205993240)) { mycmd = string.Format(mycmd, _addressNumber, StringResources.bin(205993252), listtype); }
-            else if (listname == StringResources.bin(205993262)) { mycmd = string.Format(mycmd, _addressNumber, StringResources.bin(205993276), listtype); }
-            else { mycmd = string.Format(mycmd, _addressNumber, StringResources.bin(205993286), listtype); }
+            if (typeLabel == StringResources.bin(205993240)) { mycmd = string.Format(mycmd, _addressNumber, StringResources.bin(205993252), safeEmail); }
+            else if (typeLabel == StringResources.bin(205993262)) { mycmd = string.Format(mycmd, _addressNumber, StringResources.bin(205993276), safeEmail); }
+            else { mycmd = string.Format(mycmd, _addressNumber, StringResources.bin(205993286), safeEmail); }
 
             var cmd = new MySqlCommand { Connection = mycon, CommandText = mycmd };
             cmd.ExecuteNonQuery();
@@ -342,7 +342,7 @@ public sealed class RecordBrowserForm : Form
         finally { if (mycon != null) mycon.Close(); }
     }
 
-    private void on_selectedindex_change(int row, DataGridViewRow dgvr)
+    private void on_detail_edit(int row, DataGridViewRow dgvr)
     {
         if (_user.GetRank() == 2)
         { MessageDialogs.ShowError(StringResources.bin(206022921)); return; }
@@ -354,8 +354,8 @@ public sealed class RecordBrowserForm : Form
 
         if (MessageDialogs.ShowConfirm(tooltip) == DialogResult.Cancel) return;
 
-        var listtype = MySqlHelper.EscapeString(Convert.ToString(dgvr.Cells[1].Value));
-        var listname = Convert.ToString(dgvr.Cells[3].Value).ToLower();
+        var safeEmail = MySqlHelper.EscapeString(Convert.ToString(dgvr.Cells[1].Value));
+        var typeLabel = Convert.ToString(dgvr.Cells[3].Value).ToLower();
 
         MySqlConnection mycon = null;
 
@@ -368,9 +368,9 @@ public sealed class RecordBrowserForm : Form
             // 1 marks the entry as on and 0 as off, following the inverted checkbox state.
             var isSent = isChecked ? 1 : 0;
 
-            if (listname == StringResources.bin(205993240)) { mycmd = string.Format(mycmd, isSent, _addressNumber, StringResources.bin(205993252), listtype); }
-            else if (listname == StringResources.bin(205993262)) { mycmd = string.Format(mycmd, isSent, _addressNumber, StringResources.bin(205993276), listtype); }
-            else { mycmd = string.Format(mycmd, isSent, _addressNumber, StringResources.bin(205993286), listtype); }
+            if (typeLabel == StringResources.bin(205993240)) { mycmd = string.Format(mycmd, isSent, _addressNumber, StringResources.bin(205993252), safeEmail); }
+            else if (typeLabel == StringResources.bin(205993262)) { mycmd = string.Format(mycmd, isSent, _addressNumber, StringResources.bin(205993276), safeEmail); }
+            else { mycmd = string.Format(mycmd, isSent, _addressNumber, StringResources.bin(205993286), safeEmail); }
 
             var cmd = new MySqlCommand { Connection = mycon, CommandText = mycmd };
             cmd.ExecuteNonQuery();
@@ -526,19 +526,19 @@ public sealed class RecordBrowserForm : Form
 
                 // Stays empty when the lookup finds no row, so an unmatched entry still gets a
                 // detail line.
-                var umur = string.Empty;
+                var name = string.Empty;
 
                 // The reader must be closed before the next loop pass reuses this connection.
                 // MySQL allows only one open reader per connection.
                 var myrdr = mysqlCommand.ExecuteReader();
                 if (myrdr.Read())
-                { umur = Convert.ToString(myrdr[0]); }
+                { name = Convert.ToString(myrdr[0]); }
                 myrdr.Close();
 
                 var dr = _dtbl.NewRow();
                 dr[StringResources.bin(206026473)] = listid;
                 dr[StringResources.bin(205994273)] = email;
-                dr[StringResources.bin(206032191)] = umur;
+                dr[StringResources.bin(206032191)] = name;
 
                 // Type 1, type 0 and everything else each map to their own label. The same mapping
                 // is used when a row is added after a search.
@@ -556,7 +556,7 @@ public sealed class RecordBrowserForm : Form
         finally { if (mycon != null) mycon.Close(); }
     }
 
-    private void view_Pack_ProgressUpdate(int dateIndex, int listType, string queryText, string name, string description, string detail, Image image, string remark)
+    private void on_search_pick(int dateIndex, int listType, string queryText, string name, string description, string detail, Image image, string remark)
     {
         // Search settings from the search window are mirrored into this form's fields before the
         // entry is added.
@@ -564,10 +564,10 @@ public sealed class RecordBrowserForm : Form
         cb_is.SelectedIndex = listType;
         tbQuery.Text = queryText;
 
-        dgvLetter_Progress_Update(listType, name, description);
+        add_detail_entry(listType, name, description);
     }
 
-    private void dgvLetter_Progress_Update(int listType, string name, string description)
+    private void add_detail_entry(int listType, string name, string description)
     {
         if (_user.GetRank() == 2)
         { MessageDialogs.ShowError(StringResources.bin(206022921)); return; }
@@ -638,9 +638,9 @@ public sealed class RecordBrowserForm : Form
         // typed.
         if (tbQuery.Text.Trim().Length < 3) return;
 
-        // The search window calls view_Pack_ProgressUpdate for each chosen contact. That callback
+        // The search window calls on_search_pick for each chosen contact. That callback
         // copies the search settings back into this form and then adds the entry.
-        var send = new SearchForm(new SearchForm.SelectionCallback(view_Pack_ProgressUpdate), _user.JoinTags(), false);
+        var send = new SearchForm(new SearchForm.SelectionCallback(on_search_pick), _user.JoinTags(), false);
         send.ShowFixedMode();
 
         // The search window starts with this form's current field, type and query text.
