@@ -11,7 +11,7 @@ public sealed class PickerForm : Form
 {
 	private readonly ReportForm parent;
 
-	private int pmtype;
+	private int kind;
 	private string searchtext;
 	private int unitid;
 	private int monthfrom;
@@ -47,7 +47,7 @@ public sealed class PickerForm : Form
 
 		this.parent = parent;
 
-		this.pmtype = kind;
+		this.kind = kind;
 		this.searchtext = search;
 		this.unitid = unitid;
 		this.monthfrom = monthfrom;
@@ -58,15 +58,15 @@ public sealed class PickerForm : Form
 		// Each type hides the tab its loader never fills: type 6 has no use for tab 3, types 5 and
 		// 7 none for tab 4. Any other type keeps all four tabs, and Populate then fills only the
 		// unit box.
-		if (pmtype == 5)
+		if (kind == 5)
 		{
 			tabControl1.TabPages.Remove(tabPage4);
 		}
-		else if (pmtype == 6)
+		else if (kind == 6)
 		{
 			tabControl1.TabPages.Remove(tabPage3);
 		}
-		else if (pmtype == 7)
+		else if (kind == 7)
 		{
 			tabControl1.TabPages.Remove(tabPage4);
 		}
@@ -79,7 +79,7 @@ public sealed class PickerForm : Form
 	
 	private void PickerForm_Load(object sender, EventArgs e)
 	{
-		this.Text = pmtype == 5 ? StringResources.Get(206026345) : pmtype == 6 ? StringResources.Get(206026368) : StringResources.Get(206026394);
+		this.Text = kind == 5 ? StringResources.Get(206026345) : kind == 6 ? StringResources.Get(206026368) : StringResources.Get(206026394);
 		textBox1.Text = searchtext;
 		textBox3.Text = DateTimeHelper.MonthName(monthfrom);
 		textBox4.Text = yearfrom.ToString();
@@ -128,17 +128,17 @@ public sealed class PickerForm : Form
 				sqlReader.Close();
 			}
 
-			if (pmtype == 5)
+			if (kind == 5)
 			{
 				// The command is passed on with its connection already open; the loaders reuse it
 				// for every query.
 				PopulateByCompany(ref sqlCommand);
 			}
-			else if (pmtype == 6)
+			else if (kind == 6)
 			{
 				PopulateByPerson(ref sqlCommand);
 			}
-			else if (pmtype == 7)
+			else if (kind == 7)
 			{
 				PopulateByCategory(ref sqlCommand);
 			}
@@ -447,7 +447,7 @@ public sealed class PickerForm : Form
 		int id = Convert.ToInt32(((ComboItem)listBox1.SelectedItem).GetValue());
 		string text = Convert.ToString(((ComboItem)listBox1.SelectedItem).GetText());
 		
-		parent.SelectTarget(pmtype, StringResources.Get(206015454), id.ToString(), text);
+		parent.SelectTarget(kind, StringResources.Get(206015454), id.ToString(), text);
 		this.Close();
 	}
 
@@ -464,7 +464,7 @@ public sealed class PickerForm : Form
 		parts = key.Split(new string[1] { StringResources.Get(206016794) }, StringSplitOptions.RemoveEmptyEntries);
 
 		// The key part comes from the stored value, so one list can hold rows of two kinds.
-		parent.SelectTarget(pmtype, parts[0], parts[1], value);
+		parent.SelectTarget(kind, parts[0], parts[1], value);
 		this.Close();
 	}
 	
@@ -475,7 +475,7 @@ public sealed class PickerForm : Form
 		string id = Convert.ToString(((ComboItem)listBox3.SelectedItem).GetValue());
 		string text = Convert.ToString(((ComboItem)listBox3.SelectedItem).GetText());
 		
-		parent.SelectTarget(pmtype, StringResources.Get(206015005), id, text);
+		parent.SelectTarget(kind, StringResources.Get(206015005), id, text);
 		this.Close();
 	}
 	
@@ -486,7 +486,7 @@ public sealed class PickerForm : Form
 		string id = Convert.ToString(((ComboItem)listBox4.SelectedItem).GetValue());
 		string text = Convert.ToString(((ComboItem)listBox4.SelectedItem).GetText());
 		
-		parent.SelectTarget(pmtype, StringResources.Get(206014513), id, text);
+		parent.SelectTarget(kind, StringResources.Get(206014513), id, text);
 		this.Close();
 	}
 
