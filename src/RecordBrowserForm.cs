@@ -51,7 +51,7 @@ public sealed class RecordBrowserForm : Form
     private GroupBox grpSearch;
     private TextBox tbQuery;
     private ComboBox cb_is;
-    private ComboBox date_is;
+    private ComboBox field_is;
     private Label lblSearch;
     private LinkLabel lnkRefreshDetail;
     private RecordGrid dgvLetter;
@@ -88,7 +88,7 @@ public sealed class RecordBrowserForm : Form
         what.Items.Add(StringResources.bin(205994241));
 
         what.SelectedIndex = 0;
-        date_is.SelectedIndex = cb_is.SelectedIndex = 0;
+        field_is.SelectedIndex = cb_is.SelectedIndex = 0;
 
         _isLoading = false;
     }
@@ -556,11 +556,11 @@ public sealed class RecordBrowserForm : Form
         finally { if (mycon != null) mycon.Close(); }
     }
 
-    private void on_search_pick(int dateIndex, int listType, string queryText, string name, string description, string detail, Image image, string remark)
+    private void on_search_pick(int fieldIndex, int listType, string queryText, string name, string description, string detail, Image image, string remark)
     {
         // Search settings from the search window are mirrored into this form's fields before the
         // entry is added.
-        date_is.SelectedIndex = dateIndex;
+        field_is.SelectedIndex = fieldIndex;
         cb_is.SelectedIndex = listType;
         tbQuery.Text = queryText;
 
@@ -644,7 +644,7 @@ public sealed class RecordBrowserForm : Form
         send.ShowFixedMode();
 
         // The search window starts with this form's current field, type and query text.
-        send.RestoreState(date_is.SelectedIndex, cb_is.SelectedIndex, tbQuery.Text);
+        send.RestoreState(field_is.SelectedIndex, cb_is.SelectedIndex, tbQuery.Text);
 
         send.SearchNow();
         send.ShowDialog();
@@ -689,7 +689,7 @@ public sealed class RecordBrowserForm : Form
         grpSearch = new GroupBox();
         tbQuery = new TextBox();
         cb_is = new ComboBox();
-        date_is = new ComboBox();
+        field_is = new ComboBox();
         lblSearch = new Label();
         lnkRefreshDetail = new LinkLabel();
         dgvLetter = new RecordGrid();
@@ -801,7 +801,7 @@ public sealed class RecordBrowserForm : Form
         grpSearch.Anchor = AnchorStyles.Bottom | AnchorStyles.Left;
         grpSearch.Controls.Add(tbQuery);
         grpSearch.Controls.Add(cb_is);
-        grpSearch.Controls.Add(date_is);
+        grpSearch.Controls.Add(field_is);
         grpSearch.Controls.Add(lblSearch);
         grpSearch.Location = new Point(12, 407);
         grpSearch.Name = StringResources.bin(206020667);
@@ -831,18 +831,18 @@ public sealed class RecordBrowserForm : Form
         cb_is.Size = new Size(104, 21);
         cb_is.TabIndex = 8;
 
-        // date_is
-        date_is.DropDownStyle = ComboBoxStyle.DropDownList;
-        date_is.FormattingEnabled = true;
-        date_is.Items.AddRange(new object[]
+        // field_is
+        field_is.DropDownStyle = ComboBoxStyle.DropDownList;
+        field_is.FormattingEnabled = true;
+        field_is.Items.AddRange(new object[]
         {
             StringResources.bin(206023097),
             StringResources.bin(205994255)
         });
-        date_is.Location = new Point(40, 28);
-        date_is.Name = StringResources.bin(205983497);
-        date_is.Size = new Size(104, 21);
-        date_is.TabIndex = 7;
+        field_is.Location = new Point(40, 28);
+        field_is.Name = StringResources.bin(205983497);
+        field_is.Size = new Size(104, 21);
+        field_is.TabIndex = 7;
 
         // lblSearch
         lblSearch.AutoSize = true;
