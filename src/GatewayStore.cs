@@ -4,7 +4,7 @@ using System.Threading;
 using MySql.Data.MySqlClient;
 
 /// <summary>
-/// The gateway's database side (the 005 record store): it connects to the target database
+/// The gateway's database side: it connects to the target database
 /// (AppConfig.ProfileSettings), hands the outbox (smsgateway_outbox) to the modems, stores and
 /// answers received messages (gateway_inbox, CommandProcessor), keeps the log and report lines and
 /// the auto-reply's requests, and hands each event to the handler as a FailureInfo.
