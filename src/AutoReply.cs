@@ -508,8 +508,8 @@ public sealed partial class AppSettings
 
     public sealed class FeatureFlags
     {
-        public static bool IsDebugMode;
-        public static bool IsTraceEnabled;
+        public static bool ModemsConnected;
+        public static bool DatabaseConnected;
 
         public FeatureFlags()
         {

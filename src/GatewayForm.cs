@@ -491,7 +491,7 @@ public sealed class GatewayForm : Form
         int ix = mesIndx + 1;
         if (args.Result == 1)
         {
-            AppSettings.FeatureFlags.IsDebugMode = false;
+            AppSettings.FeatureFlags.ModemsConnected = false;
             AppendLogEntry("INFO " + ix, StringTable.Get(-1893345422), string.Empty);
         }
         else
@@ -540,7 +540,7 @@ public sealed class GatewayForm : Form
     {
         if (btnConCount > 0) btnConCount--;
         // Set before UpdateButtonStates below, which reads this flag.
-        AppSettings.FeatureFlags.IsDebugMode = args.Result == 1;
+        AppSettings.FeatureFlags.ModemsConnected = args.Result == 1;
         int slot = args.MessageIndex;
         int ix = slot + 1;
         if (args.Result == 1)
@@ -648,13 +648,13 @@ public sealed class GatewayForm : Form
         try
         {
             btnSend.Enabled = false;
-            if (!AppSettings.FeatureFlags.IsTraceEnabled)
+            if (!AppSettings.FeatureFlags.DatabaseConnected)
             {
                 btnConCount++;
                 dispatcher.ResetRecorder();
             }
 
-            if (!AppSettings.FeatureFlags.IsDebugMode)
+            if (!AppSettings.FeatureFlags.ModemsConnected)
             {
                 btnConCount++;
                 dispatcher.RefreshWorkers();
@@ -752,7 +752,7 @@ public sealed class GatewayForm : Form
         if (toolCount > 0) toolCount--;
         if (args.Index == 1)
         {
-            AppSettings.FeatureFlags.IsTraceEnabled = false;
+            AppSettings.FeatureFlags.DatabaseConnected = false;
             AppendLogEntry(StringTable.Get(-1893348365), StringTable.Get(-1893346182), string.Empty);
         }
         UpdateButtonStates(StringTable.Get(-1893345599), StringTable.Get(-1893346286));
@@ -765,7 +765,7 @@ public sealed class GatewayForm : Form
     private void HandleInboundConnectEvent(FailureInfo args)
     {
         if (btnConCount > 0) btnConCount--;
-        AppSettings.FeatureFlags.IsTraceEnabled = args.Index == 1;
+        AppSettings.FeatureFlags.DatabaseConnected = args.Index == 1;
         if (args.Index == 1)
         {
             AppendLogEntry(StringTable.Get(-1893348365), string.Format(StringTable.Get(-1893346253), AppConfig.Server.Host, AppConfig.Server.Name, AppConfig.Server.Port), string.Empty);
@@ -801,7 +801,7 @@ public sealed class GatewayForm : Form
         {
             // START and CONNECT are offered only once both sides are connected. Otherwise SEND
             // comes back only after every pending connect has reported.
-            if (AppSettings.FeatureFlags.IsTraceEnabled && AppSettings.FeatureFlags.IsDebugMode)
+            if (AppSettings.FeatureFlags.DatabaseConnected && AppSettings.FeatureFlags.ModemsConnected)
             {
                 btnSend.Enabled = false;
                 btnStartSmsOut.Enabled = true;
@@ -821,7 +821,7 @@ public sealed class GatewayForm : Form
         {
             // When both sides are stopped the user may start again. Otherwise START waits until
             // every pending stop has reported.
-            if (!AppSettings.FeatureFlags.IsTraceEnabled && !AppSettings.FeatureFlags.IsDebugMode)
+            if (!AppSettings.FeatureFlags.DatabaseConnected && !AppSettings.FeatureFlags.ModemsConnected)
             {
                 btnSend.Enabled = true;
                 btnStartSmsOut.Enabled = false;
@@ -874,13 +874,13 @@ public sealed class GatewayForm : Form
             return;
 
         btnStartSmsOut.Enabled = false;
-        if (AppSettings.FeatureFlags.IsDebugMode)
+        if (AppSettings.FeatureFlags.ModemsConnected)
         {
             toolCount++;
             dispatcher.StopWorkers();
         }
 
-        if (AppSettings.FeatureFlags.IsTraceEnabled)
+        if (AppSettings.FeatureFlags.DatabaseConnected)
         {
             toolCount++;
             dispatcher.StopReceiving();

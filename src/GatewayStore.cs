@@ -80,7 +80,7 @@ public sealed class GatewayStore
     /// </summary>
     public void Flush()
     {
-        if (!connected || !AppSettings.FeatureFlags.IsDebugMode || !AnyChannelReady())
+        if (!connected || !AppSettings.FeatureFlags.ModemsConnected || !AnyChannelReady())
         {
             return;
         }

@@ -52,8 +52,8 @@ public sealed class HistoryForm : Form
     /// <returns></returns>
     public string LookupName(string SmsNo)
     {
-        // With tracing off, no query is made and every row shows the placeholder name.
-        if (!AppSettings.FeatureFlags.IsTraceEnabled)
+        // With the database side down, no query is made and every row shows the placeholder name.
+        if (!AppSettings.FeatureFlags.DatabaseConnected)
             return "# CLNT";
 
         string ClientName = "# CLNT";

@@ -156,8 +156,8 @@ public sealed class MessageDispatcher
 			{
 				store.Close();
 			}
-			AppSettings.FeatureFlags.IsTraceEnabled = false;
-			AppSettings.FeatureFlags.IsDebugMode = false;
+			AppSettings.FeatureFlags.DatabaseConnected = false;
+			AppSettings.FeatureFlags.ModemsConnected = false;
 		}
 		catch (Exception ex)
 		{
@@ -238,7 +238,7 @@ public sealed class MessageDispatcher
 			return;
 		}
 		readyCount--;
-		AppSettings.FeatureFlags.IsDebugMode = (readyCount == 0);
+		AppSettings.FeatureFlags.ModemsConnected = (readyCount == 0);
 	}
 	
 	private static void HandleIdentify(JobResult result)
@@ -259,7 +259,7 @@ public sealed class MessageDispatcher
 		if ((result.Result == 1))
 		{
 			readyCount++;
-			AppSettings.FeatureFlags.IsDebugMode = (readyCount == activeCount);
+			AppSettings.FeatureFlags.ModemsConnected = (readyCount == activeCount);
 		}
 		if ((result.Result == -1))
 		{
@@ -310,10 +310,10 @@ public sealed class MessageDispatcher
 	
 	private static void HandleDatabaseCheck(FailureInfo info)
 	{
-		// Index 1 turns trace on and -1 skips installation; any other value installs the schema
-		// with trace off. Errors are reported, not thrown, and the connection is closed even when
+		// Index 1 sets DatabaseConnected and -1 skips installation; any other value installs the schema
+		// with it cleared. Errors are reported, not thrown, and the connection is closed even when
 		// opening fails.
-		AppSettings.FeatureFlags.IsTraceEnabled = (info.Index == 1);
+		AppSettings.FeatureFlags.DatabaseConnected = (info.Index == 1);
 		if ((info.Index == -1))
 		{
 			return;
@@ -422,11 +422,11 @@ public sealed class MessageDispatcher
 	}
 	
 	/// <summary>
-	/// Sends only when both trace and debug flags are set.
+	/// Sends only when both the database and the modems are connected.
 	/// </summary>
 	public void PushStatus(string text)
 	{
-		if (!(AppSettings.FeatureFlags.IsTraceEnabled & AppSettings.FeatureFlags.IsDebugMode))
+		if (!(AppSettings.FeatureFlags.DatabaseConnected & AppSettings.FeatureFlags.ModemsConnected))
 		{
 			return;
 		}
@@ -467,7 +467,7 @@ public sealed class MessageDispatcher
 	
 	public void ReportIdleWorkers()
 	{
-		if (!(AppSettings.FeatureFlags.IsDebugMode))
+		if (!(AppSettings.FeatureFlags.ModemsConnected))
 		{
 			return;
 		}
@@ -486,7 +486,7 @@ public sealed class MessageDispatcher
 	
 	public void CheckWorkers()
 	{
-		if (!(AppSettings.FeatureFlags.IsTraceEnabled & AppSettings.FeatureFlags.IsDebugMode))
+		if (!(AppSettings.FeatureFlags.DatabaseConnected & AppSettings.FeatureFlags.ModemsConnected))
 		{
 			return;
 		}

@@ -247,8 +247,8 @@ public sealed class RecordRepository : RibbonForm
 		// Both flags are cleared on every load. Only dispatcher results set them again, so status
 		// sends and checks that depend on them stay off until channels and the database report in.
 		Text = AppConfig.OptionSettings.GetTitle();
-		AppSettings.FeatureFlags.IsDebugMode = false;
-		AppSettings.FeatureFlags.IsTraceEnabled = false;
+		AppSettings.FeatureFlags.ModemsConnected = false;
+		AppSettings.FeatureFlags.DatabaseConnected = false;
 		try
 		{
 			// Order matters here. Paths and the config file come before version info and the entry

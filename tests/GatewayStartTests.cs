@@ -117,11 +117,11 @@ public class GatewayStartTests
         Assert.True(console.Visible);
 
         // Port 2 is inactive, so the runs list is shorter than the entry list.
-        AppSettings.FeatureFlags.IsDebugMode = AppSettings.FeatureFlags.IsTraceEnabled = true;
+        AppSettings.FeatureFlags.ModemsConnected = AppSettings.FeatureFlags.DatabaseConnected = true;
         Exit(console);
         Assert.True(console.IsDisposed);
-        Assert.False(AppSettings.FeatureFlags.IsDebugMode);
-        Assert.False(AppSettings.FeatureFlags.IsTraceEnabled);
+        Assert.False(AppSettings.FeatureFlags.ModemsConnected);
+        Assert.False(AppSettings.FeatureFlags.DatabaseConnected);
     }
 
     [Fact]

@@ -60,7 +60,7 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
         modem.WriteConfig();
         RecordRepository console = new RecordRepository();
         console.Show();
-        Assert.True(PumpUntil(() => AppSettings.FeatureFlags.IsTraceEnabled && AppSettings.FeatureFlags.IsDebugMode && AppConfig.EntryList.Items().Get(0).IsReady()));
+        Assert.True(PumpUntil(() => AppSettings.FeatureFlags.DatabaseConnected && AppSettings.FeatureFlags.ModemsConnected && AppConfig.EntryList.Items().Get(0).IsReady()));
         return console;
     }
 
@@ -82,14 +82,14 @@ public class GatewayStoreTests : IClassFixture<ModemStandIn>
         RecordRepository console = StartConsole();
         try
         {
-            Assert.True(AppSettings.FeatureFlags.IsTraceEnabled);
+            Assert.True(AppSettings.FeatureFlags.DatabaseConnected);
             Assert.Equal(0, Convert.ToInt32(Sql("SELECT STATUS FROM nextsmsstatus WHERE ID=1")));
         }
         finally
         {
             Exit(console);
         }
-        Assert.False(AppSettings.FeatureFlags.IsTraceEnabled);
+        Assert.False(AppSettings.FeatureFlags.DatabaseConnected);
     }
 
     [Fact]

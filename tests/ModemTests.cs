@@ -123,7 +123,7 @@ public class ModemTests : IClassFixture<ModemStandIn>
         RecordRepository console = StartConsole();
         try
         {
-            Assert.True(AppSettings.FeatureFlags.IsDebugMode);
+            Assert.True(AppSettings.FeatureFlags.ModemsConnected);
             // Operator and signal from the modem, then the state suffix.
             Assert.StartsWith("51010 20,99", StateBox(console).Text);
             Assert.Contains(LogTexts(console), t => t.EndsWith("115200 "));
@@ -142,7 +142,7 @@ public class ModemTests : IClassFixture<ModemStandIn>
         RecordRepository console = StartConsole();
         try
         {
-            AppSettings.FeatureFlags.IsTraceEnabled = true;  // the database side is up
+            AppSettings.FeatureFlags.DatabaseConnected = true;  // the database side is up
             Button connect = MainButton(console, "(2) CONNECT");
             connect.Enabled = true;
             connect.PerformClick();
@@ -206,7 +206,7 @@ public class ModemTests : IClassFixture<ModemStandIn>
             start.Enabled = true;
             AnswerNextMessageBox(DialogResult.OK);
             start.PerformClick();
-            Assert.True(PumpUntil(() => !AppSettings.FeatureFlags.IsDebugMode));
+            Assert.True(PumpUntil(() => !AppSettings.FeatureFlags.ModemsConnected));
             Assert.False(AppConfig.EntryList.Items().Get(0).IsReady());
         }
         finally
