@@ -21,19 +21,19 @@ public sealed partial class AppConfig
     }
 
     /// <summary>
-    /// The target database (TARGET.* in gateway.conf): host, user, pass (the database name) and
-    /// word (the password, the one key stored encrypted). Each has a Temp copy that the Options
+    /// The target database (TARGET.* in gateway.conf): host, user, database (the PASS key) and
+    /// password (the WORD key, the one stored encrypted). Each has a Temp copy that the Options
     /// window edits.
     /// </summary>
     public sealed class ProfileSettings
     {
         public static string host = "", hostTemp = "";
         public static string user = "", userTemp = "";
-        public static string pass = "", passTemp = "";
-        public static string word = "", wordTemp = "";
+        public static string database = "", databaseTemp = "";
+        public static string password = "", passwordTemp = "";
 
         public static string Host { get { return host; } }
-        public static string Database { get { return pass; } }
+        public static string Database { get { return database; } }
         /// <summary>
         /// gateway.conf holds no port, so the connection string leaves MySQL's default.
         /// </summary>
@@ -41,7 +41,7 @@ public sealed partial class AppConfig
 
         public static string GetConnectionString()
         {
-            return string.Format(MYCONFIG.TARGET_CONNECTION, host, user, pass, word);
+            return string.Format(MYCONFIG.TARGET_CONNECTION, host, user, database, password);
         }
     }
 

@@ -7,15 +7,15 @@ internal sealed class DatabaseLogin {
 	#region public methods
 	/// <summary>
 	/// Returns true only if the connection opens and table aplikasi has a row named SMSGATEWAY. Any
-	/// failure is logged and returns false. Empty host, user or pass returns false without
-	/// connecting. An empty word is allowed.
+	/// failure is logged and returns false. Empty host, user or database returns false without
+	/// connecting. An empty password is allowed.
 	/// </summary>
-	public static bool TestConnection(string host, string user, string pass, string word) {
-		if (host.Length == 0 || user.Length == 0 || pass.Length == 0) { return false; }
+	public static bool TestConnection(string host, string user, string database, string password) {
+		if (host.Length == 0 || user.Length == 0 || database.Length == 0) { return false; }
 		MySqlConnection cn = null;
 		try {
 			string src = MYCONFIG.TARGET_CONNECTION;
-			src = string.Format(src, host, user, pass, word);
+			src = string.Format(src, host, user, database, password);
 
 			cn = new MySqlConnection(src);
 			cn.Open();

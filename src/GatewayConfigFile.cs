@@ -38,15 +38,15 @@ internal sealed class GatewayConfigFile {
 						AppConfig.ProfileSettings.userTemp = AppConfig.ProfileSettings.user;
 					}
 					else if (k.Equals("TARGET.PASS")) {
-						AppConfig.ProfileSettings.pass = v;
-						AppConfig.ProfileSettings.passTemp = AppConfig.ProfileSettings.pass;
+						AppConfig.ProfileSettings.database = v;
+						AppConfig.ProfileSettings.databaseTemp = AppConfig.ProfileSettings.database;
 					}
 					else if (k.Equals("TARGET.WORD")) {
 						// An empty value stays empty without calling DecryptString. SaveConfig
 						// writes this key through EncryptString, and it is the only key stored
 						// that way.
-						AppConfig.ProfileSettings.word = v.Length == 0 ? "" : CryptoHelper.DecryptString(v);
-						AppConfig.ProfileSettings.wordTemp = AppConfig.ProfileSettings.word;
+						AppConfig.ProfileSettings.password = v.Length == 0 ? "" : CryptoHelper.DecryptString(v);
+						AppConfig.ProfileSettings.passwordTemp = AppConfig.ProfileSettings.password;
 					}
 					#region port1
 					else if (k.Equals("PORT.1.PORT")) {
@@ -198,8 +198,8 @@ internal sealed class GatewayConfigFile {
 		gc.WriteLine("TARGET.HOST="+AppConfig.ProfileSettings.host);
 		gc.WriteLine("TARGET.USER="+AppConfig.ProfileSettings.user);
 		// PASS is written as plain text. Only WORD is encrypted, matching LoadConfig.
-		gc.WriteLine("TARGET.PASS="+AppConfig.ProfileSettings.pass);
-		gc.WriteLine("TARGET.WORD="+CryptoHelper.EncryptString(AppConfig.ProfileSettings.word));
+		gc.WriteLine("TARGET.PASS="+AppConfig.ProfileSettings.database);
+		gc.WriteLine("TARGET.WORD="+CryptoHelper.EncryptString(AppConfig.ProfileSettings.password));
 		#endregion
 		#region port
 		gc.WriteLine("");

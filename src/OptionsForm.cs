@@ -49,8 +49,8 @@ public sealed class OptionsForm : Form
         target.Size = new Size(370, 135);
         txtHost = AddField(target, "Host", 22, AppConfig.ProfileSettings.host);
         txtUser = AddField(target, "User", 49, AppConfig.ProfileSettings.user);
-        txtPass = AddField(target, "Database", 76, AppConfig.ProfileSettings.pass);
-        txtWord = AddField(target, "Password", 103, AppConfig.ProfileSettings.word);
+        txtPass = AddField(target, "Database", 76, AppConfig.ProfileSettings.database);
+        txtWord = AddField(target, "Password", 103, AppConfig.ProfileSettings.password);
         txtWord.PasswordChar = '*';
 
         portsGroup = new GroupBox();
@@ -104,12 +104,12 @@ public sealed class OptionsForm : Form
         {
             AppConfig.ProfileSettings.hostTemp = txtHost.Text.Trim();
             AppConfig.ProfileSettings.userTemp = txtUser.Text.Trim();
-            AppConfig.ProfileSettings.passTemp = txtPass.Text.Trim();
-            AppConfig.ProfileSettings.wordTemp = txtWord.Text;
+            AppConfig.ProfileSettings.databaseTemp = txtPass.Text.Trim();
+            AppConfig.ProfileSettings.passwordTemp = txtWord.Text;
             AppConfig.ProfileSettings.host = AppConfig.ProfileSettings.hostTemp;
             AppConfig.ProfileSettings.user = AppConfig.ProfileSettings.userTemp;
-            AppConfig.ProfileSettings.pass = AppConfig.ProfileSettings.passTemp;
-            AppConfig.ProfileSettings.word = AppConfig.ProfileSettings.wordTemp;
+            AppConfig.ProfileSettings.database = AppConfig.ProfileSettings.databaseTemp;
+            AppConfig.ProfileSettings.password = AppConfig.ProfileSettings.passwordTemp;
             for (int i = 0; i < portBoxes.Count; i++)
             {
                 ModemPort port = AppConfig.EntryList.GetPorts().GetItem(i);

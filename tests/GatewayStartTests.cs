@@ -42,7 +42,7 @@ public class GatewayStartTests
         try
         {
             Assert.Equal("gateway", AppConfig.ProfileSettings.Database);
-            Assert.Equal("tester", AppConfig.ProfileSettings.word);
+            Assert.Equal("tester", AppConfig.ProfileSettings.password);
             Assert.False(AppConfig.EntryList.Items().Get(1).Enabled);
             Assert.Equal("9600", AppConfig.Modems.GetSlots().At(2).Speed);
             Type[] children = console.MdiChildren.Select(f => f.GetType()).ToArray();
@@ -91,10 +91,10 @@ public class GatewayStartTests
             Assert.DoesNotContain("new secret", saved);
             Assert.Contains("PORT.2.ACTIVE=False", saved);
 
-            AppConfig.ProfileSettings.word = AppConfig.ProfileSettings.pass = "";
+            AppConfig.ProfileSettings.password = AppConfig.ProfileSettings.database = "";
             AppConfig.EntryList.GetPorts().GetItem(2).portSmsc = "";
             GatewayConfigFile.LoadConfig();
-            Assert.Equal("new secret", AppConfig.ProfileSettings.word);
+            Assert.Equal("new secret", AppConfig.ProfileSettings.password);
             Assert.Equal("gateway2", AppConfig.ProfileSettings.Database);
             Assert.Equal("+62811000", AppConfig.EntryList.GetPorts().GetItem(2).portSmsc);
         }
