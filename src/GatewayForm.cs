@@ -487,7 +487,7 @@ public sealed class GatewayForm : Form
     private void HandleSendEvent(JobResult args)
     {
         if (toolCount > 0) toolCount--;
-        int mesIndx = args.MessageIndex;
+        int mesIndx = args.Channel;
         int ix = mesIndx + 1;
         if (args.Result == 1)
         {
@@ -511,7 +511,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleModemStateEvent(JobResult args)
     {
-        int slot = args.MessageIndex;
+        int slot = args.Channel;
         string state = StringTable.Get(-1893345542);
         if (args.Result == 1)
         {
@@ -541,7 +541,7 @@ public sealed class GatewayForm : Form
         if (btnConCount > 0) btnConCount--;
         // Set before UpdateButtonStates below, which reads this flag.
         AppSettings.FeatureFlags.ModemsConnected = args.Result == 1;
-        int slot = args.MessageIndex;
+        int slot = args.Channel;
         int ix = slot + 1;
         if (args.Result == 1)
         {
@@ -563,7 +563,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleReceiveEvent(JobResult args)
     {
-        int ix = args.MessageIndex + 1;
+        int ix = args.Channel + 1;
         if (args.Result == 1)
         {
             DownloadItem item = (DownloadItem)args.Response;
@@ -589,7 +589,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleSendResultEvent(JobResult args)
     {
-        int ix = args.MessageIndex + 1;
+        int ix = args.Channel + 1;
         if (args.Result == 1)
         {
             EntryBatch outBox = (EntryBatch)args.Response;
@@ -624,7 +624,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleQueryEvent(JobResult args)
     {
-        int ix = args.MessageIndex + 1;
+        int ix = args.Channel + 1;
         if (args.Result == 1)
         {
             AppendLogEntry("INFO " + ix, args.Response.ToString(), string.Empty);

@@ -20,16 +20,16 @@ public enum JobKind
 }
 
 /// <summary>
-/// Outcome of one ChannelWorker job: Result 1 is success and -1 failure; MessageIndex is the
+/// Outcome of one ChannelWorker job: Result 1 is success and -1 failure; Channel is the
 /// channel (entry) index; Response carries the job's payload (EntryBatch, DownloadItem, state text,
 /// EncodedRecord).
 /// </summary>
 public sealed class JobResult
 {
-    public JobResult(JobKind kind, int messageIndex, int result, object response, string responseText, Exception error)
+    public JobResult(JobKind kind, int channel, int result, object response, string responseText, Exception error)
     {
         this.Kind = kind;
-        this.MessageIndex = messageIndex;
+        this.Channel = channel;
         this.Result = result;
         this.Response = response;
         this.ResponseText = responseText;
@@ -37,7 +37,7 @@ public sealed class JobResult
     }
 
     public JobKind Kind;
-    public int MessageIndex;
+    public int Channel;
     public int Result;
     public object Response;
     public string ResponseText;

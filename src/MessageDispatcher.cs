@@ -245,7 +245,7 @@ public sealed class MessageDispatcher
 	{
 		if (result.Result == 1)
 		{
-			AppConfig.EntryList.Items().Get(result.MessageIndex).MarkReady();
+			AppConfig.EntryList.Items().Get(result.Channel).MarkReady();
 		}
 	}
 	
@@ -265,8 +265,8 @@ public sealed class MessageDispatcher
 		{
 			return;
 		}
-		workers[result.MessageIndex].Configure();
-		workers[result.MessageIndex].QueryStatus();
+		workers[result.Channel].Configure();
+		workers[result.Channel].QueryStatus();
 	}
 	
 	public void HandleStatusEvent(FailureInfo info)
