@@ -223,7 +223,7 @@ public sealed class MessageDispatcher
 					break;
 				case JobKind.StatusReport:
 					EncodedRecord record = (EncodedRecord)result.Response;
-					RecordReportLine(record.GetExpiryDate(), record.uu, record.uv);
+					RecordReportLine(record.GetDischargeTime(), record.Recipient, record.StatusText);
 					break;
 				default:
 					break;

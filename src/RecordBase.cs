@@ -22,13 +22,13 @@ public class RecordBase
     public readonly int Index;
     public readonly string Phone;
     /// <summary>Message reference.</summary>
-    protected internal int uq;
+    protected internal int MessageReference;
     /// <summary>Recipient number.</summary>
-    protected internal string uu;
+    protected internal string Recipient;
     /// <summary>Status text.</summary>
-    protected internal string uv;
+    protected internal string StatusText;
     /// <summary>Record time.</summary>
-    protected internal DateTime us;
+    protected internal DateTime RecordTime;
 
     public RecordBase(RecordKind kind, int index, string phone)
     {

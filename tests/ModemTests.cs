@@ -224,15 +224,15 @@ public class ModemTests : IClassFixture<ModemStandIn>
     {
         EncodedRecord record = new EncodedRecord("0691261801000006050A9126183254766221312103508262213121035082" + status, 0, null);
         Assert.Equal(expected, record.GetStatus());
-        Assert.Equal(text, record.uv);
-        Assert.Equal("+6281234567", record.uu);
-        Assert.Equal(new DateTime(2026, 12, 13, 12, 30, 5), record.GetExpiryDate());
+        Assert.Equal(text, record.StatusText);
+        Assert.Equal("+6281234567", record.Recipient);
+        Assert.Equal(new DateTime(2026, 12, 13, 12, 30, 5), record.GetDischargeTime());
     }
 
     [Fact]
     public void StatusReportKeepsANationalNumberWithoutPlus()
     {
         EncodedRecord record = new EncodedRecord("0691261801000006050C81802189674523622131210350826221312103508200", 0, null);
-        Assert.Equal("081298765432", record.uu);
+        Assert.Equal("081298765432", record.Recipient);
     }
 }
