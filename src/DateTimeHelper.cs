@@ -14,9 +14,8 @@ internal sealed class DateTimeHelper {
 	/// </summary>
 	public static int DaysInMonth(int year, int month) {
 		int iret;
-		int m = month;
 
-		switch (m) {
+		switch (month) {
 			#region case 1
 			case 1:
 			#endregion
@@ -69,24 +68,24 @@ internal sealed class DateTimeHelper {
 		return DaysInMonth(year, month);
 	}
 	/// <summary>
-	/// Counts X/4 years at 366 days and the rest at 365. For example, 2024 gives 506*366 + 1518*365
+	/// Counts years/4 years at 366 days and the rest at 365. For example, 2024 gives 506*366 + 1518*365
 	/// = 739266.
 	/// </summary>
-	public static int DaysInYear(int X) {
-		int ty1, y1;
+	public static int DaysInYears(int years) {
+		int leapYears, commonYears;
 
-		ty1 = X/4;
-		y1 = X - ty1;
+		leapYears = years/4;
+		commonYears = years - leapYears;
 
-		return ty1 * 366 + y1 * 365;
+		return leapYears * 366 + commonYears * 365;
 	}
 	/// <summary>
 	/// Minutes from a fixed origin, meant for comparing. The day is added as is, not as day - 1.
 	/// For example, 2024-03-01 00:00 gives 1440 + 60*1440 + 739266*1440 = 1064630880. The int
-	/// product DaysInYear*1440 fits only up to year 4082.
+	/// product DaysInYears*1440 fits only up to year 4082.
 	/// </summary>
 	public static long TotalMinutes(int year, int month, int day, int hour, int min) {
-		long iret = (long) min;
+		long iret = min;
 		iret += hour * 60;
 		iret += day * 60 * 24;
 
@@ -94,7 +93,7 @@ internal sealed class DateTimeHelper {
 			iret += GetDaysInMonth(year, i) * 60 * 24;
 		}
 
-		iret += DaysInYear(year) * 60 * 24;
+		iret += DaysInYears(year) * 60 * 24;
 		return iret;
 	}
 	public static long CurrentTotalMinutes() {
@@ -493,33 +492,33 @@ internal sealed class DateTimeHelper {
 			hour2 = aTime[0]; min2 = aTime[1]; sec2 = aTime[2];
 		}
 
-		int e = 0;
-		int st = sec2 - sec1;
-		if (st < 0) {
-			sec = 60 + st;
-			e = 1;
+		int minuteBorrow = 0;
+		int diff = sec2 - sec1;
+		if (diff < 0) {
+			sec = 60 + diff;
+			minuteBorrow = 1;
 		}
 		else {
-			sec = st;
+			sec = diff;
 		}
 
-		int se = 0;
-		st = min2 - min1;
-		if (st < 0) {
-			min = 60 + st;
-			se = 1;
+		int hourBorrow = 0;
+		diff = min2 - min1;
+		if (diff < 0) {
+			min = 60 + diff;
+			hourBorrow = 1;
 		}
 		else {
-			min = st;
+			min = diff;
 		}
-		min = min - e;
+		min = min - minuteBorrow;
 		if (min < 0) {
 			min = 60 + min;
-			se = 1;
+			hourBorrow = 1;
 		}
 
 		hour = hour2 - hour1;
-		hour = hour - se;
+		hour = hour - hourBorrow;
 	}
 	/// <summary>
 	/// Carries when a part reaches 60. For example, (0, 90, 125) gives "01:32:05" and (0, 60, 0)
@@ -564,10 +563,10 @@ internal sealed class DateTimeHelper {
 	/// <summary>
 	/// Takes a count of minutes and returns "HH:MM": 125 gives "02:05".
 	/// </summary>
-	public static string FormatMinutesSeconds(int min) {
+	public static string FormatHoursMinutes(int min) {
 		int hour = 0;
 		if (min >= 60) {
-			hour = (int) min/60;
+			hour = min/60;
 			min %= 60;
 		}
 		string m = min.ToString().PadLeft(2, '0');
