@@ -14,9 +14,8 @@ internal sealed class CommandProcessor
     {
         this.store = store;
         this.connection = connection;
-        MySqlCommand newCommand = new MySqlCommand();
-        newCommand.Connection = this.connection;
-        this.command = newCommand;
+        this.command = new MySqlCommand();
+        this.command.Connection = this.connection;
         adapter = new MySqlDataAdapter(this.command);
     }
 
@@ -321,18 +320,18 @@ internal sealed class CommandProcessor
         string list = string.Empty;
         string className;
         DateTime birthDate;
-        string personNis;
+        string personName;
         foreach (DataRowView person in birthdays.DefaultView)
         {
             className = Convert.ToString(person["nama_kelas"]);
             birthDate = Convert.ToDateTime(person["tanggal_lahir"]);
-            personNis = Convert.ToString(person["nama_lengkap"]);
+            personName = Convert.ToString(person["nama_lengkap"]);
             if (list != string.Empty)
             {
                 list += "\r\n";
             }
             list += "{3}. {0} {1} {2}";
-            list = string.Format(list, personNis, birthDate.Day, MonthName(birthDate.Month), className);
+            list = string.Format(list, personName, birthDate.Day, MonthName(birthDate.Month), className);
         }
         sql = "UPDATE gateway_inbox SET is_reply='1' WHERE id=" + inboxId;
         command.CommandText = sql;
@@ -450,8 +449,7 @@ internal sealed class CommandProcessor
     /// </summary>
     private string MonthName(int month)
     {
-        int value = month;
-        switch (value)
+        switch (month)
         {
             case 1:
                 return "Januari";
