@@ -522,7 +522,7 @@ public sealed partial class AppSettings
         {
         }
 
-        public static int SessionTimeout = 30;
+        public static int AutoIncomingSleep = 30;
         /// <summary>
         /// Compared with the sender's level in IsAllowed. Only levels below this value may query.
         /// </summary>
@@ -532,7 +532,7 @@ public sealed partial class AppSettings
         /// the itemised list.
         /// </summary>
         public static int Mode = 0;
-        public static bool IsEnabled = true;
+        public static bool AutoIncoming = true;
         public static string DefaultName = "CIRCLE";
     }
 }

@@ -159,13 +159,12 @@ internal sealed class GatewayConfigFile {
 					}
 					#endregion
 					else if (k.Equals("AUTOINCOMING")) {
-						// Key names differ from the fields: AUTOINCOMING.SLEEP maps to
-						// SessionTimeout, BROADCAST.SLEEP to MaxLevel and BROADCAST.SLOTTIME to
-						// Mode. SaveConfig uses the same pairing.
-						AppSettings.RuntimeSettings.IsEnabled = Convert.ToBoolean(v);
+						// Key names differ from the fields: BROADCAST.SLEEP maps to MaxLevel and
+						// BROADCAST.SLOTTIME to Mode. SaveConfig uses the same pairing.
+						AppSettings.RuntimeSettings.AutoIncoming = Convert.ToBoolean(v);
 					}
 					else if (k.Equals("AUTOINCOMING.SLEEP")) {
-						AppSettings.RuntimeSettings.SessionTimeout = Convert.ToInt32(v);
+						AppSettings.RuntimeSettings.AutoIncomingSleep = Convert.ToInt32(v);
 					}
 					else if (k.Equals("BROADCAST.SLEEP")) {
 						AppSettings.RuntimeSettings.MaxLevel = Convert.ToInt32(v);
@@ -226,8 +225,8 @@ internal sealed class GatewayConfigFile {
 		gc.WriteLine("PRIVATE.SHOWDEVICE=" + AppConfig.OptionSettings.showDevices);
 		#endregion
 		#region autoread
-		gc.WriteLine("AUTOINCOMING=" + AppSettings.RuntimeSettings.IsEnabled);
-		gc.WriteLine("AUTOINCOMING.SLEEP=" + AppSettings.RuntimeSettings.SessionTimeout);
+		gc.WriteLine("AUTOINCOMING=" + AppSettings.RuntimeSettings.AutoIncoming);
+		gc.WriteLine("AUTOINCOMING.SLEEP=" + AppSettings.RuntimeSettings.AutoIncomingSleep);
 		#endregion
 		#region broadcast
 		gc.WriteLine("BROADCAST.SLEEP=" + AppSettings.RuntimeSettings.MaxLevel);
