@@ -10,8 +10,7 @@ internal sealed class CryptoHelper
         System.Security.Cryptography.CryptoStream cryptoStream = new System.Security.Cryptography.CryptoStream(memoryStream, rijndael.CreateEncryptor(), System.Security.Cryptography.CryptoStreamMode.Write);
         cryptoStream.Write(data, 0, data.Length);
         cryptoStream.Close();
-        byte[] result = memoryStream.ToArray();
-        return result;
+        return memoryStream.ToArray();
     }
     public static string EncryptString(string text)
     {
@@ -54,8 +53,7 @@ internal sealed class CryptoHelper
         System.Security.Cryptography.CryptoStream cryptoStream = new System.Security.Cryptography.CryptoStream(memoryStream, rijndael.CreateDecryptor(), System.Security.Cryptography.CryptoStreamMode.Write);
         cryptoStream.Write(data, 0, data.Length);
         cryptoStream.Close();
-        byte[] result = memoryStream.ToArray();
-        return result;
+        return memoryStream.ToArray();
     }
     public static string DecryptString(string text)
     {

@@ -22,6 +22,6 @@ internal sealed class RangeValidator
         int value;
         // Both bounds are inclusive; text that is empty, not a whole number, or outside Int32
         // fails.
-        return Int32.TryParse(text, out value) && (min <= value  && !(max < value));
+        return Int32.TryParse(text, out value) && (min <= value && value <= max);
     }
 }

@@ -362,8 +362,8 @@ public sealed class MessageDispatcher
 	public void RouteMessage(string number, string text, int id = 0)
 	{
 		int index = 0;
-		bool accepted = default(bool);
-		bool ready = default(bool);
+		bool accepted = false;
+		bool ready = false;
 		int channel;
 		int port;
 		int fallbackChannel;

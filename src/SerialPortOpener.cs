@@ -20,9 +20,7 @@ public sealed class SerialPortOpener {
 	/// </summary>
 	public static bool OpenPort(string mPortName, int mPortBaudRate) {
 		try {
-			SerialPort myPort = CreatePort(mPortName, mPortBaudRate);
-
-			mComPort = myPort;
+			mComPort = CreatePort(mPortName, mPortBaudRate);
 			mComPort.Open();
 
 			return true;
@@ -42,7 +40,7 @@ public sealed class SerialPortOpener {
 	public static SerialPort CreatePort(string mPortName, int mPortBaudRate) {
 		SerialPort myPort = new SerialPort();
 		myPort.PortName = mPortName;
-		myPort.BaudRate = Convert.ToInt32(mPortBaudRate);
+		myPort.BaudRate = mPortBaudRate;
 		myPort.DataBits = AppConfig.SerialSettings.MODEM_DATABITS;
 		myPort.StopBits = StopBits.One;
 		myPort.Parity = Parity.None;
