@@ -14,9 +14,8 @@ internal sealed class CommandProcessor
     {
         this.store = store;
         this.connection = connection;
-        MySqlCommand newCommand = new MySqlCommand();
-        newCommand.Connection = this.connection;
-        this.command = newCommand;
+        this.command = new MySqlCommand();
+        this.command.Connection = this.connection;
         adapter = new MySqlDataAdapter(this.command);
     }
 
@@ -321,18 +320,18 @@ internal sealed class CommandProcessor
         string list = string.Empty;
         string className;
         DateTime birthDate;
-        string personNis;
+        string personName;
         foreach (DataRowView person in birthdays.DefaultView)
         {
             className = Convert.ToString(person["nama_kelas"]);
             birthDate = Convert.ToDateTime(person["tanggal_lahir"]);
-            personNis = Convert.ToString(person["nama_lengkap"]);
+            personName = Convert.ToString(person["nama_lengkap"]);
             if (list != string.Empty)
             {
                 list += "\r\n";
             }
             list += "{3}. {0} {1} {2}";
-            list = string.Format(list, personNis, birthDate.Day, MonthName(birthDate.Month), className);
+            list = string.Format(list, personName, birthDate.Day, MonthName(birthDate.Month), className);
         }
         sql = "UPDATE gateway_inbox SET is_reply='1' WHERE id=" + inboxId;
         command.CommandText = sql;
@@ -450,8 +449,7 @@ internal sealed class CommandProcessor
     /// </summary>
     private string MonthName(int month)
     {
-        int value = month;
-        switch (value)
+        switch (month)
         {
             case 1:
                 return "Januari";
@@ -508,8 +506,8 @@ public sealed partial class AppSettings
 
     public sealed class FeatureFlags
     {
-        public static bool IsDebugMode;
-        public static bool IsTraceEnabled;
+        public static bool ModemsConnected;
+        public static bool DatabaseConnected;
 
         public FeatureFlags()
         {
@@ -524,7 +522,7 @@ public sealed partial class AppSettings
         {
         }
 
-        public static int SessionTimeout = 30;
+        public static int AutoIncomingSleep = 30;
         /// <summary>
         /// Compared with the sender's level in IsAllowed. Only levels below this value may query.
         /// </summary>
@@ -534,7 +532,7 @@ public sealed partial class AppSettings
         /// the itemised list.
         /// </summary>
         public static int Mode = 0;
-        public static bool IsEnabled = true;
+        public static bool AutoIncoming = true;
         public static string DefaultName = "CIRCLE";
     }
 }

@@ -38,15 +38,15 @@ internal sealed class GatewayConfigFile {
 						AppConfig.ProfileSettings.userTemp = AppConfig.ProfileSettings.user;
 					}
 					else if (k.Equals("TARGET.PASS")) {
-						AppConfig.ProfileSettings.pass = v;
-						AppConfig.ProfileSettings.passTemp = AppConfig.ProfileSettings.pass;
+						AppConfig.ProfileSettings.database = v;
+						AppConfig.ProfileSettings.databaseTemp = AppConfig.ProfileSettings.database;
 					}
 					else if (k.Equals("TARGET.WORD")) {
 						// An empty value stays empty without calling DecryptString. SaveConfig
 						// writes this key through EncryptString, and it is the only key stored
 						// that way.
-						AppConfig.ProfileSettings.word = v.Length == 0 ? "" : CryptoHelper.DecryptString(v);
-						AppConfig.ProfileSettings.wordTemp = AppConfig.ProfileSettings.word;
+						AppConfig.ProfileSettings.password = v.Length == 0 ? "" : CryptoHelper.DecryptString(v);
+						AppConfig.ProfileSettings.passwordTemp = AppConfig.ProfileSettings.password;
 					}
 					#region port1
 					else if (k.Equals("PORT.1.PORT")) {
@@ -159,13 +159,12 @@ internal sealed class GatewayConfigFile {
 					}
 					#endregion
 					else if (k.Equals("AUTOINCOMING")) {
-						// Key names differ from the fields: AUTOINCOMING.SLEEP maps to
-						// SessionTimeout, BROADCAST.SLEEP to MaxLevel and BROADCAST.SLOTTIME to
-						// Mode. SaveConfig uses the same pairing.
-						AppSettings.RuntimeSettings.IsEnabled = Convert.ToBoolean(v);
+						// Key names differ from the fields: BROADCAST.SLEEP maps to MaxLevel and
+						// BROADCAST.SLOTTIME to Mode. SaveConfig uses the same pairing.
+						AppSettings.RuntimeSettings.AutoIncoming = Convert.ToBoolean(v);
 					}
 					else if (k.Equals("AUTOINCOMING.SLEEP")) {
-						AppSettings.RuntimeSettings.SessionTimeout = Convert.ToInt32(v);
+						AppSettings.RuntimeSettings.AutoIncomingSleep = Convert.ToInt32(v);
 					}
 					else if (k.Equals("BROADCAST.SLEEP")) {
 						AppSettings.RuntimeSettings.MaxLevel = Convert.ToInt32(v);
@@ -198,8 +197,8 @@ internal sealed class GatewayConfigFile {
 		gc.WriteLine("TARGET.HOST="+AppConfig.ProfileSettings.host);
 		gc.WriteLine("TARGET.USER="+AppConfig.ProfileSettings.user);
 		// PASS is written as plain text. Only WORD is encrypted, matching LoadConfig.
-		gc.WriteLine("TARGET.PASS="+AppConfig.ProfileSettings.pass);
-		gc.WriteLine("TARGET.WORD="+CryptoHelper.EncryptString(AppConfig.ProfileSettings.word));
+		gc.WriteLine("TARGET.PASS="+AppConfig.ProfileSettings.database);
+		gc.WriteLine("TARGET.WORD="+CryptoHelper.EncryptString(AppConfig.ProfileSettings.password));
 		#endregion
 		#region port
 		gc.WriteLine("");
@@ -226,8 +225,8 @@ internal sealed class GatewayConfigFile {
 		gc.WriteLine("PRIVATE.SHOWDEVICE=" + AppConfig.OptionSettings.showDevices);
 		#endregion
 		#region autoread
-		gc.WriteLine("AUTOINCOMING=" + AppSettings.RuntimeSettings.IsEnabled);
-		gc.WriteLine("AUTOINCOMING.SLEEP=" + AppSettings.RuntimeSettings.SessionTimeout);
+		gc.WriteLine("AUTOINCOMING=" + AppSettings.RuntimeSettings.AutoIncoming);
+		gc.WriteLine("AUTOINCOMING.SLEEP=" + AppSettings.RuntimeSettings.AutoIncomingSleep);
 		#endregion
 		#region broadcast
 		gc.WriteLine("BROADCAST.SLEEP=" + AppSettings.RuntimeSettings.MaxLevel);

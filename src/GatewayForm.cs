@@ -487,10 +487,10 @@ public sealed class GatewayForm : Form
     private void HandleSendEvent(JobResult args)
     {
         if (pendingStops > 0) pendingStops--;
-        int ix = args.MessageIndex + 1;
+        int ix = args.Channel + 1;
         if (args.Result == 1)
         {
-            AppSettings.FeatureFlags.IsDebugMode = false;
+            AppSettings.FeatureFlags.ModemsConnected = false;
             AppendLogEntry("INFO " + ix, StringTable.Get(-1893345422), string.Empty);
         }
         else
@@ -510,7 +510,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleModemStateEvent(JobResult args)
     {
-        int slot = args.MessageIndex;
+        int slot = args.Channel;
         string state = StringTable.Get(-1893345542);
         if (args.Result == 1)
         {
@@ -539,8 +539,8 @@ public sealed class GatewayForm : Form
     {
         if (pendingStarts > 0) pendingStarts--;
         // Set before UpdateButtonStates below, which reads this flag.
-        AppSettings.FeatureFlags.IsDebugMode = args.Result == 1;
-        int slot = args.MessageIndex;
+        AppSettings.FeatureFlags.ModemsConnected = args.Result == 1;
+        int slot = args.Channel;
         int ix = slot + 1;
         if (args.Result == 1)
         {
@@ -562,7 +562,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleReceiveEvent(JobResult args)
     {
-        int ix = args.MessageIndex + 1;
+        int ix = args.Channel + 1;
         if (args.Result == 1)
         {
             DownloadItem item = (DownloadItem)args.Response;
@@ -588,7 +588,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleSendResultEvent(JobResult args)
     {
-        int ix = args.MessageIndex + 1;
+        int ix = args.Channel + 1;
         if (args.Result == 1)
         {
             EntryBatch outBox = (EntryBatch)args.Response;
@@ -623,7 +623,7 @@ public sealed class GatewayForm : Form
     /// </summary>
     private void HandleQueryEvent(JobResult args)
     {
-        int ix = args.MessageIndex + 1;
+        int ix = args.Channel + 1;
         if (args.Result == 1)
         {
             AppendLogEntry("INFO " + ix, args.Response.ToString(), string.Empty);
@@ -647,13 +647,13 @@ public sealed class GatewayForm : Form
         try
         {
             btnSend.Enabled = false;
-            if (!AppSettings.FeatureFlags.IsTraceEnabled)
+            if (!AppSettings.FeatureFlags.DatabaseConnected)
             {
                 pendingStarts++;
                 dispatcher.ResetRecorder();
             }
 
-            if (!AppSettings.FeatureFlags.IsDebugMode)
+            if (!AppSettings.FeatureFlags.ModemsConnected)
             {
                 pendingStarts++;
                 dispatcher.RefreshWorkers();
@@ -751,7 +751,7 @@ public sealed class GatewayForm : Form
         if (pendingStops > 0) pendingStops--;
         if (args.Index == 1)
         {
-            AppSettings.FeatureFlags.IsTraceEnabled = false;
+            AppSettings.FeatureFlags.DatabaseConnected = false;
             AppendLogEntry(StringTable.Get(-1893348365), StringTable.Get(-1893346182), string.Empty);
         }
         UpdateButtonStates(StringTable.Get(-1893345599), StringTable.Get(-1893346286));
@@ -764,7 +764,7 @@ public sealed class GatewayForm : Form
     private void HandleInboundConnectEvent(FailureInfo args)
     {
         if (pendingStarts > 0) pendingStarts--;
-        AppSettings.FeatureFlags.IsTraceEnabled = args.Index == 1;
+        AppSettings.FeatureFlags.DatabaseConnected = args.Index == 1;
         if (args.Index == 1)
         {
             AppendLogEntry(StringTable.Get(-1893348365), string.Format(StringTable.Get(-1893346253), AppConfig.Server.Host, AppConfig.Server.Name, AppConfig.Server.Port), string.Empty);
@@ -800,7 +800,7 @@ public sealed class GatewayForm : Form
         {
             // START and CONNECT are offered only once both sides are connected. Otherwise SEND
             // comes back only after every pending connect has reported.
-            if (AppSettings.FeatureFlags.IsTraceEnabled && AppSettings.FeatureFlags.IsDebugMode)
+            if (AppSettings.FeatureFlags.DatabaseConnected && AppSettings.FeatureFlags.ModemsConnected)
             {
                 btnSend.Enabled = false;
                 btnStartSmsOut.Enabled = true;
@@ -820,7 +820,7 @@ public sealed class GatewayForm : Form
         {
             // When both sides are stopped the user may start again. Otherwise START waits until
             // every pending stop has reported.
-            if (!AppSettings.FeatureFlags.IsTraceEnabled && !AppSettings.FeatureFlags.IsDebugMode)
+            if (!AppSettings.FeatureFlags.DatabaseConnected && !AppSettings.FeatureFlags.ModemsConnected)
             {
                 btnSend.Enabled = true;
                 btnStartSmsOut.Enabled = false;
@@ -873,13 +873,13 @@ public sealed class GatewayForm : Form
             return;
 
         btnStartSmsOut.Enabled = false;
-        if (AppSettings.FeatureFlags.IsDebugMode)
+        if (AppSettings.FeatureFlags.ModemsConnected)
         {
             pendingStops++;
             dispatcher.StopWorkers();
         }
 
-        if (AppSettings.FeatureFlags.IsTraceEnabled)
+        if (AppSettings.FeatureFlags.DatabaseConnected)
         {
             pendingStops++;
             dispatcher.StopReceiving();

@@ -156,8 +156,8 @@ public sealed class MessageDispatcher
 			{
 				store.Close();
 			}
-			AppSettings.FeatureFlags.IsTraceEnabled = false;
-			AppSettings.FeatureFlags.IsDebugMode = false;
+			AppSettings.FeatureFlags.DatabaseConnected = false;
+			AppSettings.FeatureFlags.ModemsConnected = false;
 		}
 		catch (Exception ex)
 		{
@@ -223,7 +223,7 @@ public sealed class MessageDispatcher
 					break;
 				case JobKind.StatusReport:
 					EncodedRecord record = (EncodedRecord)result.Response;
-					RecordReportLine(record.GetExpiryDate(), record.uu, record.uv);
+					RecordReportLine(record.GetDischargeTime(), record.Recipient, record.StatusText);
 					break;
 				default:
 					break;
@@ -238,14 +238,14 @@ public sealed class MessageDispatcher
 			return;
 		}
 		readyCount--;
-		AppSettings.FeatureFlags.IsDebugMode = (readyCount == 0);
+		AppSettings.FeatureFlags.ModemsConnected = (readyCount == 0);
 	}
 	
 	private static void HandleIdentify(JobResult result)
 	{
 		if (result.Result == 1)
 		{
-			AppConfig.EntryList.Items().Get(result.MessageIndex).MarkReady();
+			AppConfig.EntryList.Items().Get(result.Channel).MarkReady();
 		}
 	}
 	
@@ -259,14 +259,14 @@ public sealed class MessageDispatcher
 		if ((result.Result == 1))
 		{
 			readyCount++;
-			AppSettings.FeatureFlags.IsDebugMode = (readyCount == activeCount);
+			AppSettings.FeatureFlags.ModemsConnected = (readyCount == activeCount);
 		}
 		if ((result.Result == -1))
 		{
 			return;
 		}
-		workers[result.MessageIndex].Configure();
-		workers[result.MessageIndex].QueryStatus();
+		workers[result.Channel].Configure();
+		workers[result.Channel].QueryStatus();
 	}
 	
 	public void HandleStatusEvent(FailureInfo info)
@@ -310,10 +310,10 @@ public sealed class MessageDispatcher
 	
 	private static void HandleDatabaseCheck(FailureInfo info)
 	{
-		// Index 1 turns trace on and -1 skips installation; any other value installs the schema
-		// with trace off. Errors are reported, not thrown, and the connection is closed even when
+		// Index 1 sets DatabaseConnected and -1 skips installation; any other value installs the schema
+		// with it cleared. Errors are reported, not thrown, and the connection is closed even when
 		// opening fails.
-		AppSettings.FeatureFlags.IsTraceEnabled = (info.Index == 1);
+		AppSettings.FeatureFlags.DatabaseConnected = (info.Index == 1);
 		if ((info.Index == -1))
 		{
 			return;
@@ -362,8 +362,8 @@ public sealed class MessageDispatcher
 	public void RouteMessage(string number, string text, int id = 0)
 	{
 		int index = 0;
-		bool accepted = default(bool);
-		bool ready = default(bool);
+		bool accepted = false;
+		bool ready = false;
 		int channel;
 		int port;
 		int fallbackChannel;
@@ -422,11 +422,11 @@ public sealed class MessageDispatcher
 	}
 	
 	/// <summary>
-	/// Sends only when both trace and debug flags are set.
+	/// Sends only when both the database and the modems are connected.
 	/// </summary>
 	public void PushStatus(string text)
 	{
-		if (!(AppSettings.FeatureFlags.IsTraceEnabled & AppSettings.FeatureFlags.IsDebugMode))
+		if (!(AppSettings.FeatureFlags.DatabaseConnected & AppSettings.FeatureFlags.ModemsConnected))
 		{
 			return;
 		}
@@ -467,7 +467,7 @@ public sealed class MessageDispatcher
 	
 	public void ReportIdleWorkers()
 	{
-		if (!(AppSettings.FeatureFlags.IsDebugMode))
+		if (!(AppSettings.FeatureFlags.ModemsConnected))
 		{
 			return;
 		}
@@ -486,7 +486,7 @@ public sealed class MessageDispatcher
 	
 	public void CheckWorkers()
 	{
-		if (!(AppSettings.FeatureFlags.IsTraceEnabled & AppSettings.FeatureFlags.IsDebugMode))
+		if (!(AppSettings.FeatureFlags.DatabaseConnected & AppSettings.FeatureFlags.ModemsConnected))
 		{
 			return;
 		}
