@@ -9,10 +9,10 @@ sealed partial class AppConstants
         /// Relative folder name ending in the platform separator, so a file name can be appended
         /// directly.
         /// </summary>
-        public static string AppTitle = "configs" + System.IO.Path.DirectorySeparatorChar;
+        public static string ConfigFolder = "configs" + System.IO.Path.DirectorySeparatorChar;
 
-        public static string AppSubtitle = "connection.conf";
-        public static string AppFooter = "encryption.conf";
+        public static string ConnectionFileName = "connection.conf";
+        public static string EncryptionFileName = "encryption.conf";
 
         public static bool isOptionOne = false;
         public static bool isOptionTwo = false;

@@ -488,7 +488,7 @@ public sealed class MainForm : RibbonForm
         this.MinimumSize = new Size(800, 600);
         this.Text = AppConstants.ApplicationInfo.GetTitle();
         this.connectionLabel.Text = StringResources.GetString(206005739);
-        this.versionLabel.Text = string.Format(StringResources.GetString(206005290), AppConstants.ApplicationInfo.AppSubtitle, AppConstants.ApplicationInfo.AppFooter);
+        this.versionLabel.Text = string.Format(StringResources.GetString(206005290), AppConstants.ApplicationInfo.ConnectionFileName, AppConstants.ApplicationInfo.EncryptionFileName);
         this.userLabel.Text = StringResources.GetString(206005315);
         this.tagsLabel.Text = StringResources.GetString(206005329);
         this.ApplyMode(StringResources.GetString(206005346));
@@ -530,7 +530,7 @@ public sealed class MainForm : RibbonForm
         try
         {
             this.connectionLabel.Text = string.Format(StringResources.GetString(206005366), AppConstants.DbSettings.connectionPart3, AppConstants.DbSettings.connectionPart1, AppConstants.DbSettings.connectionPart2);
-            this.versionLabel.Text = string.Format(StringResources.GetString(206005290), AppConstants.ApplicationInfo.AppSubtitle, AppConstants.ApplicationInfo.AppFooter);
+            this.versionLabel.Text = string.Format(StringResources.GetString(206005290), AppConstants.ApplicationInfo.ConnectionFileName, AppConstants.ApplicationInfo.EncryptionFileName);
             this.userLabel.Text = StringResources.GetString(206005315);
             this.tagsLabel.Text = StringResources.GetString(206005329);
             this.diskStatusLabel.Text = StringResources.GetString(206005396);
