@@ -14,8 +14,8 @@ sealed partial class AppConstants
         public static string ConnectionFileName = "connection.conf";
         public static string EncryptionFileName = "encryption.conf";
 
-        public static bool isOptionOne = false;
-        public static bool isOptionTwo = false;
+        public static bool isDatabaseReady = false;
+        public static bool isConnected = false;
         public static bool isOptionThree = false;
 
         public static readonly int BaseYear = 1970;

@@ -50,13 +50,13 @@ public sealed class ConnectionSettingsForm : Form
     {
         if (!this.authenticator.TryConnect(this.UserTextBox.Text.Trim(), this.PortTextBox.Text.Trim(), this.HostTextBox.Text.Trim(), this.PasswordTextBox.Text.Trim()))
         {
-            AppConstants.ApplicationInfo.isOptionOne = false;
-            AppConstants.ApplicationInfo.isOptionTwo = false;
+            AppConstants.ApplicationInfo.isDatabaseReady = false;
+            AppConstants.ApplicationInfo.isConnected = false;
             MessageDialogs.ShowError(StringResources.GetString(206024226));
             return;
         }
-        AppConstants.ApplicationInfo.isOptionOne = true;
-        AppConstants.ApplicationInfo.isOptionTwo = true;
+        AppConstants.ApplicationInfo.isDatabaseReady = true;
+        AppConstants.ApplicationInfo.isConnected = true;
         AppConstants.DbSettings.connectionPart1 = this.UserTextBox.Text.Trim();
         AppConstants.DbSettings.connectionPart2 = this.PortTextBox.Text.Trim();
         AppConstants.DbSettings.connectionPart3 = this.HostTextBox.Text.Trim();

@@ -447,8 +447,8 @@ public sealed class MainForm : RibbonForm
     /// </summary>
     private void MainForm_Load(object sender, EventArgs e)
     {
-        AppConstants.ApplicationInfo.isOptionOne = false;
-        AppConstants.ApplicationInfo.isOptionTwo = false;
+        AppConstants.ApplicationInfo.isDatabaseReady = false;
+        AppConstants.ApplicationInfo.isConnected = false;
         AppConstants.ApplicationInfo.isOptionThree = false;
         try
         {
@@ -460,16 +460,16 @@ public sealed class MainForm : RibbonForm
             RecordStore.Initialize();
             this.InitializeServices();
             // On failure the label is put back to its disconnected text. On success the statistics
-            // load must succeed before isOptionOne is set, so a throw there leaves it false.
+            // load must succeed before isDatabaseReady is set, so a throw there leaves it false.
             if (!this.TryConnect())
             {
                 this.connectionLabel.Text = StringResources.GetString(206005739);
-                AppConstants.ApplicationInfo.isOptionOne = false;
+                AppConstants.ApplicationInfo.isDatabaseReady = false;
             }
             else
             {
                 DatabaseStatistics.LoadStatistics();
-                AppConstants.ApplicationInfo.isOptionOne = true;
+                AppConstants.ApplicationInfo.isDatabaseReady = true;
             }
         }
         catch (Exception exception)
@@ -495,17 +495,17 @@ public sealed class MainForm : RibbonForm
     }
 
     /// <summary>
-    /// isOptionTwo always mirrors the result of the last connection attempt. The login menu refuses
+    /// isConnected always mirrors the result of the last connection attempt. The login menu refuses
     /// to open while it is false.
     /// </summary>
     private bool TryConnect()
     {
         if (!this.authenticator.TryConnect(AppConstants.DbSettings.connectionPart1, AppConstants.DbSettings.connectionPart2, AppConstants.DbSettings.connectionPart3, AppConstants.DbSettings.connectionPart4))
         {
-            AppConstants.ApplicationInfo.isOptionTwo = false;
+            AppConstants.ApplicationInfo.isConnected = false;
             return false;
         }
-        AppConstants.ApplicationInfo.isOptionTwo = true;
+        AppConstants.ApplicationInfo.isConnected = true;
         return true;
     }
 
@@ -689,18 +689,18 @@ public sealed class MainForm : RibbonForm
     }
 
     /// <summary>
-    /// Nothing happens unless the app is connected (isOptionTwo) and startup finished
-    /// (isOptionOne). Which action runs depends on the menu text matching the exact string
+    /// Nothing happens unless the app is connected (isConnected) and startup finished
+    /// (isDatabaseReady). Which action runs depends on the menu text matching the exact string
     /// ApplyMode sets for the logged-out state. If that text changes, a logged-out click would be
     /// treated as a logout.
     /// </summary>
     private void loginMenuItem_Click(object sender, EventArgs e)
     {
-        if (!AppConstants.ApplicationInfo.isOptionTwo)
+        if (!AppConstants.ApplicationInfo.isConnected)
         {
             MessageDialogs.ShowWarning(StringResources.GetString(206005046));
         }
-        else if (AppConstants.ApplicationInfo.isOptionOne)
+        else if (AppConstants.ApplicationInfo.isDatabaseReady)
         {
             if (this.loginMenuItem.Text.Equals(StringResources.GetString(205985061)))
             {

@@ -98,7 +98,7 @@ public class LetterStoreStartTests : IDisposable
         SaveSettings("127.0.0.1");
 
         Assert.Equal(StringResources.GetString(206024274), modals.Messages.Last());
-        Assert.True(AppConstants.ApplicationInfo.isOptionTwo);
+        Assert.True(AppConstants.ApplicationInfo.isConnected);
         string[] lines = File.ReadAllLines(ConfigPath);
         Assert.Contains(StringResources.bin(206011011) + AesCipher.EncryptText("tester"), lines);
         Assert.Contains(StringResources.bin(206010995) + "127.0.0.1", lines);
@@ -117,7 +117,7 @@ public class LetterStoreStartTests : IDisposable
         SaveSettings("no-such-host.invalid");
 
         Assert.Equal(StringResources.GetString(206024226), modals.Messages.Last());
-        Assert.False(AppConstants.ApplicationInfo.isOptionTwo);
+        Assert.False(AppConstants.ApplicationInfo.isConnected);
         Assert.False(File.Exists(ConfigPath));
     }
 
