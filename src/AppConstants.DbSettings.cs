@@ -8,7 +8,7 @@ sealed partial class AppConstants
         public static string GetConnectionString()
         {
             return string.Format("server={0};port={1};user id={2};password={3};database={4}",
-                connectionPart3, connectionPart2, connectionPart1, connectionPart4, connectionPart5);
+                host, port, userName, password, databaseName);
         }
     }
 }

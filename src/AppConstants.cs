@@ -28,11 +28,11 @@ sealed partial class AppConstants
 
     public sealed partial class DbSettings
     {
-        public static string connectionPart1 = StringResources.bin(206007307);
-        public static string connectionPart2 = StringResources.bin(206007324);
-        public static string connectionPart3 = StringResources.bin(206007337);
-        public static string connectionPart4 = StringResources.bin(206007346);
-        public static string connectionPart5 = StringResources.bin(206007364);
+        public static string userName = StringResources.bin(206007307);
+        public static string port = StringResources.bin(206007324);
+        public static string host = StringResources.bin(206007337);
+        public static string password = StringResources.bin(206007346);
+        public static string databaseName = StringResources.bin(206007364);
 
     }
 

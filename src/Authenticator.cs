@@ -3,7 +3,7 @@ using MySql.Data.MySqlClient;
 
 /// <summary>
 /// Checks a set of connection settings by opening (and closing) a connection to the letter database
-/// named by DbSettings.connectionPart5.
+/// named by DbSettings.databaseName.
 /// </summary>
 public sealed class Authenticator
 {
@@ -16,7 +16,7 @@ public sealed class Authenticator
             builder.Port = Convert.ToUInt32(port);
             builder.UserID = user;
             builder.Password = password;
-            builder.Database = AppConstants.DbSettings.connectionPart5;
+            builder.Database = AppConstants.DbSettings.databaseName;
             using (MySqlConnection connection = new MySqlConnection(builder.ConnectionString))
             {
                 connection.Open();

@@ -25,13 +25,13 @@ internal sealed class ConfigFile {
                         string value = line.Substring(separator+1).Trim();
 
                         if (name.Equals(StringResources.bin(206011635))) {
-                            AppConstants.DbSettings.connectionPart1 = value;
+                            AppConstants.DbSettings.userName = value;
                         } else if (name.Equals(StringResources.bin(206011136))) {
-                            AppConstants.DbSettings.connectionPart2 = value;
+                            AppConstants.DbSettings.port = value;
                         } else if (name.Equals(StringResources.bin(206011151))) {
-                            AppConstants.DbSettings.connectionPart3 = value;
+                            AppConstants.DbSettings.host = value;
                         } else if (name.Equals(StringResources.bin(206011162))) {
-                            AppConstants.DbSettings.connectionPart4 = value.Length != 0 ? AesCipher.DecryptText(value) : string.Empty;
+                            AppConstants.DbSettings.password = value.Length != 0 ? AesCipher.DecryptText(value) : string.Empty;
                         } else if (name.Equals(StringResources.bin(206011181))) {
                             ScannerConfig.defaultScanId = value;
                         } else if (name.Equals(StringResources.bin(206011192))) {
@@ -67,10 +67,10 @@ internal sealed class ConfigFile {
         writer.WriteLine(string.Empty);
 
         writer.WriteLine(StringResources.bin(206010917));
-        writer.WriteLine(StringResources.bin(206010961) + AppConstants.DbSettings.connectionPart1);
-        writer.WriteLine(StringResources.bin(206010979) + AppConstants.DbSettings.connectionPart2);
-        writer.WriteLine(StringResources.bin(206010995) + AppConstants.DbSettings.connectionPart3);
-        writer.WriteLine(StringResources.bin(206011011) + AesCipher.EncryptText(AppConstants.DbSettings.connectionPart4));
+        writer.WriteLine(StringResources.bin(206010961) + AppConstants.DbSettings.userName);
+        writer.WriteLine(StringResources.bin(206010979) + AppConstants.DbSettings.port);
+        writer.WriteLine(StringResources.bin(206010995) + AppConstants.DbSettings.host);
+        writer.WriteLine(StringResources.bin(206011011) + AesCipher.EncryptText(AppConstants.DbSettings.password));
         writer.WriteLine(string.Empty);
 
         writer.WriteLine(StringResources.bin(206011031));

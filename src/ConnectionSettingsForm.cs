@@ -57,10 +57,10 @@ public sealed class ConnectionSettingsForm : Form
         }
         AppConstants.ApplicationInfo.isDatabaseReady = true;
         AppConstants.ApplicationInfo.isConnected = true;
-        AppConstants.DbSettings.connectionPart1 = this.UserTextBox.Text.Trim();
-        AppConstants.DbSettings.connectionPart2 = this.PortTextBox.Text.Trim();
-        AppConstants.DbSettings.connectionPart3 = this.HostTextBox.Text.Trim();
-        AppConstants.DbSettings.connectionPart4 = this.PasswordTextBox.Text.Trim();
+        AppConstants.DbSettings.userName = this.UserTextBox.Text.Trim();
+        AppConstants.DbSettings.port = this.PortTextBox.Text.Trim();
+        AppConstants.DbSettings.host = this.HostTextBox.Text.Trim();
+        AppConstants.DbSettings.password = this.PasswordTextBox.Text.Trim();
         ConfigFile.SaveConfig();
         this.LoadSettings();
         this.mainForm.ResetSession();
@@ -69,10 +69,10 @@ public sealed class ConnectionSettingsForm : Form
 
     public void LoadSettings()
     {
-        this.UserTextBox.Text = AppConstants.DbSettings.connectionPart1;
-        this.PortTextBox.Text = AppConstants.DbSettings.connectionPart2;
-        this.HostTextBox.Text = AppConstants.DbSettings.connectionPart3;
-        this.PasswordTextBox.Text = AppConstants.DbSettings.connectionPart4;
+        this.UserTextBox.Text = AppConstants.DbSettings.userName;
+        this.PortTextBox.Text = AppConstants.DbSettings.port;
+        this.HostTextBox.Text = AppConstants.DbSettings.host;
+        this.PasswordTextBox.Text = AppConstants.DbSettings.password;
         this.mainForm.UpdateUserStatus();
     }
 

@@ -500,7 +500,7 @@ public sealed class MainForm : RibbonForm
     /// </summary>
     private bool TryConnect()
     {
-        if (!this.authenticator.TryConnect(AppConstants.DbSettings.connectionPart1, AppConstants.DbSettings.connectionPart2, AppConstants.DbSettings.connectionPart3, AppConstants.DbSettings.connectionPart4))
+        if (!this.authenticator.TryConnect(AppConstants.DbSettings.userName, AppConstants.DbSettings.port, AppConstants.DbSettings.host, AppConstants.DbSettings.password))
         {
             AppConstants.ApplicationInfo.isConnected = false;
             return false;
@@ -529,7 +529,7 @@ public sealed class MainForm : RibbonForm
     {
         try
         {
-            this.connectionLabel.Text = string.Format(StringResources.GetString(206005366), AppConstants.DbSettings.connectionPart3, AppConstants.DbSettings.connectionPart1, AppConstants.DbSettings.connectionPart2);
+            this.connectionLabel.Text = string.Format(StringResources.GetString(206005366), AppConstants.DbSettings.host, AppConstants.DbSettings.userName, AppConstants.DbSettings.port);
             this.versionLabel.Text = string.Format(StringResources.GetString(206005290), AppConstants.ApplicationInfo.ConnectionFileName, AppConstants.ApplicationInfo.EncryptionFileName);
             this.userLabel.Text = StringResources.GetString(206005315);
             this.tagsLabel.Text = StringResources.GetString(206005329);
@@ -544,7 +544,7 @@ public sealed class MainForm : RibbonForm
 
     public void UpdateUserStatus()
     {
-        this.connectionLabel.Text = string.Format(StringResources.GetString(206005366), AppConstants.DbSettings.connectionPart3, AppConstants.DbSettings.connectionPart1, AppConstants.DbSettings.connectionPart2);
+        this.connectionLabel.Text = string.Format(StringResources.GetString(206005366), AppConstants.DbSettings.host, AppConstants.DbSettings.userName, AppConstants.DbSettings.port);
     }
 
     public void UpdateVersionStatus()

@@ -105,10 +105,10 @@ static class Ui
     // LetterStore's database parts 1-4 (user, port, host, password): this machine's MariaDB.
     public static void UseThisMachine()
     {
-        AppConstants.DbSettings.connectionPart1 = "tester";
-        AppConstants.DbSettings.connectionPart2 = "3306";
-        AppConstants.DbSettings.connectionPart3 = "127.0.0.1";
-        AppConstants.DbSettings.connectionPart4 = "tester";
+        AppConstants.DbSettings.userName = "tester";
+        AppConstants.DbSettings.port = "3306";
+        AppConstants.DbSettings.host = "127.0.0.1";
+        AppConstants.DbSettings.password = "tester";
     }
 }
 

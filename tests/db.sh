@@ -8,7 +8,7 @@ if ! mysqladmin ping >/dev/null 2>&1; then
   for i in $(seq 1 60); do mysqladmin ping >/dev/null 2>&1 && break; sleep 1; done
 fi
 # LetterStore's plain table (src/letterstore.sql) in its database, whose name is a hidden default
-# (DbSettings.connectionPart5): the hidden-string stand-in gives it as its id's digits.
+# (DbSettings.databaseName): the hidden-string stand-in gives it as its id's digits.
 mysql -uroot -e 'CREATE DATABASE IF NOT EXISTS `206007364`'
 mysql -uroot 206007364 < "$(dirname "$0")/../src/letterstore.sql"
 mysql -uroot <<'SQL'
