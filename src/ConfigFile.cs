@@ -33,9 +33,9 @@ internal sealed class ConfigFile {
                         } else if (name.Equals(StringResources.bin(206011162))) {
                             AppConstants.DbSettings.password = value.Length != 0 ? AesCipher.DecryptText(value) : string.Empty;
                         } else if (name.Equals(StringResources.bin(206011181))) {
-                            ScannerConfig.defaultScanId = value;
+                            ScannerConfig.scannerName = value;
                         } else if (name.Equals(StringResources.bin(206011192))) {
-                            ScannerConfig.defaultScanName = value;
+                            ScannerConfig.scannerDeviceId = value;
                         } else if (name.Equals(StringResources.bin(206011211))) {
                             ScannerConfig.Resolution = value.Length != 0 ? Convert.ToInt16(value) : (short) 0;
                         } else if (name.Equals(StringResources.bin(206011228))) {
@@ -74,8 +74,8 @@ internal sealed class ConfigFile {
         writer.WriteLine(string.Empty);
 
         writer.WriteLine(StringResources.bin(206011031));
-        writer.WriteLine(StringResources.bin(206011072) + ScannerConfig.defaultScanId);
-        writer.WriteLine(StringResources.bin(206011088) + ScannerConfig.defaultScanName);
+        writer.WriteLine(StringResources.bin(206011072) + ScannerConfig.scannerName);
+        writer.WriteLine(StringResources.bin(206011088) + ScannerConfig.scannerDeviceId);
         writer.WriteLine(StringResources.bin(206011108) + ScannerConfig.Resolution);
         writer.WriteLine(StringResources.bin(206011130) + ScannerConfig.ColorDepth);
         writer.WriteLine(StringResources.bin(206010641) + ScannerConfig.MaxFileSize);

@@ -226,8 +226,8 @@ public sealed class DetailsDialog : Form
 		// This is reached only when Scan succeeded, so a failed attempt leaves the stored settings
 		// unchanged.
 		ScannerConfig.scanner = device;
-		ScannerConfig.defaultScanId = scanner.DisplayName;
-		ScannerConfig.defaultScanName = idScanner;
+		ScannerConfig.scannerName = scanner.DisplayName;
+		ScannerConfig.scannerDeviceId = idScanner;
 		ScannerConfig.Resolution = resolution;
 		ScannerConfig.ColorDepth = colors;
 		// The millimetre values from the text boxes are kept alongside their pixel equivalents at

@@ -534,7 +534,7 @@ public sealed class MainForm : RibbonForm
             this.userLabel.Text = StringResources.GetString(206005315);
             this.tagsLabel.Text = StringResources.GetString(206005329);
             this.diskStatusLabel.Text = StringResources.GetString(206005396);
-            this.scannerLabel.Text = StringResources.GetString(206005425) + ScannerConfig.defaultScanId;
+            this.scannerLabel.Text = StringResources.GetString(206005425) + ScannerConfig.scannerName;
         }
         catch (Exception exception)
         {
@@ -549,7 +549,7 @@ public sealed class MainForm : RibbonForm
 
     public void UpdateVersionStatus()
     {
-        this.scannerLabel.Text = StringResources.GetString(206005425) + ScannerConfig.defaultScanId;
+        this.scannerLabel.Text = StringResources.GetString(206005425) + ScannerConfig.scannerName;
     }
 
     /// <summary>

@@ -303,14 +303,12 @@ public sealed class PhotoDetailsForm : Form
 
     public void ShowImageInfo()
     {
-        // Without a default scanner name nothing is filled in, and the fields keep their earlier
+        // Without a scanner device id nothing is filled in, and the fields keep their earlier
         // text.
-        if (ScannerConfig.defaultScanName.Length == 0)
+        if (ScannerConfig.scannerDeviceId.Length == 0)
             return;
 
-        // The name box shows the scanner's display name, which DetailsDialog keeps in
-        // defaultScanId; defaultScanName, tested above, holds the device id.
-        _textBoxScannerName.Text = ScannerConfig.defaultScanId;
+        _textBoxScannerName.Text = ScannerConfig.scannerName;
         _textBoxResolution.Text = ScannerConfig.Resolution.ToString();
         _textBoxPageSize.Text = string.Concat(ScannerConfig.PageWidth, StringResources.Get(206021528), ScannerConfig.PageHeight);
         // Colour depth values 1 and 2 have their own labels; any other value falls to the third

@@ -46,7 +46,7 @@ internal sealed partial class ScanService
         {
             WIA.DeviceInfo d = (WIA.DeviceInfo)iEnum.Current;
             if (d != null && d.Type == WIA.WiaDeviceType.ScannerDeviceType &&
-                d.DeviceID == ScannerConfig.defaultScanName)
+                d.DeviceID == ScannerConfig.scannerDeviceId)
                 deviceInfo = d;
         }
 

@@ -5,8 +5,8 @@ using WIA;
 sealed class ScannerConfig
 {
     public static Device scanner = null;
-    public static string defaultScanName = "scanSetting.conf";
-    public static string defaultScanId = "Konspirasi Dalam Kekuasaan";
+    public static string scannerDeviceId = "scanSetting.conf";
+    public static string scannerName = "Konspirasi Dalam Kekuasaan";
     public static int PageWidth = AppConstants.PageLayout.PageDimensions.PageWidthMm;
     public static int PageHeight = AppConstants.PageLayout.PageDimensions.PageHeightMm;
     /// <summary>

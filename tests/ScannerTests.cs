@@ -21,7 +21,7 @@ public class ScannerTests : IDisposable
     public ScannerTests()
     {
         ScannerConfig.scanner = null;
-        ScannerConfig.defaultScanName = DeviceId;
+        ScannerConfig.scannerDeviceId = DeviceId;
         ScannerConfig.Resolution = 150;
         ScannerConfig.PageWidthPixels = 874;
         ScannerConfig.PageHeightPixels = 1240;
@@ -32,7 +32,7 @@ public class ScannerTests : IDisposable
         modals.Dispose();
         mainForm.Dispose();
         ScannerConfig.scanner = null;
-        ScannerConfig.defaultScanName = "scanSetting.conf";
+        ScannerConfig.scannerDeviceId = "scanSetting.conf";
         File.Delete(ConfigPath);
     }
 
@@ -59,7 +59,7 @@ public class ScannerTests : IDisposable
     [Fact]
     public void PhotoDetailsShowsTheSettingsAndTheTestScanWithItsSize()
     {
-        ScannerConfig.defaultScanId = "Flatbed Scanner";
+        ScannerConfig.scannerName = "Flatbed Scanner";
         PhotoDetailsForm form = PhotoDetails(1);
         form.ShowImageInfo();
         Assert.Equal("Flatbed Scanner", Get<TextBox>(form, "_textBoxScannerName").Text);
@@ -103,7 +103,7 @@ public class ScannerTests : IDisposable
 
         Assert.Empty(modals.Messages.Skip(1));
         Assert.Equal(new object[] { "Flatbed Scanner", DeviceId, (short)300, 148, 210, 1748, 2480, 50L },
-            new object[] { ScannerConfig.defaultScanId, ScannerConfig.defaultScanName, ScannerConfig.Resolution, ScannerConfig.PageWidth,
+            new object[] { ScannerConfig.scannerName, ScannerConfig.scannerDeviceId, ScannerConfig.Resolution, ScannerConfig.PageWidth,
                 ScannerConfig.PageHeight, ScannerConfig.PageWidthPixels, ScannerConfig.PageHeightPixels, ScannerConfig.MaxFileSize });
         Assert.Equal(1748, ScannerConfig.scanner.Items[1].Properties[6151].get_Value());
         string[] saved = File.ReadAllLines(ConfigPath);
