@@ -41,7 +41,7 @@ internal sealed class ConfigFile {
                         } else if (name.Equals(StringResources.bin(206011228))) {
                             ScannerConfig.ColorDepth = value.Length != 0 ? Convert.ToByte(value) : (byte) 0;
                         } else if (name.Equals(StringResources.bin(206011246))) {
-                            ScannerConfig.MaxFileSize = value.Length != 0 ? Convert.ToInt64(value) : 0;
+                            ScannerConfig.JpegQuality = value.Length != 0 ? Convert.ToInt64(value) : 0;
                         } else if (name.Equals(StringResources.bin(206011266))) {
                             ScannerConfig.PageWidth = value.Length != 0 ? Convert.ToInt32(value) : 0;
                             ScannerConfig.PageWidthPixels = ImageHelper.MillimetersToPixels(ScannerConfig.Resolution, ScannerConfig.PageWidth);
@@ -78,7 +78,7 @@ internal sealed class ConfigFile {
         writer.WriteLine(StringResources.bin(206011088) + ScannerConfig.scannerDeviceId);
         writer.WriteLine(StringResources.bin(206011108) + ScannerConfig.Resolution);
         writer.WriteLine(StringResources.bin(206011130) + ScannerConfig.ColorDepth);
-        writer.WriteLine(StringResources.bin(206010641) + ScannerConfig.MaxFileSize);
+        writer.WriteLine(StringResources.bin(206010641) + ScannerConfig.JpegQuality);
         writer.WriteLine(StringResources.bin(206010662) + ScannerConfig.PageWidth);
         writer.WriteLine(StringResources.bin(206010684) + ScannerConfig.PageHeight);
         writer.WriteLine(string.Empty);

@@ -213,8 +213,8 @@ public sealed class DetailsDialog : Form
 		int height = ImageHelper.MillimetersToPixels(resolution, Convert.ToInt32(txtHeight.Text));
 		int width = ImageHelper.MillimetersToPixels(resolution, Convert.ToInt32(txtWidth.Text));
 		byte colors = GetColors();
-		// The chosen scale percentage (75, 50 or 25) is the value that ends up in MaxFileSize.
-		long imageTyper = Convert.ToInt64(((ComboItem)cmbScaleSize.SelectedItem).GetValue());
+		// The chosen percentage (75, 50 or 25) is the JPEG quality scans are saved with.
+		long quality = Convert.ToInt64(((ComboItem)cmbScaleSize.SelectedItem).GetValue());
 		WIA.Device device = null;
 
 		if (!Scan(idScanner, resolution, width, height, colors, out device))
@@ -236,7 +236,7 @@ public sealed class DetailsDialog : Form
 		ScannerConfig.PageHeight = Convert.ToInt32(txtHeight.Text);
 		ScannerConfig.PageWidthPixels = width;
 		ScannerConfig.PageHeightPixels = height;
-		ScannerConfig.MaxFileSize = imageTyper;
+		ScannerConfig.JpegQuality = quality;
 
 		// The caller is refreshed before the settings are written to the config file and the
 		// dialog closes.

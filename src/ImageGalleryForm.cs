@@ -759,9 +759,9 @@ public sealed partial class ImageGalleryForm : Form
             counter++;
             String label = "Image-" + counter.ToString();
 
-            // The stored copy is re-encoded as JPEG within ScannerConfig.MaxFileSize. The
+            // The stored copy is re-encoded as JPEG at ScannerConfig.JpegQuality. The
             // thumbnail list gets the raw image instead.
-            Image picture = ImageHelper.SaveWithQuality(ImageHelper.CloneImage(image), ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
+            Image picture = ImageHelper.SaveWithQuality(ImageHelper.CloneImage(image), ImageFormat.Jpeg, ScannerConfig.JpegQuality);
 
             //buffering for storage & display
             ImageItem item = new ImageItem();

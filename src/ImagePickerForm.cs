@@ -201,7 +201,7 @@ public sealed class ImagePickerForm : Form
 
             // The captured image is replaced by the result of the size-limited JPEG save, so the
             // preview shows what will be stored.
-            captured = ImageHelper.SaveWithQuality(captured, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
+            captured = ImageHelper.SaveWithQuality(captured, ImageFormat.Jpeg, ScannerConfig.JpegQuality);
 
             UpdatePicture(captured);
 
@@ -249,7 +249,7 @@ public sealed class ImagePickerForm : Form
 
             Image newPicture = Image.FromFile(fileName);
 
-            newPicture = ImageHelper.SaveWithQuality(newPicture, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
+            newPicture = ImageHelper.SaveWithQuality(newPicture, ImageFormat.Jpeg, ScannerConfig.JpegQuality);
 
             UpdatePicture(newPicture);
 

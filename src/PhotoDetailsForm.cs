@@ -25,8 +25,8 @@ public sealed class PhotoDetailsForm : Form
     private Button _buttonScan;
     private Panel _panelPreview;
     private PictureBox _pictureBoxPreview;
-    private TextBox _textBoxMaxFileSize;
-    private Label _labelMaxFileSize;
+    private TextBox _textBoxJpegQuality;
+    private Label _labelJpegQuality;
     private Label _labelPageSizeUnit;
     private Label _labelImageInfo;
     private readonly RecordSet _recordSet;
@@ -62,8 +62,8 @@ public sealed class PhotoDetailsForm : Form
         this._labelColorDepth = new System.Windows.Forms.Label();
         this._panelPreview = new System.Windows.Forms.Panel();
         this._labelImageInfo = new System.Windows.Forms.Label();
-        this._textBoxMaxFileSize = new System.Windows.Forms.TextBox();
-        this._labelMaxFileSize = new System.Windows.Forms.Label();
+        this._textBoxJpegQuality = new System.Windows.Forms.TextBox();
+        this._labelJpegQuality = new System.Windows.Forms.Label();
         this._labelPageSizeUnit = new System.Windows.Forms.Label();
         this._pictureBoxPreview = new System.Windows.Forms.PictureBox();
         this._buttonScan = new System.Windows.Forms.Button();
@@ -188,23 +188,23 @@ public sealed class PhotoDetailsForm : Form
         this._labelImageInfo.Text = StringResources.Get(206021829);
         this._labelImageInfo.Visible = false;
         // 
-        // _textBoxMaxFileSize
+        // _textBoxJpegQuality
         // 
-        this._textBoxMaxFileSize.BackColor = System.Drawing.Color.WhiteSmoke;
-        this._textBoxMaxFileSize.Enabled = false;
-        this._textBoxMaxFileSize.Location = new System.Drawing.Point(109, 167);
-        this._textBoxMaxFileSize.Name = StringResources.Get(206021837);
-        this._textBoxMaxFileSize.Size = new System.Drawing.Size(88, 20);
-        this._textBoxMaxFileSize.TabIndex = 37;
+        this._textBoxJpegQuality.BackColor = System.Drawing.Color.WhiteSmoke;
+        this._textBoxJpegQuality.Enabled = false;
+        this._textBoxJpegQuality.Location = new System.Drawing.Point(109, 167);
+        this._textBoxJpegQuality.Name = StringResources.Get(206021837);
+        this._textBoxJpegQuality.Size = new System.Drawing.Size(88, 20);
+        this._textBoxJpegQuality.TabIndex = 37;
         // 
-        // _labelMaxFileSize
+        // _labelJpegQuality
         // 
-        this._labelMaxFileSize.AutoSize = true;
-        this._labelMaxFileSize.Location = new System.Drawing.Point(53, 170);
-        this._labelMaxFileSize.Name = StringResources.Get(206021852);
-        this._labelMaxFileSize.Size = new System.Drawing.Size(50, 13);
-        this._labelMaxFileSize.TabIndex = 36;
-        this._labelMaxFileSize.Text = StringResources.Get(206021867);
+        this._labelJpegQuality.AutoSize = true;
+        this._labelJpegQuality.Location = new System.Drawing.Point(53, 170);
+        this._labelJpegQuality.Name = StringResources.Get(206021852);
+        this._labelJpegQuality.Size = new System.Drawing.Size(50, 13);
+        this._labelJpegQuality.TabIndex = 36;
+        this._labelJpegQuality.Text = StringResources.Get(206021867);
         // 
         // _labelPageSizeUnit
         // 
@@ -257,8 +257,8 @@ public sealed class PhotoDetailsForm : Form
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.ClientSize = new System.Drawing.Size(910, 439);
         this.Controls.Add(this._labelPageSizeUnit);
-        this.Controls.Add(this._textBoxMaxFileSize);
-        this.Controls.Add(this._labelMaxFileSize);
+        this.Controls.Add(this._textBoxJpegQuality);
+        this.Controls.Add(this._labelJpegQuality);
         this.Controls.Add(this._panelPreview);
         this.Controls.Add(this._buttonScan);
         this.Controls.Add(this._buttonSettings);
@@ -318,7 +318,7 @@ public sealed class PhotoDetailsForm : Form
                                       : ScannerConfig.ColorDepth == 2
                                             ? StringResources.Get(206021558)
                                             : StringResources.Get(206021538);
-        _textBoxMaxFileSize.Text = string.Concat(ScannerConfig.MaxFileSize, StringResources.Get(206021593));
+        _textBoxJpegQuality.Text = string.Concat(ScannerConfig.JpegQuality, StringResources.Get(206021593));
         // The main form's status line is refreshed after the displayed settings change.
         _mainForm.UpdateVersionStatus();
     }
@@ -354,7 +354,7 @@ public sealed class PhotoDetailsForm : Form
                 scanned = ImageHelper.ScaleToHeight(scanned, (float)AppConstants.PageLayout.Limits.MaxItems);
 
             // Compresses after scaling, so the reported size matches the image that is shown.
-            scanned = ImageHelper.SaveWithQuality(scanned, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
+            scanned = ImageHelper.SaveWithQuality(scanned, ImageFormat.Jpeg, ScannerConfig.JpegQuality);
 
             _labelImageInfo.Text = string.Concat(new object[]
                                                      {

@@ -3299,7 +3299,7 @@ public sealed class RecordEditorForm : Form
                 img = ImageHelper.ScaleToHeight(img, AppConstants.PageLayout.Limits.MaxItems);
             }
 
-            img = ImageHelper.SaveWithQuality(img, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
+            img = ImageHelper.SaveWithQuality(img, ImageFormat.Jpeg, ScannerConfig.JpegQuality);
 
             this.GetImageFromBrowser(img);
 
@@ -3368,7 +3368,7 @@ public sealed class RecordEditorForm : Form
                 img = ImageHelper.ScaleToHeight(img, AppConstants.PageLayout.Limits.MaxItems);
             }
 
-            img = ImageHelper.SaveWithQuality(img, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
+            img = ImageHelper.SaveWithQuality(img, ImageFormat.Jpeg, ScannerConfig.JpegQuality);
 
             this.GetImageFromBrowser(img);
             this.strImageType = StringResources.Get(205990929);
@@ -3974,7 +3974,7 @@ public sealed class RecordEditorForm : Form
             this._mBarcodeId++;
 
             var barcodeID = StringResources.Get(206038012) + this._mBarcodeId;
-            var picture = ImageHelper.SaveWithQuality(ImageHelper.CloneImage(img), ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
+            var picture = ImageHelper.SaveWithQuality(ImageHelper.CloneImage(img), ImageFormat.Jpeg, ScannerConfig.JpegQuality);
 
             this.LetterImages.Add(new PhotoEntry
             {

@@ -17,7 +17,7 @@ sealed class ScannerConfig
     public static int PageHeightPixels = average(AppConstants.PageLayout.PageDimensions.Dpi, AppConstants.PageLayout.PageDimensions.PageHeightMm);
     public static short Resolution = AppConstants.PageLayout.PageDimensions.Dpi;
     public static byte ColorDepth = AppConstants.PageLayout.PageDimensions.Depth; 
-    public static long MaxFileSize = 50;
+    public static long JpegQuality = 50;
 
     /// <summary>
     /// Converts millimetres to pixels at the given dots per inch (25.4 mm per inch), rounding to

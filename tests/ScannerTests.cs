@@ -104,7 +104,7 @@ public class ScannerTests : IDisposable
         Assert.Empty(modals.Messages.Skip(1));
         Assert.Equal(new object[] { "Flatbed Scanner", DeviceId, (short)300, 148, 210, 1748, 2480, 50L },
             new object[] { ScannerConfig.scannerName, ScannerConfig.scannerDeviceId, ScannerConfig.Resolution, ScannerConfig.PageWidth,
-                ScannerConfig.PageHeight, ScannerConfig.PageWidthPixels, ScannerConfig.PageHeightPixels, ScannerConfig.MaxFileSize });
+                ScannerConfig.PageHeight, ScannerConfig.PageWidthPixels, ScannerConfig.PageHeightPixels, ScannerConfig.JpegQuality });
         Assert.Equal(1748, ScannerConfig.scanner.Items[1].Properties[6151].get_Value());
         string[] saved = File.ReadAllLines(ConfigPath);
         Assert.Contains(StringResources.bin(206011088) + DeviceId, saved);
