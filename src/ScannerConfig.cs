@@ -13,8 +13,8 @@ sealed class ScannerConfig
     /// At 96 dpi, 210 mm gives 96*210/25.4 = 793.7, rounded to 794 pixels; 297 mm gives 1122.5,
     /// rounded to 1123.
     /// </summary>
-    public static int PageWidthPixels = average(AppConstants.PageLayout.PageDimensions.Dpi, AppConstants.PageLayout.PageDimensions.PageWidthMm);
-    public static int PageHeightPixels = average(AppConstants.PageLayout.PageDimensions.Dpi, AppConstants.PageLayout.PageDimensions.PageHeightMm);
+    public static int PageWidthPixels = MillimetersToPixels(AppConstants.PageLayout.PageDimensions.Dpi, AppConstants.PageLayout.PageDimensions.PageWidthMm);
+    public static int PageHeightPixels = MillimetersToPixels(AppConstants.PageLayout.PageDimensions.Dpi, AppConstants.PageLayout.PageDimensions.PageHeightMm);
     public static short Resolution = AppConstants.PageLayout.PageDimensions.Dpi;
     public static byte ColorDepth = AppConstants.PageLayout.PageDimensions.Depth; 
     public static long JpegQuality = 50;
@@ -23,7 +23,7 @@ sealed class ScannerConfig
     /// Converts millimetres to pixels at the given dots per inch (25.4 mm per inch), rounding to
     /// the nearest whole number.
     /// </summary>
-    private static int average(short dpi, int millimeters)
+    private static int MillimetersToPixels(short dpi, int millimeters)
     {
         return System.Convert.ToInt32( (dpi * millimeters) / 25.4);
     }
