@@ -41,9 +41,9 @@ sealed partial class AppConstants
         public sealed class Limits
         {
             /// <summary>
-            /// Upper bound on item count, fixed at 1000.
+            /// Longest side, in pixels, a scanned or loaded picture is scaled to.
             /// </summary>
-            public static readonly int MaxItems = 1000;
+            public static readonly int MaxImageSide = 1000;
         }
 
         public sealed class PageDimensions

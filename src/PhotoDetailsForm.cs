@@ -349,9 +349,9 @@ public sealed class PhotoDetailsForm : Form
             // The longer side is scaled to the layout limit, so both portrait and landscape scans
             // are bounded by the same value.
             if (scanned.Width > scanned.Height)
-                scanned = ImageHelper.ScaleToWidth(scanned, (float)AppConstants.PageLayout.Limits.MaxItems);
+                scanned = ImageHelper.ScaleToWidth(scanned, AppConstants.PageLayout.Limits.MaxImageSide);
             else
-                scanned = ImageHelper.ScaleToHeight(scanned, (float)AppConstants.PageLayout.Limits.MaxItems);
+                scanned = ImageHelper.ScaleToHeight(scanned, AppConstants.PageLayout.Limits.MaxImageSide);
 
             // Compresses after scaling, so the reported size matches the image that is shown.
             scanned = ImageHelper.SaveWithQuality(scanned, ImageFormat.Jpeg, ScannerConfig.JpegQuality);

@@ -3292,11 +3292,11 @@ public sealed class RecordEditorForm : Form
 
             if (img.Width > img.Height)
             {
-                img = ImageHelper.ScaleToWidth(img, AppConstants.PageLayout.Limits.MaxItems);
+                img = ImageHelper.ScaleToWidth(img, AppConstants.PageLayout.Limits.MaxImageSide);
             }
             else
             {
-                img = ImageHelper.ScaleToHeight(img, AppConstants.PageLayout.Limits.MaxItems);
+                img = ImageHelper.ScaleToHeight(img, AppConstants.PageLayout.Limits.MaxImageSide);
             }
 
             img = ImageHelper.SaveWithQuality(img, ImageFormat.Jpeg, ScannerConfig.JpegQuality);
@@ -3361,11 +3361,11 @@ public sealed class RecordEditorForm : Form
 
             if (img.Width > img.Height)
             {
-                img = ImageHelper.ScaleToWidth(img, AppConstants.PageLayout.Limits.MaxItems);
+                img = ImageHelper.ScaleToWidth(img, AppConstants.PageLayout.Limits.MaxImageSide);
             }
             else
             {
-                img = ImageHelper.ScaleToHeight(img, AppConstants.PageLayout.Limits.MaxItems);
+                img = ImageHelper.ScaleToHeight(img, AppConstants.PageLayout.Limits.MaxImageSide);
             }
 
             img = ImageHelper.SaveWithQuality(img, ImageFormat.Jpeg, ScannerConfig.JpegQuality);
