@@ -73,7 +73,7 @@ public sealed class ConnectionSettingsForm : Form
         this.PortTextBox.Text = AppConstants.DbSettings.port;
         this.HostTextBox.Text = AppConstants.DbSettings.host;
         this.PasswordTextBox.Text = AppConstants.DbSettings.password;
-        this.mainForm.UpdateUserStatus();
+        this.mainForm.UpdateConnectionStatus();
     }
 
     protected override void Dispose(bool disposing)

@@ -542,12 +542,12 @@ public sealed class MainForm : RibbonForm
         }
     }
 
-    public void UpdateUserStatus()
+    public void UpdateConnectionStatus()
     {
         this.connectionLabel.Text = string.Format(StringResources.GetString(206005366), AppConstants.DbSettings.host, AppConstants.DbSettings.userName, AppConstants.DbSettings.port);
     }
 
-    public void UpdateVersionStatus()
+    public void UpdateScannerStatus()
     {
         this.scannerLabel.Text = StringResources.GetString(206005425) + ScannerConfig.scannerName;
     }

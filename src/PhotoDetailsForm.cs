@@ -320,7 +320,7 @@ public sealed class PhotoDetailsForm : Form
                                             : StringResources.Get(206021538);
         _textBoxJpegQuality.Text = string.Concat(ScannerConfig.JpegQuality, StringResources.Get(206021593));
         // The main form's status line is refreshed after the displayed settings change.
-        _mainForm.UpdateVersionStatus();
+        _mainForm.UpdateScannerStatus();
     }
 
     private void _buttonScan_Click(object sender, EventArgs e)
