@@ -620,9 +620,9 @@ public sealed class MainForm : RibbonForm
     /// This only stores the session. The caller must still call Reconnect or ApplyMode to update
     /// the ribbon and labels.
     /// </summary>
-    public void StartSession(int id, string userName, string category, int level, string tags, List<string> tagList)
+    public void StartSession(int id, string userName, string category, int level, string password, List<string> tagList)
     {
-        this.SetSession(new RecordSet(id, userName, category, level, tags, tagList));
+        this.SetSession(new RecordSet(id, userName, category, level, password, tagList));
     }
 
     /// <summary>
