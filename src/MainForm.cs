@@ -388,21 +388,21 @@ public sealed class MainForm : RibbonForm
         this.diskMonitor.Start();
         this.diskMonitor.RequestRefresh();
         this.notifier = new Notifier();
-        this.notifier.AddFirstHandler(new Callback(this.OnFirstNotification));
-        this.notifier.AddSecondHandler(new Callback(this.OnSecondNotification));
-        this.notifier.AddThirdHandler(new Callback(this.OnThirdNotification));
+        this.notifier.AddArrivalHandler(new Callback(this.OnDriveArrived));
+        this.notifier.AddRemovalHandler(new Callback(this.OnDriveRemoved));
+        this.notifier.AddQueryRemoveHandler(new Callback(this.OnQueryRemove));
     }
 
     /// <summary>
-    /// The first and second notifications only trigger a disk refresh and leave the event arguments
+    /// A drive's arrival or removal only triggers a disk refresh and leaves the event arguments
     /// untouched.
     /// </summary>
-    private void OnFirstNotification(object sender, ConfirmEventArgs e)
+    private void OnDriveArrived(object sender, ConfirmEventArgs e)
     {
         this.diskMonitor.RequestRefresh();
     }
 
-    private void OnSecondNotification(object sender, ConfirmEventArgs e)
+    private void OnDriveRemoved(object sender, ConfirmEventArgs e)
     {
         this.diskMonitor.RequestRefresh();
     }
@@ -410,7 +410,7 @@ public sealed class MainForm : RibbonForm
     /// <summary>
     /// This handler always declines the confirmation by setting Accepted to false.
     /// </summary>
-    private void OnThirdNotification(object sender, ConfirmEventArgs e)
+    private void OnQueryRemove(object sender, ConfirmEventArgs e)
     {
         e.Accepted = false;
     }

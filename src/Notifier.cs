@@ -4,16 +4,16 @@ using System.IO;
 using System.Windows.Forms;
 
 /// <summary>
-/// Holds the three notification handlers MainForm registers: the first two ask the disk monitor
-/// for a new reading when a drive arrives or is removed, the third answers a query before a removal.
+/// Holds the three notification handlers MainForm registers: the arrival and removal handlers ask
+/// the disk monitor for a new reading, the query-remove handlers answer a query before a removal.
 /// The drives are read every second on the UI thread, where the handlers run. No query comes before
-/// a removal on this machine (drives go without asking), so the third handlers are not raised.
+/// a removal on this machine (drives go without asking), so the query-remove handlers are not raised.
 /// </summary>
 public sealed class Notifier
 {
-    private Callback firstHandlers;
-    private Callback secondHandlers;
-    private Callback thirdHandlers;
+    private Callback arrivalHandlers;
+    private Callback removalHandlers;
+    private Callback queryRemoveHandlers;
     private readonly Timer timer = new Timer { Interval = 1000 };
     private List<string> drives = ReadDrives();
 
@@ -23,19 +23,19 @@ public sealed class Notifier
         this.timer.Start();
     }
 
-    public void AddFirstHandler(Callback handler)
+    public void AddArrivalHandler(Callback handler)
     {
-        this.firstHandlers += handler;
+        this.arrivalHandlers += handler;
     }
 
-    public void AddSecondHandler(Callback handler)
+    public void AddRemovalHandler(Callback handler)
     {
-        this.secondHandlers += handler;
+        this.removalHandlers += handler;
     }
 
-    public void AddThirdHandler(Callback handler)
+    public void AddQueryRemoveHandler(Callback handler)
     {
-        this.thirdHandlers += handler;
+        this.queryRemoveHandlers += handler;
     }
 
     private static List<string> ReadDrives()
@@ -50,8 +50,8 @@ public sealed class Notifier
         List<string> last = this.drives;
         this.drives = ReadDrives();
         foreach (string drive in this.drives)
-            if (!last.Contains(drive) && this.firstHandlers != null) this.firstHandlers(this, new ConfirmEventArgs());
+            if (!last.Contains(drive) && this.arrivalHandlers != null) this.arrivalHandlers(this, new ConfirmEventArgs());
         foreach (string drive in last)
-            if (!this.drives.Contains(drive) && this.secondHandlers != null) this.secondHandlers(this, new ConfirmEventArgs());
+            if (!this.drives.Contains(drive) && this.removalHandlers != null) this.removalHandlers(this, new ConfirmEventArgs());
     }
 }
