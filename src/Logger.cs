@@ -20,12 +20,12 @@ public sealed class Logger
     /// another.
     /// </summary>
     [MethodImpl(MethodImplOptions.Synchronized)]
-    static public void WriteLog(string fileName,string strText){
-        AppendEntry(fileName,strText,null);
+    static public void WriteLog(string source,string strText){
+        AppendEntry(source,strText,null);
         }
         [MethodImpl(MethodImplOptions.Synchronized)]
-        static public void WriteLogWithException(string fileName,string strText,Exception ex){
-        AppendEntry(fileName,strText,ex);
+        static public void WriteLogWithException(string source,string strText,Exception ex){
+        AppendEntry(source,strText,ex);
         }
         
         
@@ -57,7 +57,7 @@ public sealed class Logger
     /// IO failures are swallowed so that logging never throws into the caller. A blank line ends
     /// every entry.
     /// </summary>
-    private static void AppendEntry(string fileName,String strText, Exception ex) 
+    private static void AppendEntry(string source,String strText, Exception ex) 
     {
         try
         {
@@ -66,22 +66,22 @@ public sealed class Logger
                 PrepareLogFile();
             }
             string datas = StringResources.bin(206000469);
-            datas = string.Format(datas, fileName, GetTimestamp(), strText);
-            StreamWriter dasd = new StreamWriter(logFilePath, true);
+            datas = string.Format(datas, source, GetTimestamp(), strText);
+            StreamWriter writer = new StreamWriter(logFilePath, true);
             try
             {
-                dasd.WriteLine(datas);
+                writer.WriteLine(datas);
                 if (ex != null)
                 {
-                    dasd.WriteLine(ex.Message);
-                    dasd.WriteLine(ex.StackTrace);
+                    writer.WriteLine(ex.Message);
+                    writer.WriteLine(ex.StackTrace);
                 }
 
-                dasd.WriteLine();
+                writer.WriteLine();
             }
             finally
             {
-                dasd.Close();
+                writer.Close();
             }
         }
         catch (IOException ioexp)
