@@ -61,7 +61,7 @@ public sealed class CategoryEditor : Form
         this.groupTextBox = new TextBox();
         this.groupLabel = new Label();
         this.SuspendLayout();
-        this.cancelButton.Image = (Image)ImageResources.GetBitmap03();
+        this.cancelButton.Image = (Image)ImageResources.GetCancel16x16();
         this.cancelButton.ImageAlign = ContentAlignment.MiddleLeft;
         this.cancelButton.Location = new Point(214, 164);
         this.cancelButton.Name = StringResources.GetString(206023774);
@@ -71,7 +71,7 @@ public sealed class CategoryEditor : Form
         this.cancelButton.TextAlign = ContentAlignment.MiddleRight;
         this.cancelButton.UseVisualStyleBackColor = true;
         this.cancelButton.Click += new EventHandler(this.OnCancelClick);
-        this.saveButton.Image = (Image)ImageResources.GetBitmap24();
+        this.saveButton.Image = (Image)ImageResources.GetNew();
         this.saveButton.ImageAlign = ContentAlignment.MiddleLeft;
         this.saveButton.Location = new Point(139, 164);
         this.saveButton.Name = StringResources.GetString(206023800);

@@ -71,7 +71,7 @@ public sealed class ChangePasswordForm : Form
         this.newPasswordLabel.TabIndex = 23;
         this.newPasswordLabel.Text = StringResources.GetString(206023754);
         this.newPasswordLabel.TextAlign = ContentAlignment.TopRight;
-        this.cancelButton.Image = ImageResources.GetBitmap03();
+        this.cancelButton.Image = ImageResources.GetCancel16x16();
         this.cancelButton.ImageAlign = ContentAlignment.MiddleLeft;
         this.cancelButton.Location = new Point(170, 86);
         this.cancelButton.Name = StringResources.GetString(206023774);
@@ -81,7 +81,7 @@ public sealed class ChangePasswordForm : Form
         this.cancelButton.TextAlign = ContentAlignment.MiddleRight;
         this.cancelButton.UseVisualStyleBackColor = true;
         this.cancelButton.Click += this.CancelButton_Click;
-        this.saveButton.Image = ImageResources.GetBitmap25();
+        this.saveButton.Image = ImageResources.GetNote16x16();
         this.saveButton.ImageAlign = ContentAlignment.MiddleLeft;
         this.saveButton.Location = new Point(89, 86);
         this.saveButton.Name = StringResources.GetString(206023800);

@@ -151,7 +151,7 @@ public sealed class ConnectionSettingsForm : Form
         this.UserTextBox.Name = StringResources.GetString(206024068);
         this.UserTextBox.Size = new Size(125, 20);
         this.UserTextBox.TabIndex = 38;
-        this.saveButton.Image = ImageResources.GetBitmap24();
+        this.saveButton.Image = ImageResources.GetNew();
         this.saveButton.ImageAlign = ContentAlignment.MiddleLeft;
         this.saveButton.Location = new Point(117, 162);
         this.saveButton.Name = StringResources.GetString(206024087);

@@ -296,7 +296,7 @@ public sealed class DetailsDialog : Form
 		grpSettings.SuspendLayout();
 		SuspendLayout();
 
-		btnScan.Image = ImageResources.GetBitmap28();
+		btnScan.Image = ImageResources.GetPaper16x16();
 		btnScan.ImageAlign = ContentAlignment.MiddleLeft;
 		btnScan.Location = new Point(117, 320);
 		btnScan.Name = StringResources.GetString(206021014);

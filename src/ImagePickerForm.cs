@@ -396,7 +396,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _buttonShareInfo
         // 
-        this._buttonShareInfo.Image = ImageResources.GetBitmap02();
+        this._buttonShareInfo.Image = ImageResources.GetAutoNumber();
         this._buttonShareInfo.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonShareInfo.Location = new System.Drawing.Point(15, 342);
         this._buttonShareInfo.Name = "_buttonShareInfo";
@@ -409,7 +409,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _buttonCancel
         // 
-        this._buttonCancel.Image = ImageResources.GetBitmap03();
+        this._buttonCancel.Image = ImageResources.GetCancel16x16();
         this._buttonCancel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonCancel.Location = new System.Drawing.Point(15, 399);
         this._buttonCancel.Name = "_buttonCancel";
@@ -474,7 +474,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _labelInfoTitle
         // 
-        this._labelInfoTitle.Image = ImageResources.GetBitmap05();
+        this._labelInfoTitle.Image = ImageResources.GetChange();
         this._labelInfoTitle.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._labelInfoTitle.Location = new System.Drawing.Point(12, 133);
         this._labelInfoTitle.Name = "_labelInfoTitle";
@@ -487,7 +487,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _buttonBrowse
         // 
-        this._buttonBrowse.Image = ImageResources.GetBitmap16();
+        this._buttonBrowse.Image = ImageResources.GetLinkTo16x16();
         this._buttonBrowse.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonBrowse.Location = new System.Drawing.Point(12, 76);
         this._buttonBrowse.Name = "_buttonBrowse";
@@ -500,7 +500,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _buttonSave
         // 
-        this._buttonSave.Image = ImageResources.GetBitmap29();
+        this._buttonSave.Image = ImageResources.GetPaper32x32();
         this._buttonSave.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonSave.Location = new System.Drawing.Point(12, 19);
         this._buttonSave.Name = "_buttonSave";
@@ -581,7 +581,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _pictureBoxLoading
         // 
-        this._pictureBoxLoading.Image = ImageResources.GetBitmap29();
+        this._pictureBoxLoading.Image = ImageResources.GetPaper32x32();
         this._pictureBoxLoading.Location = new System.Drawing.Point(39, 25);
         this._pictureBoxLoading.Name = "_pictureBoxLoading";
         this._pictureBoxLoading.Size = new System.Drawing.Size(58, 50);

@@ -43,7 +43,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap01() {
+    internal static System.Drawing.Bitmap GetAccount16x16() {
         object obj = GetResourceManager().GetObject("Account_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -51,7 +51,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap02() {
+    internal static System.Drawing.Bitmap GetAutoNumber() {
         object obj = GetResourceManager().GetObject("AutoNumber", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -59,7 +59,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap03() {
+    internal static System.Drawing.Bitmap GetCancel16x16() {
         object obj = GetResourceManager().GetObject("Cancel_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -67,7 +67,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap04() {
+    internal static System.Drawing.Bitmap GetCancel32x32() {
         object obj = GetResourceManager().GetObject("Cancel_32x32", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -75,7 +75,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap05() {
+    internal static System.Drawing.Bitmap GetChange() {
         object obj = GetResourceManager().GetObject("Change", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -83,7 +83,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap06() {
+    internal static System.Drawing.Bitmap GetCheck() {
         object obj = GetResourceManager().GetObject("Check", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -91,7 +91,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap07() {
+    internal static System.Drawing.Bitmap GetDocument16x16() {
         object obj = GetResourceManager().GetObject("Document_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -99,7 +99,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap08() {
+    internal static System.Drawing.Bitmap GetDrawingAttribute() {
         object obj = GetResourceManager().GetObject("DrawingAttribute", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -107,7 +107,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap09() {
+    internal static System.Drawing.Bitmap GetEmployee16x16() {
         object obj = GetResourceManager().GetObject("Employee_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -115,7 +115,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap10() {
+    internal static System.Drawing.Bitmap GetEvents16x16() {
         object obj = GetResourceManager().GetObject("Events_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -123,7 +123,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap11() {
+    internal static System.Drawing.Bitmap GetExternals() {
         object obj = GetResourceManager().GetObject("Externals", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -131,7 +131,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap12() {
+    internal static System.Drawing.Bitmap GetSend16x16() {
         object obj = GetResourceManager().GetObject("Send_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -139,7 +139,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap13() {
+    internal static System.Drawing.Bitmap GetInformation32x32() {
         object obj = GetResourceManager().GetObject("Information_32x32", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -147,7 +147,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap14() {
+    internal static System.Drawing.Bitmap GetLanguage16x16() {
         object obj = GetResourceManager().GetObject("Language_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -155,7 +155,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap15() {
+    internal static System.Drawing.Bitmap GetLetters() {
         object obj = GetResourceManager().GetObject("Letters", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -163,7 +163,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap16() {
+    internal static System.Drawing.Bitmap GetLinkTo16x16() {
         object obj = GetResourceManager().GetObject("LinkTo_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -171,7 +171,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap17() {
+    internal static System.Drawing.Bitmap GetLocation16x16() {
         object obj = GetResourceManager().GetObject("Location_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -179,7 +179,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap18() {
+    internal static System.Drawing.Bitmap GetMailInBox16x16() {
         object obj = GetResourceManager().GetObject("MailInBox_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -187,7 +187,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap19() {
+    internal static System.Drawing.Bitmap GetMailInBox32x32() {
         object obj = GetResourceManager().GetObject("MailInBox_32x32", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -195,7 +195,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap20() {
+    internal static System.Drawing.Bitmap GetMailOutBox16x16() {
         object obj = GetResourceManager().GetObject("MailOutBox_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -203,7 +203,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap21() {
+    internal static System.Drawing.Bitmap GetMailOutBox32x32() {
         object obj = GetResourceManager().GetObject("MailOutBox_32x32", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -211,7 +211,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap22() {
+    internal static System.Drawing.Bitmap GetMemorize16x16() {
         object obj = GetResourceManager().GetObject("Memorize_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -219,7 +219,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap23() {
+    internal static System.Drawing.Bitmap GetMemos16x16() {
         object obj = GetResourceManager().GetObject("Memos_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -227,7 +227,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap24() {
+    internal static System.Drawing.Bitmap GetNew() {
         object obj = GetResourceManager().GetObject("New", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -235,7 +235,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap25() {
+    internal static System.Drawing.Bitmap GetNote16x16() {
         object obj = GetResourceManager().GetObject("Note_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -243,7 +243,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap26() {
+    internal static System.Drawing.Bitmap GetNotes16x16() {
         object obj = GetResourceManager().GetObject("Notes_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -251,7 +251,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap27() {
+    internal static System.Drawing.Bitmap GetOutline() {
         object obj = GetResourceManager().GetObject("Outline", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -259,7 +259,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap28() {
+    internal static System.Drawing.Bitmap GetPaper16x16() {
         object obj = GetResourceManager().GetObject("Paper_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -267,7 +267,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap29() {
+    internal static System.Drawing.Bitmap GetPaper32x32() {
         object obj = GetResourceManager().GetObject("Paper_32x32", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -275,7 +275,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap30() {
+    internal static System.Drawing.Bitmap GetPaste16x16() {
         object obj = GetResourceManager().GetObject("Paste_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -283,7 +283,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap31() {
+    internal static System.Drawing.Bitmap GetPickList16x16() {
         object obj = GetResourceManager().GetObject("PickList_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -291,7 +291,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap32() {
+    internal static System.Drawing.Bitmap GetPrint16x16() {
         object obj = GetResourceManager().GetObject("Print_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }
@@ -299,7 +299,7 @@ internal sealed class ImageResources {
     /// <summary>
     ///   Looks up a localized resource of type System.Drawing.Bitmap.
     /// </summary>
-    internal static System.Drawing.Bitmap GetBitmap33() {
+    internal static System.Drawing.Bitmap GetProjects16x16() {
         object obj = GetResourceManager().GetObject("Projects_16x16", resourceCulture);
         return ((System.Drawing.Bitmap)(obj));
     }

@@ -36,7 +36,7 @@ public sealed class LoadingForm : Form
         this.messageLabel = new Label();
         ((ISupportInitialize)this.pictureBox).BeginInit();
         this.SuspendLayout();
-        this.pictureBox.Image = (Image)ImageResources.GetBitmap29();
+        this.pictureBox.Image = (Image)ImageResources.GetPaper32x32();
         this.pictureBox.Location = new Point(39, 21);
         this.pictureBox.Name = StringResources.GetString(206029691);
         this.pictureBox.Size = new Size(58, 50);

@@ -204,7 +204,7 @@ public sealed class LoginDialog : Form
         this.loginTextBox.Size = new Size(201, 20);
         this.loginTextBox.TabIndex = 36;
         this.loginTextBox.Tag = string.Empty;
-        this.cancelButton.Image = (Image)ImageResources.GetBitmap03();
+        this.cancelButton.Image = ImageResources.GetCancel16x16();
         this.cancelButton.ImageAlign = ContentAlignment.MiddleLeft;
         this.cancelButton.Location = new Point(155, 75);
         this.cancelButton.Name = StringResources.GetString(206023774);
@@ -220,7 +220,7 @@ public sealed class LoginDialog : Form
         this.nameLabel.Size = new Size(25, 13);
         this.nameLabel.TabIndex = 40;
         this.nameLabel.Text = StringResources.GetString(206023087);
-        this.saveButton.Image = (Image)ImageResources.GetBitmap14();
+        this.saveButton.Image = ImageResources.GetLanguage16x16();
         this.saveButton.ImageAlign = ContentAlignment.MiddleLeft;
         this.saveButton.Location = new Point(63, 75);
         this.saveButton.Name = StringResources.GetString(205985047);

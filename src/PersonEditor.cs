@@ -222,7 +222,7 @@ public sealed class PersonEditor : Form
 		lblParent.TabIndex = 21;
 		lblParent.Text = StringResources.GetString(206026752);
 
-		btnClose.Image = ImageResources.GetBitmap03();
+		btnClose.Image = ImageResources.GetCancel16x16();
 		btnClose.ImageAlign = ContentAlignment.MiddleLeft;
 		btnClose.Location = new Point(215, 163);
 		btnClose.Name = StringResources.GetString(206023774);
@@ -233,7 +233,7 @@ public sealed class PersonEditor : Form
 		btnClose.UseVisualStyleBackColor = true;
 		btnClose.Click += btnClose_Click;
 
-		btnSave.Image = ImageResources.GetBitmap24();
+		btnSave.Image = ImageResources.GetNew();
 		btnSave.ImageAlign = ContentAlignment.MiddleLeft;
 		btnSave.Location = new Point(140, 163);
 		btnSave.Name = StringResources.GetString(206023800);

@@ -227,7 +227,7 @@ public sealed class PhotoDetailsForm : Form
         // 
         // _buttonScan
         // 
-        this._buttonScan.Image = ImageResources.GetBitmap23();
+        this._buttonScan.Image = ImageResources.GetMemos16x16();
         this._buttonScan.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonScan.Location = new System.Drawing.Point(226, 194);
         this._buttonScan.Name = StringResources.Get(206021405);
@@ -240,7 +240,7 @@ public sealed class PhotoDetailsForm : Form
         // 
         // _buttonSettings
         // 
-        this._buttonSettings.Image = ImageResources.GetBitmap27();
+        this._buttonSettings.Image = ImageResources.GetOutline();
         this._buttonSettings.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonSettings.Location = new System.Drawing.Point(109, 194);
         this._buttonSettings.Name = StringResources.Get(206021433);

@@ -748,7 +748,7 @@ public sealed class RecordBrowserForm : Form
         lnkRefresh.LinkClicked += refresh_click;
 
         // btnAddPack
-        btnAddPack.Image = ImageResources.GetBitmap13();
+        btnAddPack.Image = ImageResources.GetInformation32x32();
         btnAddPack.ImageAlign = ContentAlignment.MiddleLeft;
         btnAddPack.Location = new Point(133, 17);
         btnAddPack.Name = StringResources.bin(205992033);

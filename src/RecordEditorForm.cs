@@ -454,7 +454,7 @@ public sealed class RecordEditorForm : Form
         // 
         // picRefreshArchivesPerson
         // 
-        this.picRefreshArchivesPerson.Image = ((Image)(ImageResources.GetBitmap22()));
+        this.picRefreshArchivesPerson.Image = ((Image)(ImageResources.GetMemorize16x16()));
         this.picRefreshArchivesPerson.Location = new Point(246, 175);
         this.picRefreshArchivesPerson.Name = StringResources.Get(206028392);
         this.picRefreshArchivesPerson.Size = new Size(14, 14);
@@ -507,7 +507,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnNewFileLetterCategory
         // 
-        this.btnNewFileLetterCategory.Image = ((Image)(ImageResources.GetBitmap21()));
+        this.btnNewFileLetterCategory.Image = ((Image)(ImageResources.GetMailOutBox32x32()));
         this.btnNewFileLetterCategory.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnNewFileLetterCategory.Location = new Point(4, 6);
         this.btnNewFileLetterCategory.Name = StringResources.Get(206029803);
@@ -585,7 +585,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnAddNewSubjectTemp
         // 
-        this.btnAddNewSubjectTemp.Image = ((Image)(ImageResources.GetBitmap30()));
+        this.btnAddNewSubjectTemp.Image = ((Image)(ImageResources.GetPaste16x16()));
         this.btnAddNewSubjectTemp.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnAddNewSubjectTemp.Location = new Point(3, 6);
         this.btnAddNewSubjectTemp.Name = StringResources.Get(206029454);
@@ -704,7 +704,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnNewSenderOut
         // 
-        this.btnNewSenderOut.Image = ((Image)(ImageResources.GetBitmap30()));
+        this.btnNewSenderOut.Image = ((Image)(ImageResources.GetPaste16x16()));
         this.btnNewSenderOut.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnNewSenderOut.Location = new Point(4, 6);
         this.btnNewSenderOut.Name = StringResources.Get(206029094);
@@ -751,7 +751,7 @@ public sealed class RecordEditorForm : Form
         // 
         // picRefreshPersonName
         // 
-        this.picRefreshPersonName.Image = ((Image)(ImageResources.GetBitmap22()));
+        this.picRefreshPersonName.Image = ((Image)(ImageResources.GetMemorize16x16()));
         this.picRefreshPersonName.Location = new Point(221, 30);
         this.picRefreshPersonName.Name = StringResources.Get(206029158);
         this.picRefreshPersonName.Size = new Size(14, 14);
@@ -847,7 +847,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnNewSender
         // 
-        this.btnNewSender.Image = ((Image)(ImageResources.GetBitmap30()));
+        this.btnNewSender.Image = ((Image)(ImageResources.GetPaste16x16()));
         this.btnNewSender.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnNewSender.Location = new Point(4, 6);
         this.btnNewSender.Name = StringResources.Get(206029239);
@@ -1262,7 +1262,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnAddImageToList
         // 
-        this.btnAddImageToList.Image = ((Image)(ImageResources.GetBitmap10()));
+        this.btnAddImageToList.Image = ((Image)(ImageResources.GetEvents16x16()));
         this.btnAddImageToList.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnAddImageToList.Location = new Point(16, 81);
         this.btnAddImageToList.Name = StringResources.Get(206036813);
@@ -1317,7 +1317,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnOpenEditor
         // 
-        this.btnOpenEditor.Image = ((Image)(ImageResources.GetBitmap05()));
+        this.btnOpenEditor.Image = ((Image)(ImageResources.GetChange()));
         this.btnOpenEditor.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnOpenEditor.Location = new Point(27, 135);
         this.btnOpenEditor.Name = StringResources.Get(206029888);
@@ -1330,7 +1330,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnBrowserImage
         // 
-        this.btnBrowserImage.Image = ((Image)(ImageResources.GetBitmap16()));
+        this.btnBrowserImage.Image = ((Image)(ImageResources.GetLinkTo16x16()));
         this.btnBrowserImage.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnBrowserImage.Location = new Point(27, 78);
         this.btnBrowserImage.Name = StringResources.Get(206036906);
@@ -1343,7 +1343,7 @@ public sealed class RecordEditorForm : Form
         // 
         // btnCameraImage
         // 
-        this.btnCameraImage.Image = ((Image)(ImageResources.GetBitmap29()));
+        this.btnCameraImage.Image = ((Image)(ImageResources.GetPaper32x32()));
         this.btnCameraImage.ImageAlign = ContentAlignment.MiddleLeft;
         this.btnCameraImage.Location = new Point(27, 19);
         this.btnCameraImage.Name = StringResources.Get(206036924);

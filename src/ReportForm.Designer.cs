@@ -264,7 +264,7 @@
             // 
             // BtnSearch
             // 
-            this.BtnSearch.Image = ImageResources.GetBitmap31();
+            this.BtnSearch.Image = ImageResources.GetPickList16x16();
             this.BtnSearch.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.BtnSearch.Location = new System.Drawing.Point(539, 88);
             this.BtnSearch.Name = "BtnSearch";
@@ -277,7 +277,7 @@
             // 
             // PbEmployee
             // 
-            this.PbEmployee.Image = ImageResources.GetBitmap22();
+            this.PbEmployee.Image = ImageResources.GetMemorize16x16();
             this.PbEmployee.Location = new System.Drawing.Point(500, 81);
             this.PbEmployee.Name = "PbEmployee";
             this.PbEmployee.Size = new System.Drawing.Size(14, 14);
