@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Archive window of the records panel. The source says nothing of its content, so it is the plain window.
+/// Archive window of the records panel, a plain window.
 /// </summary>
 public sealed class ArchiveForm : Form
 {

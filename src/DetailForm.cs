@@ -2,8 +2,8 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Detail window of the data panel. The source says nothing of what it shows, so it is the plain
-/// window and RefreshData, which MainForm calls before showing it, has nothing to reload.
+/// Detail window of the data panel, a plain window; RefreshData, which MainForm calls before
+/// showing it, has nothing to reload.
 /// </summary>
 public sealed class DetailForm : Form
 {

@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Import window of the records panel. The source says nothing of its content, so it is the plain window.
+/// Import window of the records panel, a plain window.
 /// </summary>
 public sealed class ImportForm : Form
 {

@@ -2,8 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Monitor window of the reports panel, built like ReportForm. The source says nothing of its
-/// content, so it is the plain window.
+/// Monitor window of the reports panel, built like ReportForm; a plain window.
 /// </summary>
 public sealed class MonitorForm : Form
 {

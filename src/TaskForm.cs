@@ -2,7 +2,7 @@ using System.Drawing;
 using System.Windows.Forms;
 
 /// <summary>
-/// Task window of the reports panel. The source says nothing of its content, so it is the plain window.
+/// Task window of the reports panel, a plain window.
 /// </summary>
 public sealed class TaskForm : Form
 {
