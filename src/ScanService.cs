@@ -54,15 +54,15 @@ internal sealed partial class ScanService
             throw new Exception("Can't detected the scanners. Please install the latest drivers.");
 
         ScannerConfig.scanner = deviceInfo.Connect();
-        ScanService.ApplyScanSettings((WIA.IItem)ScannerConfig.scanner.Items[1],
-                        (int)ScannerConfig.Resolution,
+        ScanService.ApplyScanSettings(ScannerConfig.scanner.Items[1],
+                        ScannerConfig.Resolution,
                         0, //X pos
                         0, //Y pos
                         ScannerConfig.PageWidthPixels,
                         ScannerConfig.PageHeightPixels,
                         0,
                         0,
-                        (int)ScannerConfig.ColorDepth);
+                        ScannerConfig.ColorDepth);
     }
 
 
