@@ -71,10 +71,10 @@ internal sealed class DesCipher
 
             fs.Close();
 
-            byte[] plain2 = desencrypt.TransformFinalBlock(plain, 0, plain.Length);
+            byte[] crypt = desencrypt.TransformFinalBlock(plain, 0, plain.Length);
 
             fs = new FileStream(destFile, FileMode.Create, FileAccess.Write);
-            fs.Write(plain2, 0, plain2.Length);
+            fs.Write(crypt, 0, crypt.Length);
             fs.Close();
         }
         catch (Exception)
