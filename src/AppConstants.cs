@@ -9,13 +9,13 @@ sealed partial class AppConstants
         /// Relative folder name ending in the platform separator, so a file name can be appended
         /// directly.
         /// </summary>
-        public static string AppTitle = "configs" + System.IO.Path.DirectorySeparatorChar;
+        public static string ConfigFolder = "configs" + System.IO.Path.DirectorySeparatorChar;
 
-        public static string AppSubtitle = "connection.conf";
-        public static string AppFooter = "encryption.conf";
+        public static string ConnectionFileName = "connection.conf";
+        public static string EncryptionFileName = "encryption.conf";
 
-        public static bool isOptionOne = false;
-        public static bool isOptionTwo = false;
+        public static bool isDatabaseReady = false;
+        public static bool isConnected = false;
         public static bool isOptionThree = false;
 
         public static readonly int BaseYear = 1970;
@@ -28,11 +28,11 @@ sealed partial class AppConstants
 
     public sealed partial class DbSettings
     {
-        public static string connectionPart1 = StringResources.bin(206007307);
-        public static string connectionPart2 = StringResources.bin(206007324);
-        public static string connectionPart3 = StringResources.bin(206007337);
-        public static string connectionPart4 = StringResources.bin(206007346);
-        public static string connectionPart5 = StringResources.bin(206007364);
+        public static string userName = StringResources.bin(206007307);
+        public static string port = StringResources.bin(206007324);
+        public static string host = StringResources.bin(206007337);
+        public static string password = StringResources.bin(206007346);
+        public static string databaseName = StringResources.bin(206007364);
 
     }
 
@@ -41,9 +41,9 @@ sealed partial class AppConstants
         public sealed class Limits
         {
             /// <summary>
-            /// Upper bound on item count, fixed at 1000.
+            /// Longest side, in pixels, a scanned or loaded picture is scaled to.
             /// </summary>
-            public static readonly int MaxItems = 1000;
+            public static readonly int MaxImageSide = 1000;
         }
 
         public sealed class PageDimensions

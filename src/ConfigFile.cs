@@ -25,23 +25,23 @@ internal sealed class ConfigFile {
                         string value = line.Substring(separator+1).Trim();
 
                         if (name.Equals(StringResources.bin(206011635))) {
-                            AppConstants.DbSettings.connectionPart1 = value;
+                            AppConstants.DbSettings.userName = value;
                         } else if (name.Equals(StringResources.bin(206011136))) {
-                            AppConstants.DbSettings.connectionPart2 = value;
+                            AppConstants.DbSettings.port = value;
                         } else if (name.Equals(StringResources.bin(206011151))) {
-                            AppConstants.DbSettings.connectionPart3 = value;
+                            AppConstants.DbSettings.host = value;
                         } else if (name.Equals(StringResources.bin(206011162))) {
-                            AppConstants.DbSettings.connectionPart4 = value.Length != 0 ? AesCipher.DecryptText(value) : string.Empty;
+                            AppConstants.DbSettings.password = value.Length != 0 ? AesCipher.DecryptText(value) : string.Empty;
                         } else if (name.Equals(StringResources.bin(206011181))) {
-                            ScannerConfig.defaultScanId = value;
+                            ScannerConfig.scannerName = value;
                         } else if (name.Equals(StringResources.bin(206011192))) {
-                            ScannerConfig.defaultScanName = value;
+                            ScannerConfig.scannerDeviceId = value;
                         } else if (name.Equals(StringResources.bin(206011211))) {
                             ScannerConfig.Resolution = value.Length != 0 ? Convert.ToInt16(value) : (short) 0;
                         } else if (name.Equals(StringResources.bin(206011228))) {
                             ScannerConfig.ColorDepth = value.Length != 0 ? Convert.ToByte(value) : (byte) 0;
                         } else if (name.Equals(StringResources.bin(206011246))) {
-                            ScannerConfig.MaxFileSize = value.Length != 0 ? Convert.ToInt64(value) : 0;
+                            ScannerConfig.JpegQuality = value.Length != 0 ? Convert.ToInt64(value) : 0;
                         } else if (name.Equals(StringResources.bin(206011266))) {
                             ScannerConfig.PageWidth = value.Length != 0 ? Convert.ToInt32(value) : 0;
                             ScannerConfig.PageWidthPixels = ImageHelper.MillimetersToPixels(ScannerConfig.Resolution, ScannerConfig.PageWidth);
@@ -67,18 +67,18 @@ internal sealed class ConfigFile {
         writer.WriteLine(string.Empty);
 
         writer.WriteLine(StringResources.bin(206010917));
-        writer.WriteLine(StringResources.bin(206010961) + AppConstants.DbSettings.connectionPart1);
-        writer.WriteLine(StringResources.bin(206010979) + AppConstants.DbSettings.connectionPart2);
-        writer.WriteLine(StringResources.bin(206010995) + AppConstants.DbSettings.connectionPart3);
-        writer.WriteLine(StringResources.bin(206011011) + AesCipher.EncryptText(AppConstants.DbSettings.connectionPart4));
+        writer.WriteLine(StringResources.bin(206010961) + AppConstants.DbSettings.userName);
+        writer.WriteLine(StringResources.bin(206010979) + AppConstants.DbSettings.port);
+        writer.WriteLine(StringResources.bin(206010995) + AppConstants.DbSettings.host);
+        writer.WriteLine(StringResources.bin(206011011) + AesCipher.EncryptText(AppConstants.DbSettings.password));
         writer.WriteLine(string.Empty);
 
         writer.WriteLine(StringResources.bin(206011031));
-        writer.WriteLine(StringResources.bin(206011072) + ScannerConfig.defaultScanId);
-        writer.WriteLine(StringResources.bin(206011088) + ScannerConfig.defaultScanName);
+        writer.WriteLine(StringResources.bin(206011072) + ScannerConfig.scannerName);
+        writer.WriteLine(StringResources.bin(206011088) + ScannerConfig.scannerDeviceId);
         writer.WriteLine(StringResources.bin(206011108) + ScannerConfig.Resolution);
         writer.WriteLine(StringResources.bin(206011130) + ScannerConfig.ColorDepth);
-        writer.WriteLine(StringResources.bin(206010641) + ScannerConfig.MaxFileSize);
+        writer.WriteLine(StringResources.bin(206010641) + ScannerConfig.JpegQuality);
         writer.WriteLine(StringResources.bin(206010662) + ScannerConfig.PageWidth);
         writer.WriteLine(StringResources.bin(206010684) + ScannerConfig.PageHeight);
         writer.WriteLine(string.Empty);

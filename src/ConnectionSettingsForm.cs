@@ -50,17 +50,17 @@ public sealed class ConnectionSettingsForm : Form
     {
         if (!this.authenticator.TryConnect(this.UserTextBox.Text.Trim(), this.PortTextBox.Text.Trim(), this.HostTextBox.Text.Trim(), this.PasswordTextBox.Text.Trim()))
         {
-            AppConstants.ApplicationInfo.isOptionOne = false;
-            AppConstants.ApplicationInfo.isOptionTwo = false;
+            AppConstants.ApplicationInfo.isDatabaseReady = false;
+            AppConstants.ApplicationInfo.isConnected = false;
             MessageDialogs.ShowError(StringResources.GetString(206024226));
             return;
         }
-        AppConstants.ApplicationInfo.isOptionOne = true;
-        AppConstants.ApplicationInfo.isOptionTwo = true;
-        AppConstants.DbSettings.connectionPart1 = this.UserTextBox.Text.Trim();
-        AppConstants.DbSettings.connectionPart2 = this.PortTextBox.Text.Trim();
-        AppConstants.DbSettings.connectionPart3 = this.HostTextBox.Text.Trim();
-        AppConstants.DbSettings.connectionPart4 = this.PasswordTextBox.Text.Trim();
+        AppConstants.ApplicationInfo.isDatabaseReady = true;
+        AppConstants.ApplicationInfo.isConnected = true;
+        AppConstants.DbSettings.userName = this.UserTextBox.Text.Trim();
+        AppConstants.DbSettings.port = this.PortTextBox.Text.Trim();
+        AppConstants.DbSettings.host = this.HostTextBox.Text.Trim();
+        AppConstants.DbSettings.password = this.PasswordTextBox.Text.Trim();
         ConfigFile.SaveConfig();
         this.LoadSettings();
         this.mainForm.ResetSession();
@@ -69,11 +69,11 @@ public sealed class ConnectionSettingsForm : Form
 
     public void LoadSettings()
     {
-        this.UserTextBox.Text = AppConstants.DbSettings.connectionPart1;
-        this.PortTextBox.Text = AppConstants.DbSettings.connectionPart2;
-        this.HostTextBox.Text = AppConstants.DbSettings.connectionPart3;
-        this.PasswordTextBox.Text = AppConstants.DbSettings.connectionPart4;
-        this.mainForm.UpdateUserStatus();
+        this.UserTextBox.Text = AppConstants.DbSettings.userName;
+        this.PortTextBox.Text = AppConstants.DbSettings.port;
+        this.HostTextBox.Text = AppConstants.DbSettings.host;
+        this.PasswordTextBox.Text = AppConstants.DbSettings.password;
+        this.mainForm.UpdateConnectionStatus();
     }
 
     protected override void Dispose(bool disposing)
@@ -151,7 +151,7 @@ public sealed class ConnectionSettingsForm : Form
         this.UserTextBox.Name = StringResources.GetString(206024068);
         this.UserTextBox.Size = new Size(125, 20);
         this.UserTextBox.TabIndex = 38;
-        this.saveButton.Image = ImageResources.GetBitmap24();
+        this.saveButton.Image = ImageResources.GetNew();
         this.saveButton.ImageAlign = ContentAlignment.MiddleLeft;
         this.saveButton.Location = new Point(117, 162);
         this.saveButton.Name = StringResources.GetString(206024087);

@@ -213,8 +213,8 @@ public sealed class DetailsDialog : Form
 		int height = ImageHelper.MillimetersToPixels(resolution, Convert.ToInt32(txtHeight.Text));
 		int width = ImageHelper.MillimetersToPixels(resolution, Convert.ToInt32(txtWidth.Text));
 		byte colors = GetColors();
-		// The chosen scale percentage (75, 50 or 25) is the value that ends up in MaxFileSize.
-		long imageTyper = Convert.ToInt64(((ComboItem)cmbScaleSize.SelectedItem).GetValue());
+		// The chosen percentage (75, 50 or 25) is the JPEG quality scans are saved with.
+		long quality = Convert.ToInt64(((ComboItem)cmbScaleSize.SelectedItem).GetValue());
 		WIA.Device device = null;
 
 		if (!Scan(idScanner, resolution, width, height, colors, out device))
@@ -226,8 +226,8 @@ public sealed class DetailsDialog : Form
 		// This is reached only when Scan succeeded, so a failed attempt leaves the stored settings
 		// unchanged.
 		ScannerConfig.scanner = device;
-		ScannerConfig.defaultScanId = scanner.DisplayName;
-		ScannerConfig.defaultScanName = idScanner;
+		ScannerConfig.scannerName = scanner.DisplayName;
+		ScannerConfig.scannerDeviceId = idScanner;
 		ScannerConfig.Resolution = resolution;
 		ScannerConfig.ColorDepth = colors;
 		// The millimetre values from the text boxes are kept alongside their pixel equivalents at
@@ -236,7 +236,7 @@ public sealed class DetailsDialog : Form
 		ScannerConfig.PageHeight = Convert.ToInt32(txtHeight.Text);
 		ScannerConfig.PageWidthPixels = width;
 		ScannerConfig.PageHeightPixels = height;
-		ScannerConfig.MaxFileSize = imageTyper;
+		ScannerConfig.JpegQuality = quality;
 
 		// The caller is refreshed before the settings are written to the config file and the
 		// dialog closes.
@@ -296,7 +296,7 @@ public sealed class DetailsDialog : Form
 		grpSettings.SuspendLayout();
 		SuspendLayout();
 
-		btnScan.Image = ImageResources.GetBitmap28();
+		btnScan.Image = ImageResources.GetPaper16x16();
 		btnScan.ImageAlign = ContentAlignment.MiddleLeft;
 		btnScan.Location = new Point(117, 320);
 		btnScan.Name = StringResources.GetString(206021014);

@@ -201,7 +201,7 @@ public sealed class ImagePickerForm : Form
 
             // The captured image is replaced by the result of the size-limited JPEG save, so the
             // preview shows what will be stored.
-            captured = ImageHelper.SaveWithQuality(captured, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
+            captured = ImageHelper.SaveWithQuality(captured, ImageFormat.Jpeg, ScannerConfig.JpegQuality);
 
             UpdatePicture(captured);
 
@@ -249,7 +249,7 @@ public sealed class ImagePickerForm : Form
 
             Image newPicture = Image.FromFile(fileName);
 
-            newPicture = ImageHelper.SaveWithQuality(newPicture, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
+            newPicture = ImageHelper.SaveWithQuality(newPicture, ImageFormat.Jpeg, ScannerConfig.JpegQuality);
 
             UpdatePicture(newPicture);
 
@@ -396,7 +396,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _buttonUse
         // 
-        this._buttonUse.Image = ImageResources.GetBitmap02();
+        this._buttonUse.Image = ImageResources.GetAutoNumber();
         this._buttonUse.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonUse.Location = new System.Drawing.Point(15, 342);
         this._buttonUse.Name = "_buttonUse";
@@ -409,7 +409,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _buttonCancel
         // 
-        this._buttonCancel.Image = ImageResources.GetBitmap03();
+        this._buttonCancel.Image = ImageResources.GetCancel16x16();
         this._buttonCancel.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonCancel.Location = new System.Drawing.Point(15, 399);
         this._buttonCancel.Name = "_buttonCancel";
@@ -474,7 +474,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _buttonEditor
         // 
-        this._buttonEditor.Image = ImageResources.GetBitmap05();
+        this._buttonEditor.Image = ImageResources.GetChange();
         this._buttonEditor.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonEditor.Location = new System.Drawing.Point(12, 133);
         this._buttonEditor.Name = "_buttonEditor";
@@ -487,7 +487,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _buttonBrowse
         // 
-        this._buttonBrowse.Image = ImageResources.GetBitmap16();
+        this._buttonBrowse.Image = ImageResources.GetLinkTo16x16();
         this._buttonBrowse.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonBrowse.Location = new System.Drawing.Point(12, 76);
         this._buttonBrowse.Name = "_buttonBrowse";
@@ -500,7 +500,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _buttonCapture
         // 
-        this._buttonCapture.Image = ImageResources.GetBitmap29();
+        this._buttonCapture.Image = ImageResources.GetPaper32x32();
         this._buttonCapture.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonCapture.Location = new System.Drawing.Point(12, 19);
         this._buttonCapture.Name = "_buttonCapture";
@@ -581,7 +581,7 @@ public sealed class ImagePickerForm : Form
         // 
         // _pictureBoxLoading
         // 
-        this._pictureBoxLoading.Image = ImageResources.GetBitmap29();
+        this._pictureBoxLoading.Image = ImageResources.GetPaper32x32();
         this._pictureBoxLoading.Location = new System.Drawing.Point(39, 25);
         this._pictureBoxLoading.Name = "_pictureBoxLoading";
         this._pictureBoxLoading.Size = new System.Drawing.Size(58, 50);

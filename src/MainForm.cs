@@ -150,37 +150,37 @@ public sealed class MainForm : RibbonForm
         this.recordsPanel.Items.Add(this.recordsSeparator);
         this.recordsPanel.Items.Add(this.browseButton);
         this.recordsPanel.Text = StringResources.GetString(206006883);
-        this.profileButton.Image = ImageResources.GetBitmap19();
+        this.profileButton.Image = ImageResources.GetMailInBox32x32();
         this.profileButton.MinimumSize = new Size(70, 0);
         this.profileButton.SmallImage = (Image) resources.GetObject(StringResources.GetString(206006899));
         this.profileButton.Text = StringResources.GetString(206040170);
         this.profileButton.Click += new EventHandler(this.profileButton_Click);
-        this.archiveButton.Image = ImageResources.GetBitmap15();
+        this.archiveButton.Image = ImageResources.GetLetters();
         this.archiveButton.MinimumSize = new Size(70, 0);
         this.archiveButton.SmallImage = (Image) resources.GetObject(StringResources.GetString(206006929));
         this.archiveButton.Text = StringResources.GetString(206040562);
         this.archiveButton.Click += new EventHandler(this.archiveButton_Click);
-        this.logButton.Image = ImageResources.GetBitmap17();
+        this.logButton.Image = ImageResources.GetLocation16x16();
         this.logButton.MinimumSize = new Size(70, 0);
         this.logButton.SmallImage = (Image) resources.GetObject(StringResources.GetString(206006959));
         this.logButton.Text = StringResources.GetString(206037629);
         this.logButton.Click += new EventHandler(this.logButton_Click);
-        this.importButton.Image = ImageResources.GetBitmap06();
+        this.importButton.Image = ImageResources.GetCheck();
         this.importButton.MinimumSize = new Size(70, 0);
         this.importButton.SmallImage = (Image) resources.GetObject(StringResources.GetString(206006991));
         this.importButton.Text = StringResources.GetString(206007017);
         this.importButton.Click += new EventHandler(this.importButton_Click);
-        this.browseButton.Image = ImageResources.GetBitmap11();
+        this.browseButton.Image = ImageResources.GetExternals();
         this.browseButton.MinimumSize = new Size(70, 0);
         this.browseButton.SmallImage = (Image) resources.GetObject(StringResources.GetString(206007039));
         this.browseButton.Text = StringResources.GetString(206016839);
         this.browseButton.Click += new EventHandler(this.browseButton_Click);
         this.editorPanel.ButtonMoreEnabled = false;
         this.editorPanel.ButtonMoreVisible = false;
-        this.editorPanel.Image = ImageResources.GetBitmap26();
+        this.editorPanel.Image = ImageResources.GetNotes16x16();
         this.editorPanel.Items.Add(this.editorButton);
         this.editorPanel.Text = StringResources.GetString(206026972);
-        this.editorButton.Image = ImageResources.GetBitmap26();
+        this.editorButton.Image = ImageResources.GetNotes16x16();
         this.editorButton.MinimumSize = new Size(70, 0);
         this.editorButton.SmallImage = (Image) resources.GetObject(StringResources.GetString(206006559));
         this.editorButton.Text = StringResources.GetString(206006867);
@@ -214,7 +214,7 @@ public sealed class MainForm : RibbonForm
         this.connectionPanel.ButtonMoreVisible = false;
         this.connectionPanel.Items.Add(this.connectionButton);
         this.connectionPanel.Text = StringResources.GetString(206006321);
-        this.connectionButton.Image = ImageResources.GetBitmap08();
+        this.connectionButton.Image = ImageResources.GetDrawingAttribute();
         this.connectionButton.MinimumSize = new Size(70, 0);
         this.connectionButton.SmallImage = (Image) resources.GetObject(StringResources.GetString(206006336));
         this.connectionButton.Text = StringResources.GetString(206006321);
@@ -225,12 +225,12 @@ public sealed class MainForm : RibbonForm
         this.dataPanel.Items.Add(this.detailButton);
         this.dataPanel.Items.Add(this.dataImportButton);
         this.dataPanel.Text = StringResources.GetString(206006303);
-        this.photoDetailsButton.Image = ImageResources.GetBitmap29();
+        this.photoDetailsButton.Image = ImageResources.GetPaper32x32();
         this.photoDetailsButton.MinimumSize = new Size(70, 0);
         this.photoDetailsButton.SmallImage = (Image) resources.GetObject(StringResources.GetString(206006370));
         this.photoDetailsButton.Text = StringResources.GetString(206006403);
         this.photoDetailsButton.Click += new EventHandler(this.photoDetailsButton_Click);
-        this.detailButton.Image = ImageResources.GetBitmap32();
+        this.detailButton.Image = ImageResources.GetPrint16x16();
         this.detailButton.MinimumSize = new Size(70, 0);
         this.detailButton.SmallImage = (Image) resources.GetObject(StringResources.GetString(206006416));
         this.detailButton.Text = StringResources.GetString(206006448);
@@ -319,7 +319,7 @@ public sealed class MainForm : RibbonForm
         this.ribbon.OrbDropDown.Name = string.Empty;
         this.ribbon.OrbDropDown.Size = new Size(527, 163);
         this.ribbon.OrbDropDown.TabIndex = 0;
-        this.ribbon.OrbImage = ImageResources.GetBitmap12();
+        this.ribbon.OrbImage = ImageResources.GetSend16x16();
         this.ribbon.OrbStyle = RibbonOrbStyle.Office_2013;
         this.ribbon.RibbonTabFont = new Font(StringResources.GetString(206005986), 9f);
         this.ribbon.Size = new Size(1166, 141);
@@ -388,21 +388,21 @@ public sealed class MainForm : RibbonForm
         this.diskMonitor.Start();
         this.diskMonitor.RequestRefresh();
         this.notifier = new Notifier();
-        this.notifier.AddFirstHandler(new Callback(this.OnFirstNotification));
-        this.notifier.AddSecondHandler(new Callback(this.OnSecondNotification));
-        this.notifier.AddThirdHandler(new Callback(this.OnThirdNotification));
+        this.notifier.AddArrivalHandler(new Callback(this.OnDriveArrived));
+        this.notifier.AddRemovalHandler(new Callback(this.OnDriveRemoved));
+        this.notifier.AddQueryRemoveHandler(new Callback(this.OnQueryRemove));
     }
 
     /// <summary>
-    /// The first and second notifications only trigger a disk refresh and leave the event arguments
+    /// A drive's arrival or removal only triggers a disk refresh and leaves the event arguments
     /// untouched.
     /// </summary>
-    private void OnFirstNotification(object sender, ConfirmEventArgs e)
+    private void OnDriveArrived(object sender, ConfirmEventArgs e)
     {
         this.diskMonitor.RequestRefresh();
     }
 
-    private void OnSecondNotification(object sender, ConfirmEventArgs e)
+    private void OnDriveRemoved(object sender, ConfirmEventArgs e)
     {
         this.diskMonitor.RequestRefresh();
     }
@@ -410,7 +410,7 @@ public sealed class MainForm : RibbonForm
     /// <summary>
     /// This handler always declines the confirmation by setting Accepted to false.
     /// </summary>
-    private void OnThirdNotification(object sender, ConfirmEventArgs e)
+    private void OnQueryRemove(object sender, ConfirmEventArgs e)
     {
         e.Accepted = false;
     }
@@ -447,8 +447,8 @@ public sealed class MainForm : RibbonForm
     /// </summary>
     private void MainForm_Load(object sender, EventArgs e)
     {
-        AppConstants.ApplicationInfo.isOptionOne = false;
-        AppConstants.ApplicationInfo.isOptionTwo = false;
+        AppConstants.ApplicationInfo.isDatabaseReady = false;
+        AppConstants.ApplicationInfo.isConnected = false;
         AppConstants.ApplicationInfo.isOptionThree = false;
         try
         {
@@ -460,16 +460,16 @@ public sealed class MainForm : RibbonForm
             RecordStore.Initialize();
             this.InitializeServices();
             // On failure the label is put back to its disconnected text. On success the statistics
-            // load must succeed before isOptionOne is set, so a throw there leaves it false.
+            // load must succeed before isDatabaseReady is set, so a throw there leaves it false.
             if (!this.TryConnect())
             {
                 this.connectionLabel.Text = StringResources.GetString(206005739);
-                AppConstants.ApplicationInfo.isOptionOne = false;
+                AppConstants.ApplicationInfo.isDatabaseReady = false;
             }
             else
             {
                 DatabaseStatistics.LoadStatistics();
-                AppConstants.ApplicationInfo.isOptionOne = true;
+                AppConstants.ApplicationInfo.isDatabaseReady = true;
             }
         }
         catch (Exception exception)
@@ -488,24 +488,24 @@ public sealed class MainForm : RibbonForm
         this.MinimumSize = new Size(800, 600);
         this.Text = AppConstants.ApplicationInfo.GetTitle();
         this.connectionLabel.Text = StringResources.GetString(206005739);
-        this.versionLabel.Text = string.Format(StringResources.GetString(206005290), AppConstants.ApplicationInfo.AppSubtitle, AppConstants.ApplicationInfo.AppFooter);
+        this.versionLabel.Text = string.Format(StringResources.GetString(206005290), AppConstants.ApplicationInfo.ConnectionFileName, AppConstants.ApplicationInfo.EncryptionFileName);
         this.userLabel.Text = StringResources.GetString(206005315);
         this.tagsLabel.Text = StringResources.GetString(206005329);
         this.ApplyMode(StringResources.GetString(206005346));
     }
 
     /// <summary>
-    /// isOptionTwo always mirrors the result of the last connection attempt. The login menu refuses
+    /// isConnected always mirrors the result of the last connection attempt. The login menu refuses
     /// to open while it is false.
     /// </summary>
     private bool TryConnect()
     {
-        if (!this.authenticator.TryConnect(AppConstants.DbSettings.connectionPart1, AppConstants.DbSettings.connectionPart2, AppConstants.DbSettings.connectionPart3, AppConstants.DbSettings.connectionPart4))
+        if (!this.authenticator.TryConnect(AppConstants.DbSettings.userName, AppConstants.DbSettings.port, AppConstants.DbSettings.host, AppConstants.DbSettings.password))
         {
-            AppConstants.ApplicationInfo.isOptionTwo = false;
+            AppConstants.ApplicationInfo.isConnected = false;
             return false;
         }
-        AppConstants.ApplicationInfo.isOptionTwo = true;
+        AppConstants.ApplicationInfo.isConnected = true;
         return true;
     }
 
@@ -529,12 +529,12 @@ public sealed class MainForm : RibbonForm
     {
         try
         {
-            this.connectionLabel.Text = string.Format(StringResources.GetString(206005366), AppConstants.DbSettings.connectionPart3, AppConstants.DbSettings.connectionPart1, AppConstants.DbSettings.connectionPart2);
-            this.versionLabel.Text = string.Format(StringResources.GetString(206005290), AppConstants.ApplicationInfo.AppSubtitle, AppConstants.ApplicationInfo.AppFooter);
+            this.connectionLabel.Text = string.Format(StringResources.GetString(206005366), AppConstants.DbSettings.host, AppConstants.DbSettings.userName, AppConstants.DbSettings.port);
+            this.versionLabel.Text = string.Format(StringResources.GetString(206005290), AppConstants.ApplicationInfo.ConnectionFileName, AppConstants.ApplicationInfo.EncryptionFileName);
             this.userLabel.Text = StringResources.GetString(206005315);
             this.tagsLabel.Text = StringResources.GetString(206005329);
             this.diskStatusLabel.Text = StringResources.GetString(206005396);
-            this.scannerLabel.Text = StringResources.GetString(206005425) + ScannerConfig.defaultScanId;
+            this.scannerLabel.Text = StringResources.GetString(206005425) + ScannerConfig.scannerName;
         }
         catch (Exception exception)
         {
@@ -542,14 +542,14 @@ public sealed class MainForm : RibbonForm
         }
     }
 
-    public void UpdateUserStatus()
+    public void UpdateConnectionStatus()
     {
-        this.connectionLabel.Text = string.Format(StringResources.GetString(206005366), AppConstants.DbSettings.connectionPart3, AppConstants.DbSettings.connectionPart1, AppConstants.DbSettings.connectionPart2);
+        this.connectionLabel.Text = string.Format(StringResources.GetString(206005366), AppConstants.DbSettings.host, AppConstants.DbSettings.userName, AppConstants.DbSettings.port);
     }
 
-    public void UpdateVersionStatus()
+    public void UpdateScannerStatus()
     {
-        this.scannerLabel.Text = StringResources.GetString(206005425) + ScannerConfig.defaultScanId;
+        this.scannerLabel.Text = StringResources.GetString(206005425) + ScannerConfig.scannerName;
     }
 
     /// <summary>
@@ -620,9 +620,9 @@ public sealed class MainForm : RibbonForm
     /// This only stores the session. The caller must still call Reconnect or ApplyMode to update
     /// the ribbon and labels.
     /// </summary>
-    public void StartSession(int id, string userName, string category, int level, string tags, List<string> tagList)
+    public void StartSession(int id, string userName, string category, int level, string password, List<string> tagList)
     {
-        this.SetSession(new RecordSet(id, userName, category, level, tags, tagList));
+        this.SetSession(new RecordSet(id, userName, category, level, password, tagList));
     }
 
     /// <summary>
@@ -689,18 +689,18 @@ public sealed class MainForm : RibbonForm
     }
 
     /// <summary>
-    /// Nothing happens unless the app is connected (isOptionTwo) and startup finished
-    /// (isOptionOne). Which action runs depends on the menu text matching the exact string
+    /// Nothing happens unless the app is connected (isConnected) and startup finished
+    /// (isDatabaseReady). Which action runs depends on the menu text matching the exact string
     /// ApplyMode sets for the logged-out state. If that text changes, a logged-out click would be
     /// treated as a logout.
     /// </summary>
     private void loginMenuItem_Click(object sender, EventArgs e)
     {
-        if (!AppConstants.ApplicationInfo.isOptionTwo)
+        if (!AppConstants.ApplicationInfo.isConnected)
         {
             MessageDialogs.ShowWarning(StringResources.GetString(206005046));
         }
-        else if (AppConstants.ApplicationInfo.isOptionOne)
+        else if (AppConstants.ApplicationInfo.isDatabaseReady)
         {
             if (this.loginMenuItem.Text.Equals(StringResources.GetString(205985061)))
             {

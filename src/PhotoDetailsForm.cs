@@ -25,8 +25,8 @@ public sealed class PhotoDetailsForm : Form
     private Button _buttonScan;
     private Panel _panelPreview;
     private PictureBox _pictureBoxPreview;
-    private TextBox _textBoxMaxFileSize;
-    private Label _labelMaxFileSize;
+    private TextBox _textBoxJpegQuality;
+    private Label _labelJpegQuality;
     private Label _labelPageSizeUnit;
     private Label _labelImageInfo;
     private readonly RecordSet _recordSet;
@@ -62,8 +62,8 @@ public sealed class PhotoDetailsForm : Form
         this._labelColorDepth = new System.Windows.Forms.Label();
         this._panelPreview = new System.Windows.Forms.Panel();
         this._labelImageInfo = new System.Windows.Forms.Label();
-        this._textBoxMaxFileSize = new System.Windows.Forms.TextBox();
-        this._labelMaxFileSize = new System.Windows.Forms.Label();
+        this._textBoxJpegQuality = new System.Windows.Forms.TextBox();
+        this._labelJpegQuality = new System.Windows.Forms.Label();
         this._labelPageSizeUnit = new System.Windows.Forms.Label();
         this._pictureBoxPreview = new System.Windows.Forms.PictureBox();
         this._buttonScan = new System.Windows.Forms.Button();
@@ -188,23 +188,23 @@ public sealed class PhotoDetailsForm : Form
         this._labelImageInfo.Text = StringResources.Get(206021829);
         this._labelImageInfo.Visible = false;
         // 
-        // _textBoxMaxFileSize
+        // _textBoxJpegQuality
         // 
-        this._textBoxMaxFileSize.BackColor = System.Drawing.Color.WhiteSmoke;
-        this._textBoxMaxFileSize.Enabled = false;
-        this._textBoxMaxFileSize.Location = new System.Drawing.Point(109, 167);
-        this._textBoxMaxFileSize.Name = StringResources.Get(206021837);
-        this._textBoxMaxFileSize.Size = new System.Drawing.Size(88, 20);
-        this._textBoxMaxFileSize.TabIndex = 37;
+        this._textBoxJpegQuality.BackColor = System.Drawing.Color.WhiteSmoke;
+        this._textBoxJpegQuality.Enabled = false;
+        this._textBoxJpegQuality.Location = new System.Drawing.Point(109, 167);
+        this._textBoxJpegQuality.Name = StringResources.Get(206021837);
+        this._textBoxJpegQuality.Size = new System.Drawing.Size(88, 20);
+        this._textBoxJpegQuality.TabIndex = 37;
         // 
-        // _labelMaxFileSize
+        // _labelJpegQuality
         // 
-        this._labelMaxFileSize.AutoSize = true;
-        this._labelMaxFileSize.Location = new System.Drawing.Point(53, 170);
-        this._labelMaxFileSize.Name = StringResources.Get(206021852);
-        this._labelMaxFileSize.Size = new System.Drawing.Size(50, 13);
-        this._labelMaxFileSize.TabIndex = 36;
-        this._labelMaxFileSize.Text = StringResources.Get(206021867);
+        this._labelJpegQuality.AutoSize = true;
+        this._labelJpegQuality.Location = new System.Drawing.Point(53, 170);
+        this._labelJpegQuality.Name = StringResources.Get(206021852);
+        this._labelJpegQuality.Size = new System.Drawing.Size(50, 13);
+        this._labelJpegQuality.TabIndex = 36;
+        this._labelJpegQuality.Text = StringResources.Get(206021867);
         // 
         // _labelPageSizeUnit
         // 
@@ -227,7 +227,7 @@ public sealed class PhotoDetailsForm : Form
         // 
         // _buttonScan
         // 
-        this._buttonScan.Image = ImageResources.GetBitmap23();
+        this._buttonScan.Image = ImageResources.GetMemos16x16();
         this._buttonScan.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonScan.Location = new System.Drawing.Point(226, 194);
         this._buttonScan.Name = StringResources.Get(206021405);
@@ -240,7 +240,7 @@ public sealed class PhotoDetailsForm : Form
         // 
         // _buttonSettings
         // 
-        this._buttonSettings.Image = ImageResources.GetBitmap27();
+        this._buttonSettings.Image = ImageResources.GetOutline();
         this._buttonSettings.ImageAlign = System.Drawing.ContentAlignment.MiddleLeft;
         this._buttonSettings.Location = new System.Drawing.Point(109, 194);
         this._buttonSettings.Name = StringResources.Get(206021433);
@@ -257,8 +257,8 @@ public sealed class PhotoDetailsForm : Form
         this.AutoScaleMode = System.Windows.Forms.AutoScaleMode.Font;
         this.ClientSize = new System.Drawing.Size(910, 439);
         this.Controls.Add(this._labelPageSizeUnit);
-        this.Controls.Add(this._textBoxMaxFileSize);
-        this.Controls.Add(this._labelMaxFileSize);
+        this.Controls.Add(this._textBoxJpegQuality);
+        this.Controls.Add(this._labelJpegQuality);
         this.Controls.Add(this._panelPreview);
         this.Controls.Add(this._buttonScan);
         this.Controls.Add(this._buttonSettings);
@@ -303,14 +303,12 @@ public sealed class PhotoDetailsForm : Form
 
     public void ShowImageInfo()
     {
-        // Without a default scanner name nothing is filled in, and the fields keep their earlier
+        // Without a scanner device id nothing is filled in, and the fields keep their earlier
         // text.
-        if (ScannerConfig.defaultScanName.Length == 0)
+        if (ScannerConfig.scannerDeviceId.Length == 0)
             return;
 
-        // The name box shows the scanner's display name, which DetailsDialog keeps in
-        // defaultScanId; defaultScanName, tested above, holds the device id.
-        _textBoxScannerName.Text = ScannerConfig.defaultScanId;
+        _textBoxScannerName.Text = ScannerConfig.scannerName;
         _textBoxResolution.Text = ScannerConfig.Resolution.ToString();
         _textBoxPageSize.Text = string.Concat(ScannerConfig.PageWidth, StringResources.Get(206021528), ScannerConfig.PageHeight);
         // Colour depth values 1 and 2 have their own labels; any other value falls to the third
@@ -320,9 +318,9 @@ public sealed class PhotoDetailsForm : Form
                                       : ScannerConfig.ColorDepth == 2
                                             ? StringResources.Get(206021558)
                                             : StringResources.Get(206021538);
-        _textBoxMaxFileSize.Text = string.Concat(ScannerConfig.MaxFileSize, StringResources.Get(206021593));
+        _textBoxJpegQuality.Text = string.Concat(ScannerConfig.JpegQuality, StringResources.Get(206021593));
         // The main form's status line is refreshed after the displayed settings change.
-        _mainForm.UpdateVersionStatus();
+        _mainForm.UpdateScannerStatus();
     }
 
     private void _buttonScan_Click(object sender, EventArgs e)
@@ -351,12 +349,12 @@ public sealed class PhotoDetailsForm : Form
             // The longer side is scaled to the layout limit, so both portrait and landscape scans
             // are bounded by the same value.
             if (scanned.Width > scanned.Height)
-                scanned = ImageHelper.ScaleToWidth(scanned, (float)AppConstants.PageLayout.Limits.MaxItems);
+                scanned = ImageHelper.ScaleToWidth(scanned, AppConstants.PageLayout.Limits.MaxImageSide);
             else
-                scanned = ImageHelper.ScaleToHeight(scanned, (float)AppConstants.PageLayout.Limits.MaxItems);
+                scanned = ImageHelper.ScaleToHeight(scanned, AppConstants.PageLayout.Limits.MaxImageSide);
 
             // Compresses after scaling, so the reported size matches the image that is shown.
-            scanned = ImageHelper.SaveWithQuality(scanned, ImageFormat.Jpeg, ScannerConfig.MaxFileSize);
+            scanned = ImageHelper.SaveWithQuality(scanned, ImageFormat.Jpeg, ScannerConfig.JpegQuality);
 
             _labelImageInfo.Text = string.Concat(new object[]
                                                      {
