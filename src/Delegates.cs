@@ -3,7 +3,7 @@ using System.Windows.Forms;
 
 public delegate void Callback(object sender, ConfirmEventArgs e);
 
-public delegate void PhotoSavedHandler(int id, int index, Image photo, string fileName, string description, bool isNew);
+public delegate void PhotoSavedHandler(int listIndex, int viewIndex, Image photo, string caption, string source, bool changed);
 
 public delegate void RefreshCallback();
 
